@@ -233,6 +233,17 @@ public class EventDispatcher
         }
     }
 
+    public void InvokeTrigger(string eventName)
+    {
+        InvokeTrigger(eventName, null);
+    }
+
+    // Two values reach the handlers as one object[] {a, b}.
+    public void InvokeTrigger(string eventName, object a, object b)
+    {
+        InvokeTrigger(eventName, new object[] { a, b });
+    }
+
     //事件管理器销毁前清除
     public void Clear()
     {

@@ -87,7 +87,7 @@ public static class GameTools
     }
     #endregion
     #region 世界坐标转UI坐标
-    public static Vector2 WorldToUIPos(Vector3 pos)
+    public static Vector2 WorldToUIPos(this Vector3 pos)
     {
         Vector2 screenPos = Camera.main.WorldToScreenPoint(pos);
         float hPercent = screenPos.x / Screen.width;
@@ -128,7 +128,7 @@ public static class GameTools
     /// <param name="isAbbreviate">是否缩略</param>
     /// <param name="isThree">是否取整（否则保留三位小数）</param>
     /// <returns>转化后的字符串</returns>
-    public static string GoldToString(double gold, bool isAbbreviate, bool isThree,bool isLine =false)
+    public static string GoldToString(double gold, bool isAbbreviate = true, bool isThree = true,bool isLine =false)
     {
         string result = string.Empty;
         int count = 0;
@@ -508,7 +508,7 @@ public static class GameTools
     #endregion
 
     #region 16进制转颜色
-    public static Color HexToColor(string hex)
+    public static Color HexToColor(this string hex)
     {
         // Expects exactly eight hex digits RRGGBBAA with no "#"; "FF000080" is red at about half
         // alpha. Fewer digits make Substring throw.

@@ -7,7 +7,7 @@ using UnityEngine;
 public class NumericalFormula {
 
     // 钓鱼收获金币类型
-    public static double FishingPrice(FishType fishType, bool isAuto)
+    public static double FishingPrice(FishType fishType, bool isAuto = false)
     {
         double gold = 0;
 

@@ -54,7 +54,7 @@ public class PropItem : ItemBase
         lblName.text = LanguageManager.ToString(data.Data.Name);
         // Video props need no stock, so the count badge is hidden and the button is always
         // enabled. Other props can only be used while Num is above 0.
-        if (data.Type == PropType.Video)
+        if (data.Type == PropItemType.Video)
         {
             objPrompt.SetActive(false);
             btnUse.interactable = true;
@@ -73,7 +73,7 @@ public class PropItem : ItemBase
     /// </summary>
     private void OnBtnUseClick()
     {
-        if (data.Type == PropType.Video)
+        if (data.Type == PropItemType.Video)
         {
             SDKManager.Instance.ShowRewardAd(10012);
         }

@@ -1,0 +1,37 @@
+using System;
+using System.Globalization;
+using System.IO;
+using System.Threading;
+
+namespace Player
+{
+    /// <summary>
+    /// The start program: boots the game and runs one command per line from standard input, or
+    /// from the file given as the only argument, echoing each command as "> command".
+    /// Saved data (PlayerPrefs, splash files) lives in the folder named by the environment
+    /// variable IDLEFISHING_DATA, or else in ~/.idlefishing, so a later start reads back what
+    /// quit saved.
+    /// </summary>
+    public static class Program
+    {
+        public static void Main(string[] args)
+        {
+            CultureInfo.DefaultThreadCurrentCulture = CultureInfo.InvariantCulture;
+            Thread.CurrentThread.CurrentCulture = CultureInfo.InvariantCulture;
+            string dataPath = Environment.GetEnvironmentVariable("IDLEFISHING_DATA");
+            if (string.IsNullOrEmpty(dataPath))
+                dataPath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile), ".idlefishing");
+            Directory.CreateDirectory(dataPath);
+            TextReader input = args.Length > 0 ? new StreamReader(args[0]) : Console.In;
+            Game.Boot(dataPath);
+            string line;
+            while (!Game.HasQuit && (line = input.ReadLine()) != null)
+            {
+                if (line.Trim().Length == 0)
+                    continue;
+                Console.WriteLine("> " + line.Trim());
+                Console.Write(Game.Execute(line));
+            }
+        }
+    }
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// Marker base of the rows that data modules hold.
+/// </summary>
+public abstract class DataItemBase
+{
+}

@@ -1,0 +1,56 @@
+using UnityEngine;
+using LocalModels.Bean;
+
+/// <summary>
+/// A fish's table row with its type and sell price parsed, and whether it has ever been caught.
+/// </summary>
+public class FishDataItem : DataItemBase
+{
+    private Fish_Item data;
+    private FishType fishType;
+    private double baseSellPrice;
+    private bool isFishing;
+
+    private string isFishingKey = string.Empty;
+
+    public FishDataItem(Fish_Item data)
+    {
+        this.data = data;
+        fishType = (FishType)data.FishType;
+        baseSellPrice = double.Parse(data.BaseSellPrice);
+        isFishingKey = PlayerPrefsTools.FishData + "IsFishing_" + data.ID;
+        isFishing = PlayerPrefsTools.GetBool(isFishingKey, false);
+    }
+
+    public Fish_Item Data
+    {
+        get { return data; }
+    }
+
+    public FishType FishType
+    {
+        get { return fishType; }
+    }
+
+    public double BaseSellPrice
+    {
+        get { return baseSellPrice; }
+    }
+
+    /// <summary>
+    /// Saved. The first catch adds the fish's stars to FishDataModule.Stars.
+    /// </summary>
+    public bool IsFishing
+    {
+        get { return isFishing; }
+        set
+        {
+            if (value && !isFishing)
+            {
+                FishDataModule.Stars += data.StarNum;
+            }
+            isFishing = value;
+            PlayerPrefsTools.SetData(isFishingKey, isFishing);
+        }
+    }
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public interface ITriggerEnter2D
+{
+    void OnTriggerEnter2D(Collider2D collision);
+}

@@ -1,0 +1,65 @@
+// Stand-in for UnityEngine.Input, Touch and TouchPhase: one touch fed by the host (Host.SetTouch); the mouse
+// is never pressed.
+namespace UnityEngine
+{
+    public enum TouchPhase { Began = 0, Moved = 1, Stationary = 2, Ended = 3, Canceled = 4 }
+
+    public struct Touch
+    {
+        public int fingerId { get; set; }
+        public Vector2 position { get; set; }
+        public Vector2 deltaPosition { get; set; }
+        public TouchPhase phase { get; set; }
+        public int tapCount { get; set; }
+    }
+
+    public static class Input
+    {
+        static bool s_Has, s_Fed;
+        static Touch s_Touch, s_Next;
+
+        public static int touchCount { get { return s_Has ? 1 : 0; } }
+        public static Touch GetTouch(int index)
+        {
+            if (!s_Has || index != 0) throw new System.ArgumentException("Index out of bounds.");
+            return s_Touch;
+        }
+        public static Vector3 mousePosition { get { return new Vector3(0f, 0f, 0f); } }
+        public static bool GetMouseButton(int button) { return false; }
+        public static bool GetMouseButtonDown(int button) { return false; }
+        public static bool GetMouseButtonUp(int button) { return false; }
+
+        internal static void Reset() { s_Has = s_Fed = false; }
+
+        internal static void Feed(TouchPhase phase, Vector2 position)
+        {
+            s_Next = new Touch();
+            s_Next.phase = phase;
+            s_Next.position = position;
+            s_Next.tapCount = 1;
+            s_Fed = true;
+        }
+
+        internal static void BeginFrame()
+        {
+            if (s_Fed)
+            {
+                Vector2 last = s_Has ? s_Touch.position : s_Next.position;
+                s_Next.deltaPosition = new Vector2(s_Next.position.x - last.x, s_Next.position.y - last.y);
+                s_Touch = s_Next;
+                s_Has = true;
+                s_Fed = false;
+            }
+            else if (s_Has)
+            {
+                s_Touch.phase = TouchPhase.Stationary;
+                s_Touch.deltaPosition = new Vector2(0f, 0f);
+            }
+        }
+
+        internal static void EndFrame()
+        {
+            if (s_Has && (s_Touch.phase == TouchPhase.Ended || s_Touch.phase == TouchPhase.Canceled)) s_Has = false;
+        }
+    }
+}

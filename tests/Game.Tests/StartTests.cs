@@ -1,0 +1,32 @@
+using Xunit;
+using UnityEngine;
+using UnityEngine.UI;
+
+namespace Game.Tests
+{
+    public class StartTests
+    {
+        [Fact]
+        public void StartFillsMainViewAndTheSea()
+        {
+            using (var game = new TestGame())
+            {
+                PlayerPrefsTools.SetData("PlayerInfo_Gold_", 1234d);
+                PlayerPrefsTools.SetData("PlayerInfo_Diamond_", 56);
+                game.Run("wait 5");
+
+                Assert.Equal(GameTools.GoldToString(1234d), game.Get<Text>("MainView/GroupGold/lblGoldValue").text);
+                Assert.Equal("56", game.Get<Text>("MainView/GroupTop/GroupDiamond/lblDiamondValue").text);
+                var map = Singletons<DataModuleManger>.Instance.GetDataModule<MapDataModule>().GetNowMapData();
+                string mapName = game.Get<Text>("MainView/GroupTop/lblMapName").text;
+                Assert.False(string.IsNullOrEmpty(mapName));
+                Assert.Equal(LanguageManager.ToString(map.Data.Name), mapName);
+                Assert.NotNull(GameObject.Find("ShipParent").GetComponentInChildren<GameShip>());
+                int shadows = 0;
+                for (int i = 1; i <= 4; i++)
+                    shadows += game.Get<Transform>("FishPointManager/FishPoint" + i).GetComponentsInChildren<FishShadow>().Length;
+                Assert.True(shadows > 0);
+            }
+        }
+    }
+}
