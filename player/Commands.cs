@@ -45,18 +45,15 @@ namespace Player
             var flags = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Static;
             foreach (var type in typeof(GameManager).Assembly.GetTypes())
             {
-                if (type.IsGenericTypeDefinition)
-                    continue;
-                if (typeof(MonoBehaviour).IsAssignableFrom(type))
+                if (typeof(MonoBehaviour).IsAssignableFrom(type) && !type.IsGenericTypeDefinition)
                 {
                     foreach (var field in type.GetFields(flags | BindingFlags.DeclaredOnly))
                         if (!field.IsLiteral && !field.IsInitOnly)
                             field.SetValue(null, field.FieldType.IsValueType ? Activator.CreateInstance(field.FieldType) : null);
                 }
-                else if (type.IsClass && !type.IsAbstract && type.GetConstructor(Type.EmptyTypes) != null)
-                {
-                    typeof(Singletons<>).MakeGenericType(type).GetField("_instance", flags).SetValue(null, null);
-                }
+                for (var b = type.BaseType; b != null; b = b.BaseType)
+                    if (b.IsGenericType && b.GetGenericTypeDefinition() == typeof(Singletons<>))
+                        b.GetField("_instance", flags).SetValue(null, null);
             }
             typeof(LanguageManager).GetField("languageDataModule", flags).SetValue(null, null);
             // The ad front initialises once per process; its main-thread helper object went with
@@ -141,7 +138,11 @@ namespace Player
             else if (!button.interactable)
                 output.AppendLine("not interactable: " + Host.Path(go.transform));
             else
-                button.onClick.Invoke();
+            {
+                // As Unity's event system does, an exception in a listener is logged, not thrown.
+                try { button.onClick.Invoke(); }
+                catch (Exception e) { Debug.LogException(e); }
+            }
         }
 
         // One touch: Began at the start point, Moved over the given number of frames onto the
@@ -199,7 +200,7 @@ namespace Player
             if (!t.gameObject.activeSelf)
                 return;
             var line = new StringBuilder(new string(' ', depth * 2)).Append(t.name);
-            if (!(t is RectTransform))
+            if (t.GetComponentInParent<Canvas>() == null)
                 line.Append(string.Format(CultureInfo.InvariantCulture, " ({0:0.##}, {1:0.##})", t.position.x, t.position.y));
             var text = t.GetComponent<Text>();
             if (text != null)

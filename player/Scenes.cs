@@ -101,13 +101,10 @@ namespace Player
 
             var touch = Go("TouchManager");
             touch.AddComponent<TouchManager>().colliderScale = new Vector2(3f, 3f);
-            var twnPos = touch.AddComponent<TweenPosition>();
-            twnPos.from = Vector3.zero;
-            twnPos.to = Vector3.zero;
-            twnPos.enabled = false;
+            touch.AddComponent<TweenPosition>().enabled = false;
             var net = Go("Collider", touch.transform, false, false);
             net.AddComponent<CircleCollider2D>().isTrigger = true;
-            net.GetComponent<CircleCollider2D>().radius = 0.5f;
+            net.AddComponent<Rigidbody2D>().bodyType = RigidbodyType2D.Kinematic;
             net.AddComponent<TouchFishing>();
 
             Go("SDKManager").AddComponent<SDKManager>();

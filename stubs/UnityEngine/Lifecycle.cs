@@ -150,7 +150,7 @@ namespace UnityEngine
             Subtree(go, all);
             foreach (GameObject g in all) g.m_Dying = true;   // no re-entry from callbacks
             foreach (GameObject g in all)
-                foreach (Component c in g.m_Components)
+                foreach (Component c in g.m_Components.ToArray())
                 {
                     if (c is MonoBehaviour) Coroutines.StopAll((MonoBehaviour)c);
                     if (c is Behaviour && ((Behaviour)c).m_OnEnabled) Disable((Behaviour)c);

@@ -15,7 +15,10 @@ namespace Game.Tests
                 PlayerPrefsTools.SetData("PlayerInfo_Diamond_", 56);
                 game.Run("wait 5");
 
-                Assert.Equal(GameTools.GoldToString(1234d), game.Get<Text>("MainView/GroupGold/lblGoldValue").text);
+                // The saved gold is read back; auto-fishing may have added some since.
+                double gold = Singletons<PlayerInfo>.Instance.Gold;
+                Assert.True(gold >= 1234d);
+                Assert.Equal(GameTools.GoldToString(gold), game.Get<Text>("MainView/GroupGold/lblGoldValue").text);
                 Assert.Equal("56", game.Get<Text>("MainView/GroupTop/GroupDiamond/lblDiamondValue").text);
                 var map = Singletons<DataModuleManger>.Instance.GetDataModule<MapDataModule>().GetNowMapData();
                 string mapName = game.Get<Text>("MainView/GroupTop/lblMapName").text;
