@@ -13,7 +13,7 @@ namespace Player
 {
     /// <summary>
     /// Starts the game as the Unity player does and runs the start program's commands
-    /// (wait, click, touch, drag, show, pause, resume, quit). Execute returns what the command
+    /// (wait, click, touch, drag, slide, show, pause, resume, quit). Execute returns what the command
     /// prints; the game's own Debug.Log lines go straight to standard output.
     /// </summary>
     public static class Game
@@ -57,8 +57,11 @@ namespace Player
             }
             typeof(LanguageManager).GetField("languageDataModule", flags).SetValue(null, null);
             // The ad front initialises once per process; its main-thread helper object went with
-            // the reset, so it is made again as the first start made it.
+            // the reset, so it is made again as the first start made it, with an empty queue; the
+            // ad SDK stand-in forgets its loaded ads, listeners and a test's AutoLoad setting.
+            ((Queue<Action>)typeof(Loom).GetField("ExecuteOnMainThreadQueue", flags).GetValue(null)).Clear();
             Loom.Init();
+            org.saturn.zalvenia.game.openapi.ZalveniaGameAdSDK.Reset();
         }
 
         public static string Execute(string commandLine)
@@ -101,6 +104,14 @@ namespace Player
                         output.AppendLine("no active object " + rest);
                     else
                         Show(Find(rest).transform, 0, output);
+                    break;
+                case "slide":
+                    string sliderPath = rest.Substring(0, rest.LastIndexOf(' ')).Trim();
+                    var sliderGo = Find(sliderPath);
+                    if (sliderGo == null || sliderGo.GetComponent<Slider>() == null)
+                        output.AppendLine("no active slider " + sliderPath);
+                    else
+                        sliderGo.GetComponent<Slider>().value = F(args[args.Length - 1]);
                     break;
                 case "pause":
                     Host.SendApplicationPause(true);
@@ -162,7 +173,7 @@ namespace Player
 
         /// <summary>
         /// The first object (in hierarchy order) whose path ends with the given path; a
-        /// "(Clone)" suffix of a name may be left out.
+        /// "(Clone)" suffix of a name may be left out, and "name#n" picks the n-th of that name.
         /// </summary>
         public static GameObject Find(string path, bool activeOnly = true)
         {
@@ -185,14 +196,28 @@ namespace Player
             return null;
         }
 
+        // A part "name#n" matches only the n-th (from 1) of the siblings of that name.
         static bool Matches(Transform t, string[] wanted)
         {
             for (int i = wanted.Length - 1; i >= 0; i--, t = t.parent)
             {
-                if (t == null || (t.name != wanted[i] && t.name != wanted[i] + "(Clone)"))
+                string name = wanted[i];
+                int n = 0, hash = name.LastIndexOf('#');
+                if (hash > 0 && int.TryParse(name.Substring(hash + 1), out n))
+                    name = name.Substring(0, hash);
+                if (t == null || (t.name != name && t.name != name + "(Clone)") || (n > 0 && SameNameIndex(t) != n))
                     return false;
             }
             return true;
+        }
+
+        static int SameNameIndex(Transform t)
+        {
+            int n = 1;
+            for (int i = 0; t.parent != null && t.parent.GetChild(i) != t; i++)
+                if (t.parent.GetChild(i).name == t.name)
+                    n++;
+            return n;
         }
 
         static void Show(Transform t, int depth, StringBuilder output)
@@ -208,9 +233,16 @@ namespace Player
             var image = t.GetComponent<Image>();
             if (image != null && image.sprite != null)
                 line.Append(" sprite=").Append(image.sprite.name);
+            var raw = t.GetComponent<RawImage>();
+            if (raw != null && raw.texture != null)
+                line.Append(" texture=").Append(raw.texture.name);
             var sprite = t.GetComponent<SpriteRenderer>();
             if (sprite != null && sprite.sprite != null)
                 line.Append(" sprite=").Append(sprite.sprite.name);
+            if (sprite != null && !sprite.color.Equals(Color.white))
+                line.Append(string.Format(" color={0:X2}{1:X2}{2:X2}{3:X2}", (int)Math.Round(sprite.color.r * 255), (int)Math.Round(sprite.color.g * 255), (int)Math.Round(sprite.color.b * 255), (int)Math.Round(sprite.color.a * 255)));
+            foreach (var audio in t.GetComponents<AudioSource>())
+                line.Append(string.Format(CultureInfo.InvariantCulture, " [audio {0} vol={1:0.##}{2}]", audio.clip != null ? audio.clip.name : audio.lastOneShot != null ? audio.lastOneShot.name : "-", audio.volume, audio.mute ? " muted" : ""));
             var slider = t.GetComponent<Slider>();
             if (slider != null)
                 line.Append(string.Format(CultureInfo.InvariantCulture, " slider={0:0.###}", slider.value));

@@ -38,17 +38,13 @@ public class FishDataItem : DataItemBase
     }
 
     /// <summary>
-    /// Saved. The first catch adds the fish's stars to FishDataModule.Stars.
+    /// Saved. Its stars are added to FishDataModule.Stars when claimed in GetFishStarView.
     /// </summary>
     public bool IsFishing
     {
         get { return isFishing; }
         set
         {
-            if (value && !isFishing)
-            {
-                FishDataModule.Stars += data.StarNum;
-            }
             isFishing = value;
             PlayerPrefsTools.SetData(isFishingKey, isFishing);
         }

@@ -36,7 +36,7 @@ public class FishDataModule : DataModuleBase
     }
 
     /// <summary>
-    /// The player's saved star total: the stars of every fish caught at least once.
+    /// The player's saved star total: the stars claimed for each fish caught at least once.
     /// </summary>
     public static int Stars
     {

@@ -414,7 +414,7 @@ public class FishPointManager : MonoBehaviour {
         }
         if (pointlist.Count == 0)
         {
-            for (int i = 0; i < 10; i++)
+            for (int i = 0; i < 100; i++)
             {
                 pointlist.Add(i);
             }

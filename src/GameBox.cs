@@ -8,9 +8,21 @@ public class GameBox : MonoBehaviour
 {
     private RewardType rewardType;
 
+    /// <summary>
+    /// Called after the spawn has started the drift tween; a box reused from the pool starts that
+    /// tween again from its beginning.
+    /// </summary>
     public void RefreshBox(RewardType type)
     {
         rewardType = type;
+        UITweener[] tweens = GetComponents<UITweener>();
+        for (int i = 0; i < tweens.Length; i++)
+        {
+            if (tweens[i].enabled)
+            {
+                tweens[i].ResetToBeginning();
+            }
+        }
     }
 
     /// <summary>

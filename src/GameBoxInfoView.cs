@@ -110,7 +110,6 @@ public class GameBoxInfoView : MessageBoxBase
         SDKManager.LogByFlurry(point);
         SDKManager.LogByBranch(point);
 
-        gridItem.DoDeSpawn();
         Singletons<ViewManager>.Instance.GetView<MainView>().RemoveGameBox(gridItem);
         gridItem = null;
         Singletons<ViewManager>.Instance.CloseView<MessageBoxView>();

@@ -331,7 +331,8 @@ public class GameManager : MonoBehaviour
         PlayerPrefsTools.SetData("PlayerInfo_AddDriftBoxGold_", Singletons<PlayerInfo>.Instance.AddDriftBoxGold);
         PlayerPrefsTools.SetData("PlayerInfo_AddShoalOfFishNumber_", Singletons<PlayerInfo>.Instance.AddShoalOfFishNumber);
         PlayerPrefsTools.SetData("PlayerInfo_AddRefreshShoalOfFish_", Singletons<PlayerInfo>.Instance.AddRefreshShoalOfFish);
-        PlayerPrefsTools.SetData("PlayerInfo_AddAllGoldReward_", Singletons<PlayerInfo>.Instance.AddAllGoldReward);
+        // The golden sea's +5 comes only from the getter and is not saved with the rest.
+        PlayerPrefsTools.SetData("PlayerInfo_AddAllGoldReward_", Singletons<PlayerInfo>.Instance.AddAllGoldReward - (Singletons<PlayerInfo>.Instance.IsGoldenSea ? 5 : 0));
         PlayerPrefsTools.SetData("PlayerInfo_RefreshSpecialFishTime_", Singletons<PlayerInfo>.Instance.RefreshSpecialFishTime);
         PlayerPrefsTools.SetData("PlayerInfo_AddRefreshSpercialFish_", Singletons<PlayerInfo>.Instance.AddRefreshSpercialFish);
         PlayerPrefsTools.SetData("PlayerInfo_AddSpercialFishProbability_", Singletons<PlayerInfo>.Instance.AddSpercialFishProbability);
@@ -386,7 +387,7 @@ public class GameManager : MonoBehaviour
                 fishTran = fish.transform;
 
                 // The tip shows the same goldReward that is later added to Gold.
-                AddGoldTip goldtip = PoolManager.instance.poolPrefab.DoSpawnItem<AddGoldTip>("AddGoldTip", Singletons<ViewManager>.Instance.UIRoot, fishTran.position.WorldToUIPos());
+                AddGoldTip goldtip = PoolManager.instance.poolPrefab.DoSpawnItem<AddGoldTip>("AddGoldTip", Singletons<ViewManager>.Instance.UIRoot, fishTran.position.WorldToUIPos(), 1);
                 goldtip.Show(GameTools.GoldToString(goldReward));
 
                 PoolManager.instance.poolPrefab.DoSpawnEffect("EF_Fish_Jump_01", fishTran.parent, fishTran.localPosition);
@@ -479,6 +480,8 @@ public class GameManager : MonoBehaviour
                 bossFish = null;
                 break;
             case TouchType.Seagull:
+                ((Transform)obj[1]).GetComponent<Seagull>().DoDespan();
+                OnClickSeagull();
                 break;
         }
     }
@@ -513,6 +516,7 @@ public class GameManager : MonoBehaviour
     /// </summary>
     private void OnClickSeagull()
     {
+        Singletons<ViewManager>.Instance.OpenView<MessageBoxView>(MessageBoxViewType.Seagull);
     }
 
     /// <summary>

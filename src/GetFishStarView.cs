@@ -2,8 +2,8 @@ using UnityEngine;
 using UnityEngine.UI;
 
 /// <summary>
-/// A newly caught fish and the stars it brought. Claim removes the star cell and plays the star
-/// count animation on the main view.
+/// A newly caught fish and the stars it brought. Claim adds the stars to FishDataModule.Stars,
+/// removes the star cell and plays the star count animation on the main view.
 /// </summary>
 public class GetFishStarView : MessageBoxBase
 {
@@ -12,6 +12,7 @@ public class GetFishStarView : MessageBoxBase
     private Text lblStarNum;
     private Button btnClaim;
     private GridItem gridItem;
+    private FishDataItem fishData;
 
     public GetFishStarView() : base()
     {
@@ -45,7 +46,7 @@ public class GetFishStarView : MessageBoxBase
     public override void OnOpen(object[] value)
     {
         base.OnOpen(value);
-        FishDataItem fishData = (FishDataItem)value[1];
+        fishData = (FishDataItem)value[1];
         gridItem = (GridItem)value[2];
         picIcon.sprite = ResourceManager.Load<Sprite>("Texture/" + fishData.Data.Icon);
         lblName.text = fishData.Data.Name;
@@ -55,7 +56,7 @@ public class GetFishStarView : MessageBoxBase
     private void OnBtnClaimClick()
     {
         PlaySoundManager.PlayButtonSound();
-        gridItem.DoDeSpawn();
+        FishDataModule.Stars += fishData.Data.StarNum;
         Singletons<ViewManager>.Instance.GetView<MainView>().RemoveGameBox(gridItem);
         gridItem = null;
         Singletons<ViewManager>.Instance.CloseView<MessageBoxView>();

@@ -93,6 +93,7 @@ public class GridList : MonoBehaviour
                 }
             }
         }
+        item.DoDeSpawn();
         PoolManager.instance.poolPrefab.DoDeSpawn(item.transform);
         item = null;
     }

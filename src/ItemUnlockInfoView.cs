@@ -115,7 +115,6 @@ public class ItemUnlockInfoView : MessageBoxBase
         SDKManager.LogByFlurry(ZALBEDORPoint.ItemBoxGetCount);
         SDKManager.LogByBranch(ZALBEDORPoint.ItemBoxGetCount);
 
-        gridItem.DoDeSpawn();
         Singletons<ViewManager>.Instance.GetView<MainView>().RemoveGameBox(gridItem);
         gridItem = null;
         Singletons<ViewManager>.Instance.CloseView<MessageBoxView>();

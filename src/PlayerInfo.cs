@@ -695,6 +695,8 @@ public class PlayerInfo: Singletons <PlayerInfo>
 		nowFishExp = PlayerPrefsTools.GetFloat("NowFishExp", 0);
 		fishedExp = PlayerPrefsTools.GetFloat("FishedExp", 0);
 		LastEarningBonus = PlayerPrefsTools.GetInt ("LastEarningBonus", 0);
+		// Seeds the crew-video countdown that each catch counts down.
+		CheckCrewVideoCD ();
 		// Events and logging resume only from here. Any setter that runs earlier stays silent.
 		isInit = false;
 	}

@@ -242,6 +242,7 @@ public class TurntableView : ViewBase {
 			}
 			break;
 		case 6:
+			Singletons<PlayerInfo>.Instance.Diamond += GameConfigs.TurntableRewardDiamond;
 			addGoldTip.gameObject.SetActive(true);
 			addGoldTip.transform.localPosition = new UnityEngine.Vector2(57f, 354f);
 			addGoldTip.Show("+5", GameTools.GetIconNameByRewardType(RewardType.Diamond, 0), true);

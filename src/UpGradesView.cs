@@ -767,9 +767,9 @@ public class UpGradesView : ViewBase
         if (videoCrewItem != null)
         {
             (videoCrewItem.data as CrewDataItem).OnCrewLevelUp();
+            PlayerInfo.IsCrewVideo = false;
             videoCrewItem.RefreshCrewItem(null);
             videoCrewItem = null;
-            PlayerInfo.IsCrewVideo = false;
         }
     }
 

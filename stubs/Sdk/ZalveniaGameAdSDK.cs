@@ -2,7 +2,9 @@
 // (org.saturn.zalvenia.game.openapi.*): each ad kind keeps whether an ad is loaded, answers loadAd
 // at once through its load-status listener (onAdLoaded / onAdLoadFailed(String)), and showAd on a
 // loaded ad uses it up and calls the ad listener (onAdImpressed, then onRewarded for a reward
-// video, then onAdClosed for interstitial and reward). showAd with nothing loaded does nothing.
+// video, then onAdClosed for interstitial and reward); a banner shown prints one line with its place.
+// showAd with nothing loaded does nothing. Reset (called by the start program's Boot) makes the state
+// that of a new process.
 using UnityEngine;
 
 namespace org.saturn.zalvenia.game.openapi
@@ -11,6 +13,17 @@ namespace org.saturn.zalvenia.game.openapi
     {
         /// <summary>While a test keeps it cleared, loadAd answers onAdLoadFailed and loads nothing.</summary>
         public static bool AutoLoad = true;
+
+        /// <summary>Nothing loaded, no listeners, AutoLoad set.</summary>
+        public static void Reset()
+        {
+            AutoLoad = true;
+            _consentEnable = false;
+            InterstitialAd.Slot = new AdSlot();
+            RewardVideoAd.Slot = new AdSlot();
+            BannerAd.Slot = new AdSlot();
+            NativeAd.Slot = new AdSlot();
+        }
 
         private static bool _consentEnable;
 
@@ -58,27 +71,29 @@ namespace org.saturn.zalvenia.game.openapi
             }
         }
 
-        public void Show(params string[] callbacks)
+        /// <summary>Whether a loaded ad was shown.</summary>
+        public bool Show(params string[] callbacks)
         {
             if (!_ready)
             {
-                return;
+                return false;
             }
             _ready = false;
             if (_adListener == null)
             {
-                return;
+                return true;
             }
             foreach (var callback in callbacks)
             {
                 _adListener.Invoke(callback, new object[0]);
             }
+            return true;
         }
     }
 
     public static class InterstitialAd
     {
-        private static readonly AdSlot Slot = new AdSlot();
+        internal static AdSlot Slot = new AdSlot();
         public static void setAdLoadStatusListener(AndroidJavaProxy listener) { Slot.SetLoadListener(listener); }
         public static void setAdListener(AndroidJavaProxy listener) { Slot.SetAdListener(listener); }
         public static void loadAd() { Slot.Load(); }
@@ -88,7 +103,7 @@ namespace org.saturn.zalvenia.game.openapi
 
     public static class RewardVideoAd
     {
-        private static readonly AdSlot Slot = new AdSlot();
+        internal static AdSlot Slot = new AdSlot();
         public static void setAdLoadStatusListener(AndroidJavaProxy listener) { Slot.SetLoadListener(listener); }
         public static void setAdListener(AndroidJavaProxy listener) { Slot.SetAdListener(listener); }
         public static void loadAd() { Slot.Load(); }
@@ -98,19 +113,25 @@ namespace org.saturn.zalvenia.game.openapi
 
     public static class BannerAd
     {
-        private static readonly AdSlot Slot = new AdSlot();
+        internal static AdSlot Slot = new AdSlot();
         public static void setAdLoadStatusListener(AndroidJavaProxy listener) { Slot.SetLoadListener(listener); }
         public static void setAdListener(AndroidJavaProxy listener) { Slot.SetAdListener(listener); }
         public static void loadAd() { Slot.Load(); }
         public static bool isAdReady() { return Slot.IsReady; }
         /// <summary>position is "b" (bottom) or "t" (top).</summary>
-        public static void showAd(string position) { Slot.Show("onAdImpressed"); }
+        public static void showAd(string position)
+        {
+            if (Slot.Show("onAdImpressed"))
+            {
+                Debug.Log("[BannerAd] shown at the " + (position == "t" ? "top" : "bottom"));
+            }
+        }
         public static void hideBannerAd() { }
     }
 
     public static class NativeAd
     {
-        private static readonly AdSlot Slot = new AdSlot();
+        internal static AdSlot Slot = new AdSlot();
         public static void setAdLoadStatusListener(AndroidJavaProxy listener) { Slot.SetLoadListener(listener); }
         public static void setAdListener(AndroidJavaProxy listener) { Slot.SetAdListener(listener); }
         public static void loadAd() { Slot.Load(); }

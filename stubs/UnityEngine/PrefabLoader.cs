@@ -47,6 +47,13 @@ namespace UnityEngine
                             {
                                 Type t = FindType(comp.Name);
                                 if (t == null) { Debug.LogWarning("Prefab " + name + ": no component type " + comp.Name); continue; }
+                                // An array of field objects: one component of the type for each.
+                                if (comp.Value.ValueKind == JsonValueKind.Array)
+                                {
+                                    foreach (JsonElement one in comp.Value.EnumerateArray())
+                                        sets.Add(new KeyValuePair<Component, JsonElement>(go.AddComponent(t), one));
+                                    continue;
+                                }
                                 c = go.GetComponent(t) ?? go.AddComponent(t);
                             }
                             sets.Add(new KeyValuePair<Component, JsonElement>(c, comp.Value));
