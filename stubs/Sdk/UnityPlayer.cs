@@ -51,18 +51,25 @@ namespace android.content.pm
         }
 
         /// <summary>
-        /// Installed packages and their first install time (ms since 1970 UTC). This app counts as
-        /// installed when the process started; a test may add packages or change the time.
+        /// Other installed packages and their first install time (ms since 1970 UTC); a test may
+        /// add some. This app's own install time is kept in the file first_install_time.txt of its
+        /// data folder, written the first time it is asked for, as an install would.
         /// </summary>
-        public static readonly Dictionary<string, long> Installed = new Dictionary<string, long>
-        {
-            { android.app.Activity.PackageName, DateTimeOffset.UtcNow.ToUnixTimeMilliseconds() },
-        };
+        public static readonly Dictionary<string, long> Installed = new Dictionary<string, long>();
 
         public PackageInfo getPackageInfo(string packageName, int flags)
         {
             long firstInstallTime;
-            if (!Installed.TryGetValue(packageName, out firstInstallTime))
+            if (packageName == android.app.Activity.PackageName)
+            {
+                string file = System.IO.Path.Combine(UnityEngine.Application.persistentDataPath, "first_install_time.txt");
+                if (!System.IO.File.Exists(file))
+                {
+                    System.IO.File.WriteAllText(file, DateTimeOffset.UtcNow.ToUnixTimeMilliseconds().ToString());
+                }
+                firstInstallTime = long.Parse(System.IO.File.ReadAllText(file).Trim());
+            }
+            else if (!Installed.TryGetValue(packageName, out firstInstallTime))
             {
                 throw new NameNotFoundException(packageName);
             }

@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
 using System.Security.Cryptography;
-using android.app;
-using android.content.pm;
 using GameCenter.Splash;
 using UnityEngine;
 using UnityEngine.UI;
@@ -51,46 +49,38 @@ namespace Game.Tests
         [Fact]
         public void SplashShowsTheCloudImageThenTheGameAndKeepsTheDailyCap()
         {
-            long installed = PackageManager.Installed[Activity.PackageName];
-            try
+            Assert.NotNull(GameManager.instance); // no cloud values: straight to the game
+            string png = Path.Combine(game.DataPath, "ad.png");
+            File.WriteAllBytes(png, Convert.FromBase64String("iVBORw0KGgoAAAANSUhEUgAAAAEAAAABCAYAAAAfFcSJAAAADUlEQVR42mNkYPhfDwAChwGA60e6kgAAAABJRU5ErkJggg=="));
+            string md5 = BitConverter.ToString(MD5.HashData(File.ReadAllBytes(png))).Replace("-", "");
+            File.WriteAllText(Path.Combine(game.DataPath, "first_install_time.txt"), DateTimeOffset.UtcNow.AddDays(-2).ToUnixTimeMilliseconds().ToString());
+            // The first launch with the values downloads the image and shows nothing yet.
+            Restart("BGPbFy", 1, "UPYiRXX", 1, "AaBqUlG", 3, "CG9LCNz", "file://" + png + "&" + md5,
+                "AHrFuup", "https://example.com/ad", "MaUZDJ0", "com.other.game", "qPeOODE", 0, "xPwhGMC", 3);
+            game.Run("wait 0.1");
+            Assert.False(Shown("Splash Canvas"));
+            Restart();
+            game.Run("wait 0.1");
+            Assert.Equal("splash", game.Get<RawImage>("Splash Canvas/SplashImage").texture.name);
+            Assert.Equal("3", game.Get<Text>("SkipButton/Countdown").text);
+            Assert.Equal(1, PlayerPrefs.GetInt("splash_show_times"));
+            Assert.Equal(DateTime.Now.Date, DateTime.Parse(PlayerPrefs.GetString("splash_last_show_time"), CultureInfo.InvariantCulture).Date);
+            game.Run("wait 3");
+            Assert.True(Shown("Canvas/MainView"));
+            // The skip button and a click on the image (which opens the link) leave at once.
+            foreach (string button in new[] { "SkipButton", "SplashImage" })
             {
-                Assert.NotNull(GameManager.instance); // no cloud values: straight to the game
-                string png = Path.Combine(game.DataPath, "ad.png");
-                File.WriteAllBytes(png, Convert.FromBase64String("iVBORw0KGgoAAAANSUhEUgAAAAEAAAABCAYAAAAfFcSJAAAADUlEQVR42mNkYPhfDwAChwGA60e6kgAAAABJRU5ErkJggg=="));
-                string md5 = BitConverter.ToString(MD5.HashData(File.ReadAllBytes(png))).Replace("-", "");
-                PackageManager.Installed[Activity.PackageName] = DateTimeOffset.UtcNow.AddDays(-2).ToUnixTimeMilliseconds();
-                // The first launch with the values downloads the image and shows nothing yet.
-                Restart("BGPbFy", 1, "UPYiRXX", 1, "AaBqUlG", 3, "CG9LCNz", "file://" + png + "&" + md5,
-                    "AHrFuup", "https://example.com/ad", "MaUZDJ0", "com.other.game", "qPeOODE", 0, "xPwhGMC", 3);
-                game.Run("wait 0.1");
-                Assert.False(Shown("Splash Canvas"));
                 Restart();
                 game.Run("wait 0.1");
-                Assert.Equal("splash", game.Get<RawImage>("Splash Canvas/SplashImage").texture.name);
-                Assert.Equal("3", game.Get<Text>("SkipButton/Countdown").text);
-                Assert.Equal(1, PlayerPrefs.GetInt("splash_show_times"));
-                Assert.Equal(DateTime.Now.Date, DateTime.Parse(PlayerPrefs.GetString("splash_last_show_time"), CultureInfo.InvariantCulture).Date);
-                game.Run("wait 3");
+                game.Run("click " + button);
+                game.Run("wait 0.1");
                 Assert.True(Shown("Canvas/MainView"));
-                // The skip button and a click on the image (which opens the link) leave at once.
-                foreach (string button in new[] { "SkipButton", "SplashImage" })
-                {
-                    Restart();
-                    game.Run("wait 0.1");
-                    game.Run("click " + button);
-                    game.Run("wait 0.1");
-                    Assert.True(Shown("Canvas/MainView"));
-                }
-                Assert.True(PlayerPrefs.HasKey("gc_click_time_" + SplashHelper.GetPackageName() + "_2"));
-                // Three shows today: the cap holds.
-                Restart();
-                Assert.False(Shown("Splash Canvas"));
-                Assert.Equal(3, PlayerPrefs.GetInt("splash_show_times"));
             }
-            finally
-            {
-                PackageManager.Installed[Activity.PackageName] = installed;
-            }
+            Assert.True(PlayerPrefs.HasKey("gc_click_time_" + SplashHelper.GetPackageName() + "_2"));
+            // Three shows today: the cap holds.
+            Restart();
+            Assert.False(Shown("Splash Canvas"));
+            Assert.Equal(3, PlayerPrefs.GetInt("splash_show_times"));
         }
 
         [Fact]
