@@ -1,3 +1,4 @@
+using System.Linq;
 using Xunit;
 using UnityEngine;
 using UnityEngine.UI;
@@ -229,7 +230,7 @@ namespace Game.Tests
                 Assert.NotEqual(sea, GameObject.Find("BackGround").GetComponent<SpriteRenderer>().color);
                 Assert.True(Module<CrewDataModule>().listData[1].IsOpen);
                 Assert.NotNull(game.Get<BossFish>("BossPoint/BosFishShadow"));
-                var fishes = game.Get<Transform>("FishPoint1").GetComponentsInChildren<FishShadow>();
+                var fishes = Enumerable.Range(1, 4).SelectMany(i => game.Get<Transform>("FishPoint" + i).GetComponentsInChildren<FishShadow>()).ToList();
                 Assert.NotEmpty(fishes);
                 foreach (var fish in fishes)
                     Assert.Equal(2, fish.FishData.Data.Level);
