@@ -74,7 +74,7 @@ namespace Player
             switch (args[0])
             {
                 case "wait":
-                    Host.Run(float.Parse(args[1], CultureInfo.InvariantCulture));
+                    Host.Run(F(args[1]));
                     break;
                 case "click":
                     Click(rest, output);
@@ -100,10 +100,10 @@ namespace Player
                         foreach (var root in Host.Roots())
                             Show(root.transform, 0, output);
                     }
-                    else if (Find(rest) == null)
+                    else if ((target = Find(rest)) == null)
                         output.AppendLine("no active object " + rest);
                     else
-                        Show(Find(rest).transform, 0, output);
+                        Show(target.transform, 0, output);
                     break;
                 case "slide":
                     string sliderPath = rest.Substring(0, rest.LastIndexOf(' ')).Trim();

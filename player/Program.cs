@@ -1,7 +1,5 @@
 using System;
-using System.Globalization;
 using System.IO;
-using System.Threading;
 
 namespace Player
 {
@@ -16,8 +14,6 @@ namespace Player
     {
         public static void Main(string[] args)
         {
-            CultureInfo.DefaultThreadCurrentCulture = CultureInfo.InvariantCulture;
-            Thread.CurrentThread.CurrentCulture = CultureInfo.InvariantCulture;
             string dataPath = Environment.GetEnvironmentVariable("IDLEFISHING_DATA");
             if (string.IsNullOrEmpty(dataPath))
                 dataPath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile), ".idlefishing");

@@ -6,10 +6,6 @@ using UnityEngine;
 /// </summary>
 public class AnimationBase : MonoBehaviour
 {
-    /// <summary>
-    /// State played on the Animator of this object or its children; empty plays nothing.
-    /// </summary>
-    public string aniName;
     public float playTime = 1f;
 
     private float mTime;
@@ -20,11 +16,6 @@ public class AnimationBase : MonoBehaviour
 
     public void Play()
     {
-        Animator animator = GetComponentInChildren<Animator>();
-        if (animator != null && !string.IsNullOrEmpty(aniName))
-        {
-            animator.Play(aniName);
-        }
         mTime = 0f;
         isPlaying = true;
         mTimeScale = Time.timeScale;

@@ -13,10 +13,10 @@ public class CrewDataItem : DataItemBase
     private int levelUpSpend;
     private bool isUnLock;
 
-    private List<int> listFunction = new List<int>();
+    private List<int> listFunction;
 
-    private List<string> listDes = new List<string>();
-    private List<int> listDesValue = new List<int>();
+    private List<string> listDes;
+    private List<int> listDesValue;
 
     private string crewLevelKey = string.Empty;
     private string crewUnLockKey = string.Empty;
@@ -28,36 +28,15 @@ public class CrewDataItem : DataItemBase
         // Data must be set before Level, because the Level setter reads data.ID.
         this.data = data;
 
-        string[] functionID = data.FunctionID.Split(';');
-        for (int i = 0; i < functionID.Length; i++)
-        {
-            if (!string.IsNullOrEmpty(functionID[i]))
-            {
-                listFunction.Add(int.Parse(functionID[i]));
-            }
-        }
+        listFunction = SplitIntList(data.FunctionID, ';');
 
         // The setter loads the spend of the saved level, so the table needs a level 0 row.
         Level = PlayerPrefsTools.GetInt(crewLevelKey, 0);
         isUnLock = PlayerPrefsTools.GetBool(crewUnLockKey, false);
 
         // Same format as skills: description lines split by ';', their values by ','.
-        string[] arrs = LanguageManager.ToString(data.Des).Split(';');
-        for (int i = 0; i < arrs.Length; i++)
-        {
-            if (!string.IsNullOrEmpty(arrs[i]))
-            {
-                listDes.Add(arrs[i]);
-            }
-        }
-        string[] arrs1 = data.DesValue.Split(',');
-        for (int i = 0; i < arrs1.Length; i++)
-        {
-            if (!string.IsNullOrEmpty(arrs1[i]))
-            {
-                listDesValue.Add(int.Parse(arrs1[i]));
-            }
-        }
+        listDes = SplitList(LanguageManager.ToString(data.Des), ';');
+        listDesValue = SplitIntList(data.DesValue, ',');
     }
 
     public CrewList_Item Data
@@ -138,18 +117,6 @@ public class CrewDataItem : DataItemBase
 
     public string GetDes
     {
-        get
-        {
-            string des = string.Empty;
-            for (int i = 0; i < listDes.Count; i++)
-            {
-                des += listDes[i].Replace("XXX", GameTools.DesValueString(listDesValue[i], Level));
-                if (i != listDes.Count - 1)
-                {
-                    des += "\n";
-                }
-            }
-            return des;
-        }
+        get { return JoinDes(listDes, listDesValue, Level); }
     }
 }

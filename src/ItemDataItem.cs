@@ -16,15 +16,15 @@ public class ItemDataItem : DataItemBase
     private bool isNew;
     private bool isEquip;
 
-    private List<int> listFunction = new List<int>();
+    private List<int> listFunction;
     /// <summary>
     /// Copies needed for the next level, keyed by this item's ItemID (from the current level's
     /// row).
     /// </summary>
-    public Dictionary<int, int> DicLevelUpItem = new Dictionary<int, int>();
+    public Dictionary<int, int> DicLevelUpItem;
 
-    private List<string> listDes = new List<string>();
-    private List<int> listDesValue = new List<int>();
+    private List<string> listDes;
+    private List<int> listDesValue;
 
     private string numKey = string.Empty;
     private string levelKey = string.Empty;
@@ -41,14 +41,7 @@ public class ItemDataItem : DataItemBase
         newKey = PlayerPrefsTools.ItemData + "New_" + data.ItemID;
         equipKey = PlayerPrefsTools.ItemData + "Equip_" + data.ItemID;
 
-        string[] functionID = data.FunctionID.Split(';');
-        for (int i = 0; i < functionID.Length; i++)
-        {
-            if (!string.IsNullOrEmpty(functionID[i]))
-            {
-                listFunction.Add(int.Parse(functionID[i]));
-            }
-        }
+        listFunction = SplitIntList(data.FunctionID, ';');
 
         num = PlayerPrefsTools.GetInt(numKey, 0);
         // Items start at level 1, so the table needs item rows from level 1 up.
@@ -58,22 +51,8 @@ public class ItemDataItem : DataItemBase
         // Loaded into the field: the bonus of an equipped item is already in the saved player data.
         isEquip = PlayerPrefsTools.GetBool(equipKey, false);
 
-        string[] arrs = LanguageManager.ToString(data.Des).Split(';');
-        for (int i = 0; i < arrs.Length; i++)
-        {
-            if (!string.IsNullOrEmpty(arrs[i]))
-            {
-                listDes.Add(arrs[i]);
-            }
-        }
-        string[] arrs1 = data.DesValue.Split(',');
-        for (int i = 0; i < arrs1.Length; i++)
-        {
-            if (!string.IsNullOrEmpty(arrs1[i]))
-            {
-                listDesValue.Add(int.Parse(arrs1[i]));
-            }
-        }
+        listDes = SplitList(LanguageManager.ToString(data.Des), ';');
+        listDesValue = SplitIntList(data.DesValue, ',');
     }
 
     public ItemList_Item Data
@@ -199,18 +178,6 @@ public class ItemDataItem : DataItemBase
 
     public string GetDes
     {
-        get
-        {
-            string des = string.Empty;
-            for (int i = 0; i < listDes.Count; i++)
-            {
-                des += listDes[i].Replace("XXX", GameTools.DesValueString(listDesValue[i], Level));
-                if (i != listDes.Count - 1)
-                {
-                    des += "\n";
-                }
-            }
-            return des;
-        }
+        get { return JoinDes(listDes, listDesValue, Level); }
     }
 }

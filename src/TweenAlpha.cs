@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 
 /// <summary>
-/// Tweens the alpha of the UI Graphic, SpriteRenderer or CanvasGroup on this object.
+/// Tweens the alpha of the UI Graphic on this object.
 /// </summary>
 public class TweenAlpha : UITweener
 {
@@ -10,35 +10,15 @@ public class TweenAlpha : UITweener
     public float to = 1f;
 
     private Graphic graphic;
-    private SpriteRenderer spriteRenderer;
-    private CanvasGroup canvasGroup;
-    private bool isCached;
 
     protected override void OnUpdate(float factor)
     {
-        if (!isCached)
+        if (graphic == null)
         {
-            isCached = true;
             graphic = GetComponent<Graphic>();
-            spriteRenderer = GetComponent<SpriteRenderer>();
-            canvasGroup = GetComponent<CanvasGroup>();
         }
-        float alpha = from + (to - from) * factor;
-        if (graphic != null)
-        {
-            Color color = graphic.color;
-            color.a = alpha;
-            graphic.color = color;
-        }
-        if (spriteRenderer != null)
-        {
-            Color color = spriteRenderer.color;
-            color.a = alpha;
-            spriteRenderer.color = color;
-        }
-        if (canvasGroup != null)
-        {
-            canvasGroup.alpha = alpha;
-        }
+        Color color = graphic.color;
+        color.a = from + (to - from) * factor;
+        graphic.color = color;
     }
 }

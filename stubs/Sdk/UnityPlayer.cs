@@ -2,7 +2,6 @@
 // com.unity3d.player.UnityPlayer.currentActivity and the few android.app / android.content.pm calls
 // made on it (runOnUiThread, getApplication, getPackageName, getPackageManager().getPackageInfo).
 using System;
-using System.Collections.Generic;
 
 namespace com.unity3d.player
 {
@@ -51,29 +50,22 @@ namespace android.content.pm
         }
 
         /// <summary>
-        /// Other installed packages and their first install time (ms since 1970 UTC); a test may
-        /// add some. This app's own install time is kept in the file first_install_time.txt of its
-        /// data folder, written the first time it is asked for, as an install would.
+        /// Only this app is installed. Its install time (ms since 1970 UTC) is kept in the file
+        /// first_install_time.txt of its data folder, written the first time it is asked for, as an
+        /// install would.
         /// </summary>
-        public static readonly Dictionary<string, long> Installed = new Dictionary<string, long>();
-
         public PackageInfo getPackageInfo(string packageName, int flags)
         {
-            long firstInstallTime;
-            if (packageName == android.app.Activity.PackageName)
-            {
-                string file = System.IO.Path.Combine(UnityEngine.Application.persistentDataPath, "first_install_time.txt");
-                if (!System.IO.File.Exists(file))
-                {
-                    System.IO.File.WriteAllText(file, DateTimeOffset.UtcNow.ToUnixTimeMilliseconds().ToString());
-                }
-                firstInstallTime = long.Parse(System.IO.File.ReadAllText(file).Trim());
-            }
-            else if (!Installed.TryGetValue(packageName, out firstInstallTime))
+            if (packageName != android.app.Activity.PackageName)
             {
                 throw new NameNotFoundException(packageName);
             }
-            return new PackageInfo { firstInstallTime = firstInstallTime };
+            string file = System.IO.Path.Combine(UnityEngine.Application.persistentDataPath, "first_install_time.txt");
+            if (!System.IO.File.Exists(file))
+            {
+                System.IO.File.WriteAllText(file, DateTimeOffset.UtcNow.ToUnixTimeMilliseconds().ToString());
+            }
+            return new PackageInfo { firstInstallTime = long.Parse(System.IO.File.ReadAllText(file).Trim()) };
         }
     }
 }

@@ -18,26 +18,15 @@ namespace org.saturn.zalvenia.game.openapi
         public static void Reset()
         {
             AutoLoad = true;
-            _consentEnable = false;
             InterstitialAd.Slot = new AdSlot();
             RewardVideoAd.Slot = new AdSlot();
             BannerAd.Slot = new AdSlot();
             NativeAd.Slot = new AdSlot();
         }
 
-        private static bool _consentEnable;
-
         public static void initADSDK(android.app.Application application) { }
 
-        public static void setZalveniaConsentEnable(android.app.Activity activity, bool enable)
-        {
-            _consentEnable = enable;
-        }
-
-        public static bool isZalveniaConsentEnable()
-        {
-            return _consentEnable;
-        }
+        public static void setZalveniaConsentEnable(android.app.Activity activity, bool enable) { }
 
         public static void onDestory() { }
     }

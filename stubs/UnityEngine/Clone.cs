@@ -14,12 +14,10 @@ namespace UnityEngine
         const BindingFlags Fields = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
         static readonly Assembly s_Engine = typeof(Object).Assembly;
 
-        internal static Object Clone(Object original, Transform parent, bool worldStays, bool setPose, Vector3 pos, Quaternion rot)
+        internal static Object Clone(Object original)
         {
             if (original == null) throw new ArgumentException("The Object you want to instantiate is null.");
-            GameObject src = original as GameObject;
-            if ((object)src == null && original is Component) src = ((Component)original).gameObject;
-            if ((object)src == null) return original.ShallowCopy();
+            GameObject src = original as GameObject ?? ((Component)original).gameObject;
 
             Dictionary<object, Object> map = new Dictionary<object, Object>(ReferenceEqualityComparer.Instance);
             List<Component> pairs = new List<Component>();
@@ -30,12 +28,8 @@ namespace UnityEngine
                 root = Copy(src, null, map, pairs);
                 root.name = src.name + "(Clone)";
                 for (int i = 0; i < pairs.Count; i += 2) CopyFields(pairs[i], pairs[i + 1], pairs[i].GetType(), map);
-                Transform t = root.transform, s = src.transform;
-                Vector3 wp = s.position;
-                Quaternion wr = s.rotation;
-                if (parent != null) t.SetParent(parent, false);
-                if (setPose) { t.position = pos; t.rotation = rot; }
-                else if (parent == null || worldStays) { t.position = wp; t.rotation = wr; }
+                root.transform.position = src.transform.position;
+                root.transform.rotation = src.transform.rotation;
             }
             finally { Engine.defer--; }
             Engine.Sync(root);
@@ -48,7 +42,6 @@ namespace UnityEngine
             if (src.transform is RectTransform) go.UseRectTransform();
             go.transform.CopyPose(src.transform);
             go.tag = src.tag;
-            go.layer = src.layer;
             go.m_Active = src.m_Active;
             if (parent != null) go.transform.SetParent(parent, false);
             map[src] = go;
@@ -72,7 +65,7 @@ namespace UnityEngine
             return t == typeof(Object) || t == typeof(Component) || t == typeof(Behaviour) || t == typeof(MonoBehaviour) || t == typeof(Transform);
         }
 
-        // Unity serializes public and [SerializeField] fields; the stand-in's own classes keep all their data.
+        // Unity serializes public fields; the stand-in's own classes keep all their data.
         static void CopyFields(object from, object to, Type type, Dictionary<object, Object> map, int depth = 0)
         {
             for (Type t = type; t != null && t != typeof(object); t = t.BaseType)
@@ -81,8 +74,8 @@ namespace UnityEngine
                 bool engine = t.Assembly == s_Engine;
                 foreach (FieldInfo f in t.GetFields(Fields))
                 {
-                    if (f.IsInitOnly || f.IsDefined(typeof(NonSerializedAttribute), false) || !Serialized(f.FieldType)) continue;
-                    if (!engine && !f.IsPublic && !f.IsDefined(typeof(SerializeField), false)) continue;
+                    if (f.IsInitOnly || !Serialized(f.FieldType)) continue;
+                    if (!engine && !f.IsPublic) continue;
                     f.SetValue(to, Value(f.GetValue(from), map, depth));
                 }
             }

@@ -1,16 +1,13 @@
-// Stand-in for Unity coroutines and yield instructions: Coroutine, YieldInstruction, WaitForSeconds (scaled
+// Stand-in for Unity coroutines and yield instructions: Coroutine, WaitForSeconds (scaled
 // time), WWW (file:// only; anything else fails as offline), AsyncOperation.
 using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.IO;
-using System.Text;
 
 namespace UnityEngine
 {
-    public class YieldInstruction { }
-
-    public sealed class Coroutine : YieldInstruction
+    public sealed class Coroutine
     {
         internal MonoBehaviour m_Owner;
         internal readonly Stack<IEnumerator> m_Stack = new Stack<IEnumerator>();
@@ -21,31 +18,26 @@ namespace UnityEngine
         internal Coroutine() { }
     }
 
-    public sealed class WaitForSeconds : YieldInstruction
+    public sealed class WaitForSeconds
     {
         internal readonly float m_Seconds;
         public WaitForSeconds(float seconds) { m_Seconds = seconds; }
     }
 
-    public class AsyncOperation : YieldInstruction
+    public class AsyncOperation
     {
         internal int m_Scene;
         public bool isDone { get; internal set; }
-        public float progress { get { return isDone ? 1f : 0.9f; } }
         public bool allowSceneActivation { get; set; } = true;
-        public int priority { get; set; }
         internal AsyncOperation() { }
     }
 
-    public class WWW : YieldInstruction, IDisposable
+    public class WWW
     {
         Texture2D m_Texture;
-        public string url { get; private set; }
+        readonly string url;
         public byte[] bytes { get; private set; }
         public string error { get; private set; }
-        public bool isDone { get { return true; } }
-        public float progress { get { return 1f; } }
-        public string text { get { return bytes == null ? "" : Encoding.UTF8.GetString(bytes); } }
 
         public WWW(string url)
         {
@@ -68,8 +60,6 @@ namespace UnityEngine
                 return m_Texture;
             }
         }
-
-        public void Dispose() { }
     }
 
     internal static class Coroutines

@@ -1,5 +1,5 @@
 // Stand-in for UnityEngine.Debug (one line per message on standard output) and the inspector attributes
-// SerializeField, HideInInspector and Tooltip.
+// HideInInspector and Tooltip.
 using System;
 
 namespace UnityEngine
@@ -20,15 +20,11 @@ namespace UnityEngine
     }
 
     [AttributeUsage(AttributeTargets.Field)]
-    public sealed class SerializeField : Attribute { }
-
-    [AttributeUsage(AttributeTargets.Field)]
     public sealed class HideInInspector : Attribute { }
 
     [AttributeUsage(AttributeTargets.Field)]
     public sealed class TooltipAttribute : Attribute
     {
-        public readonly string tooltip;
-        public TooltipAttribute(string tooltip) { this.tooltip = tooltip; }
+        public TooltipAttribute(string tooltip) { }
     }
 }

@@ -18,7 +18,6 @@ namespace UnityEngine.Events
         protected List<Delegate> Snapshot() { return new List<Delegate>(m_Calls); }
     }
 
-    [Serializable]
     public class UnityEvent : UnityEventBase
     {
         public void AddListener(UnityAction call) { m_Calls.Add(call); }
@@ -30,11 +29,9 @@ namespace UnityEngine.Events
         }
     }
 
-    [Serializable]
     public class UnityEvent<T0> : UnityEventBase
     {
         public void AddListener(UnityAction<T0> call) { m_Calls.Add(call); }
-        public void RemoveListener(UnityAction<T0> call) { m_Calls.Remove(call); }
 
         public void Invoke(T0 arg0)
         {

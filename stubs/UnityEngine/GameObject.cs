@@ -35,8 +35,6 @@ namespace UnityEngine
         public Transform transform { get { return m_Transform; } }
         public GameObject gameObject { get { return this; } }
         public string tag { get; set; } = "Untagged";
-        public int layer { get; set; }
-        public bool CompareTag(string tag) { return this.tag == tag; }
 
         public bool activeSelf { get { return m_Active; } }
 
@@ -113,26 +111,22 @@ namespace UnityEngine
             return list.ToArray();
         }
 
-        public T GetComponentInChildren<T>() { return GetComponentInChildren<T>(false); }
-
-        public T GetComponentInChildren<T>(bool includeInactive)
+        public T GetComponentInChildren<T>()
         {
-            if (includeInactive || activeInHierarchy)
+            if (activeInHierarchy)
             {
                 T found = GetComponent<T>();
                 if (found != null) return found;
             }
             foreach (Transform child in m_Transform.m_Children)
             {
-                T found = child.m_GameObject.GetComponentInChildren<T>(includeInactive);
+                T found = child.m_GameObject.GetComponentInChildren<T>();
                 if (found != null) return found;
             }
             return default(T);
         }
 
-        public T[] GetComponentsInChildren<T>() { return GetComponentsInChildren<T>(false); }
-
-        public T[] GetComponentsInChildren<T>(bool includeInactive)
+        public T[] GetComponentsInChildren<T>(bool includeInactive = false)
         {
             List<T> list = new List<T>();
             CollectInChildren(list, includeInactive);
@@ -145,34 +139,20 @@ namespace UnityEngine
             foreach (Transform child in m_Transform.m_Children) child.m_GameObject.CollectInChildren(list, includeInactive);
         }
 
-        public T GetComponentInParent<T>() { return GetComponentInParent<T>(false); }
-
-        public T GetComponentInParent<T>(bool includeInactive)
+        public T GetComponentInParent<T>()
         {
             for (Transform t = m_Transform; t != null; t = t.m_Parent)
             {
-                if (!includeInactive && !t.m_GameObject.activeInHierarchy) continue;
+                if (!t.m_GameObject.activeInHierarchy) continue;
                 T found = t.m_GameObject.GetComponent<T>();
                 if (found != null) return found;
             }
             return default(T);
         }
 
-        // Active objects only; "a/b" starts at a root named a.
+        // Active objects only.
         public static GameObject Find(string name)
         {
-            if (name.Contains("/"))
-            {
-                string path = name.TrimStart('/');
-                int cut = path.IndexOf('/');
-                foreach (GameObject root in Engine.roots.ToArray())
-                {
-                    if (root.name != path.Substring(0, cut) || !root.activeInHierarchy) continue;
-                    Transform t = root.transform.Find(path.Substring(cut + 1));
-                    if (t != null && t.gameObject.activeInHierarchy) return t.gameObject;
-                }
-                return null;
-            }
             foreach (GameObject root in Engine.roots.ToArray())
             {
                 GameObject found = FindActive(root, name);

@@ -6,11 +6,8 @@ namespace UnityEngine
 
     public struct Touch
     {
-        public int fingerId { get; set; }
         public Vector2 position { get; set; }
-        public Vector2 deltaPosition { get; set; }
         public TouchPhase phase { get; set; }
-        public int tapCount { get; set; }
     }
 
     public static class Input
@@ -36,7 +33,6 @@ namespace UnityEngine
             s_Next = new Touch();
             s_Next.phase = phase;
             s_Next.position = position;
-            s_Next.tapCount = 1;
             s_Fed = true;
         }
 
@@ -44,17 +40,11 @@ namespace UnityEngine
         {
             if (s_Fed)
             {
-                Vector2 last = s_Has ? s_Touch.position : s_Next.position;
-                s_Next.deltaPosition = new Vector2(s_Next.position.x - last.x, s_Next.position.y - last.y);
                 s_Touch = s_Next;
                 s_Has = true;
                 s_Fed = false;
             }
-            else if (s_Has)
-            {
-                s_Touch.phase = TouchPhase.Stationary;
-                s_Touch.deltaPosition = new Vector2(0f, 0f);
-            }
+            else if (s_Has) s_Touch.phase = TouchPhase.Stationary;
         }
 
         internal static void EndFrame()

@@ -50,8 +50,6 @@ namespace UnityEngine
             return m;
         }
 
-        internal static bool Has(Component c, string message) { return Find(c.GetType(), message) != null; }
-
         // Calls a script message; exceptions are logged and the frame goes on, as in Unity.
         internal static void Send(Component c, string message, object arg = null)
         {

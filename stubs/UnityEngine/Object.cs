@@ -1,7 +1,5 @@
 // Stand-in for UnityEngine.Object: names, instance ids, Instantiate/Destroy/DontDestroyOnLoad and the
 // "destroyed object == null" comparison of the Unity engine.
-using System;
-
 namespace UnityEngine
 {
     public class Object
@@ -14,7 +12,6 @@ namespace UnityEngine
 
         public virtual string name { get { return m_Name; } set { m_Name = value; } }
 
-        public int GetInstanceID() { return m_Id; }
         public override int GetHashCode() { return m_Id; }
 
         public override bool Equals(object other)
@@ -37,26 +34,9 @@ namespace UnityEngine
 
         public static bool operator ==(Object x, Object y) { return Compare(x, y); }
         public static bool operator !=(Object x, Object y) { return !Compare(x, y); }
-        public static implicit operator bool(Object exists) { return !IsNull(exists); }
 
-        internal Object ShallowCopy()
-        {
-            Object o = (Object)MemberwiseClone();
-            o.m_Id = ++s_NextId;
-            o.m_Name = m_Name + "(Clone)";
-            return o;
-        }
-
-        public static Object Instantiate(Object original) { return Cloner.Clone(original, null, false, false, default(Vector3), default(Quaternion)); }
-        public static Object Instantiate(Object original, Transform parent) { return Instantiate(original, parent, false); }
-        public static Object Instantiate(Object original, Transform parent, bool instantiateInWorldSpace) { return Cloner.Clone(original, parent, instantiateInWorldSpace, false, default(Vector3), default(Quaternion)); }
-        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) { return Cloner.Clone(original, null, false, true, position, rotation); }
-        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation, Transform parent) { return Cloner.Clone(original, parent, false, true, position, rotation); }
-        public static T Instantiate<T>(T original) where T : Object { return (T)Instantiate((Object)original); }
-        public static T Instantiate<T>(T original, Transform parent) where T : Object { return (T)Instantiate((Object)original, parent, false); }
-        public static T Instantiate<T>(T original, Transform parent, bool worldPositionStays) where T : Object { return (T)Instantiate((Object)original, parent, worldPositionStays); }
-        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object { return (T)Instantiate((Object)original, position, rotation); }
-        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation, Transform parent) where T : Object { return (T)Instantiate((Object)original, position, rotation, parent); }
+        public static Object Instantiate(Object original) { return Cloner.Clone(original); }
+        public static T Instantiate<T>(T original) where T : Object { return (T)Cloner.Clone(original); }
 
         // Deferred to the end of the frame (Host.Step), as in Unity.
         public static void Destroy(Object obj)

@@ -1,5 +1,5 @@
 // Stand-in for Unity's 2D physics, triggers only: box and circle colliders with axis-aligned world bounds
-// from position, offset and lossyScale; each frame a new overlap of two enabled colliders on active objects,
+// from position and lossyScale; each frame a new overlap of two enabled colliders on active objects,
 // at least one a trigger, sends OnTriggerEnter2D(other) to the scripts on each side's GameObject.
 using System;
 using System.Collections.Generic;
@@ -9,7 +9,6 @@ namespace UnityEngine
     public class Collider2D : Behaviour
     {
         public bool isTrigger { get; set; }
-        public Vector2 offset { get; set; }
     }
 
     public class BoxCollider2D : Collider2D
@@ -27,8 +26,6 @@ namespace UnityEngine
     public sealed class Rigidbody2D : Component
     {
         public RigidbodyType2D bodyType { get; set; }
-        public bool isKinematic { get { return bodyType == RigidbodyType2D.Kinematic; } set { bodyType = value ? RigidbodyType2D.Kinematic : RigidbodyType2D.Dynamic; } }
-        public float gravityScale { get; set; } = 1f;
     }
 
     public static class Physics2D
@@ -41,10 +38,8 @@ namespace UnityEngine
 
         static Shape Bounds(Collider2D c)
         {
-            Transform t = c.transform;
-            Vector2 o = c.offset;
-            Vector3 p = t.TransformPoint(new Vector3(o.x, o.y, 0f));
-            Vector3 s = t.lossyScale;
+            Vector3 p = c.transform.position;
+            Vector3 s = c.transform.lossyScale;
             Shape b = new Shape { c = c, x = p.x, y = p.y };
             CircleCollider2D circle = c as CircleCollider2D;
             if ((object)circle != null)

@@ -12,7 +12,6 @@ namespace UnityEngine
     internal static class PrefabLoader
     {
         static readonly Dictionary<string, Type> s_Types = new Dictionary<string, Type>();
-        const BindingFlags Members = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
 
         internal static GameObject Placeholder(string name)
         {
@@ -103,19 +102,19 @@ namespace UnityEngine
             return t;
         }
 
-        // Public fields, [SerializeField] fields or writable properties, found by name up the class chain.
+        // Public fields or writable properties, found by name up the class chain.
         static void SetMember(object target, string name, JsonElement value, Dictionary<string, GameObject> nodes)
         {
             for (Type t = target.GetType(); t != null; t = t.BaseType)
             {
-                FieldInfo f = t.GetField(name, Members | BindingFlags.DeclaredOnly);
-                if (f != null && (f.IsPublic || f.IsDefined(typeof(SerializeField), false)))
+                FieldInfo f = t.GetField(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.DeclaredOnly);
+                if (f != null && f.IsPublic)
                 {
                     f.SetValue(target, Convert(value, f.FieldType, nodes));
                     return;
                 }
                 PropertyInfo p = t.GetProperty(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.DeclaredOnly);
-                if (p != null && p.CanWrite && p.GetSetMethod() != null)
+                if (p != null && p.GetSetMethod() != null)
                 {
                     p.SetValue(target, Convert(value, p.PropertyType, nodes));
                     return;
@@ -130,35 +129,19 @@ namespace UnityEngine
         {
             switch (v.ValueKind)
             {
-                case JsonValueKind.Null: return null;
                 case JsonValueKind.True: return true;
                 case JsonValueKind.False: return false;
-                case JsonValueKind.Number:
-                    if (type.IsEnum) return Enum.ToObject(type, v.GetInt64());
-                    if (type == typeof(long)) return v.GetInt64();
-                    return System.Convert.ChangeType(v.GetDouble(), type, CultureInfo.InvariantCulture);
+                case JsonValueKind.Number: return System.Convert.ChangeType(v.GetDouble(), type, CultureInfo.InvariantCulture);
                 case JsonValueKind.String:
                     string s = v.GetString();
                     if (type == typeof(string)) return s;
                     if (type.IsEnum) return Enum.Parse(type, s);
-                    if (type == typeof(GameObject) || typeof(Component).IsAssignableFrom(type))
-                    {
-                        GameObject go;
-                        if (!nodes.TryGetValue(s, out go)) { Debug.LogWarning("Prefab: no path " + s); return null; }
-                        return type == typeof(GameObject) ? (object)go : go.GetComponent(type);
-                    }
-                    if (typeof(Object).IsAssignableFrom(type))
-                    {
-                        Object art = (Object)Activator.CreateInstance(type, true);
-                        art.name = s;
-                        return art;
-                    }
-                    return System.Convert.ChangeType(s, type, CultureInfo.InvariantCulture);
+                    GameObject go;
+                    if (!nodes.TryGetValue(s, out go)) { Debug.LogWarning("Prefab: no path " + s); return null; }
+                    return type == typeof(GameObject) ? (object)go : go.GetComponent(type);
                 case JsonValueKind.Array:
                     if (type == typeof(Vector2)) return new Vector2(F(v, 0), F(v, 1));
                     if (type == typeof(Vector3)) return new Vector3(F(v, 0), F(v, 1), F(v, 2));
-                    if (type == typeof(Color)) return new Color(F(v, 0), F(v, 1), F(v, 2), v.GetArrayLength() > 3 ? F(v, 3) : 1f);
-                    if (type == typeof(Quaternion)) return Quaternion.Euler(F(v, 0), F(v, 1), F(v, 2));
                     Type elem = type.IsArray ? type.GetElementType() : type.GetGenericArguments()[0];
                     IList list = (IList)Activator.CreateInstance(typeof(List<>).MakeGenericType(elem));
                     foreach (JsonElement e in v.EnumerateArray()) list.Add(Convert(e, elem, nodes));

@@ -11,12 +11,9 @@ namespace UnityEngine
     public class TextAsset : Object
     {
         byte[] m_Bytes;
-        public TextAsset() : this("") { }
-        public TextAsset(string text) { m_Bytes = Encoding.UTF8.GetBytes(text); }
+        internal TextAsset(byte[] bytes) { m_Bytes = bytes; }
         public string text { get { return Encoding.UTF8.GetString(m_Bytes); } }
-        public byte[] bytes { get { return m_Bytes; } }
         public override string ToString() { return text; }
-        internal static TextAsset FromFile(string file) { TextAsset t = new TextAsset(); t.m_Bytes = File.ReadAllBytes(file); return t; }
     }
 
     public static class Resources
@@ -33,16 +30,13 @@ namespace UnityEngine
             s_Prefabs.Clear();
         }
 
-        public static T Load<T>(string path) where T : Object { return Load(path, typeof(T)) as T; }
-        public static Object Load(string path) { return Load(path, typeof(Object)); }
-
-        public static Object Load(string path, Type systemTypeInstance)
+        public static T Load<T>(string path) where T : Object
         {
             string last = path == null ? "" : path.Substring(path.LastIndexOf('/') + 1);
             if (last.Length == 0) return null;
-            Type type = systemTypeInstance;
+            Type type = typeof(T);
             string file = Path.Combine(s_Root, path);
-            if (type == typeof(GameObject) || type == typeof(Object) || typeof(Component).IsAssignableFrom(type))
+            if (type == typeof(GameObject) || typeof(Component).IsAssignableFrom(type))
             {
                 GameObject go;
                 if (!s_Prefabs.TryGetValue(path, out go))
@@ -51,20 +45,19 @@ namespace UnityEngine
                     else if (type == typeof(GameObject) || type == typeof(Transform)) go = PrefabLoader.Placeholder(last);
                     if (go != null) s_Prefabs[path] = go;
                 }
-                if (go != null) return type == typeof(GameObject) || type == typeof(Object) ? go : go.GetComponent(type);
-                if (type != typeof(Object)) return null;
+                if (go == null) return null;
+                return type == typeof(GameObject) ? go as T : go.GetComponent(type) as T;
             }
             Object cached;
             string key = type.FullName + ":" + path;
-            if (s_Cache.TryGetValue(key, out cached)) return cached;
-            Object made = null;
-            if ((type == typeof(TextAsset) || type == typeof(Object)) && File.Exists(file + ".txt")) made = TextAsset.FromFile(file + ".txt");
-            else if (type != typeof(Object) && type != typeof(TextAsset) && !type.IsAbstract && typeof(Object).IsAssignableFrom(type))
-                made = (Object)Activator.CreateInstance(type, true);
+            if (s_Cache.TryGetValue(key, out cached)) return (T)cached;
+            Object made;
+            if (type == typeof(TextAsset)) made = File.Exists(file + ".txt") ? new TextAsset(File.ReadAllBytes(file + ".txt")) : null;
+            else made = (Object)Activator.CreateInstance(type, true);
             if (made == null) return null;
             made.name = last;
             s_Cache[key] = made;
-            return made;
+            return (T)made;
         }
     }
 }

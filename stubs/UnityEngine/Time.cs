@@ -6,19 +6,16 @@ namespace UnityEngine
 {
     public static class Time
     {
-        internal static double s_Time, s_Unscaled;
+        internal static double s_Time;
 
         public static float time { get { return (float)s_Time; } }
-        public static float unscaledTime { get { return (float)s_Unscaled; } }
-        public static float realtimeSinceStartup { get { return (float)s_Unscaled; } }
         public static float deltaTime { get; private set; }
         public static float unscaledDeltaTime { get; private set; }
         public static float timeScale { get; set; } = 1f;
-        public static int frameCount { get { return Engine.frame; } }
 
         internal static void Reset(float step)
         {
-            s_Time = s_Unscaled = 0;
+            s_Time = 0;
             timeScale = 1f;
             deltaTime = unscaledDeltaTime = step;
         }
@@ -26,7 +23,6 @@ namespace UnityEngine
         internal static void Advance(float step)
         {
             s_Time += (double)step * timeScale;
-            s_Unscaled += step;
             deltaTime = step * timeScale;
             unscaledDeltaTime = step;
         }

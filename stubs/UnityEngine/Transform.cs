@@ -39,40 +39,32 @@ namespace UnityEngine
         public Quaternion rotation
         {
             get { return m_Parent == null ? m_Rot : m_Parent.rotation * m_Rot; }
-            set { m_Rot = m_Parent == null ? value : Inverse(m_Parent.rotation) * value; }
+            set { m_Rot = m_Parent == null ? value : Quaternion.Inverse(m_Parent.rotation) * value; }
         }
 
         public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value.x, value.y, value.z); } }
-        public Vector3 lossyScale { get { return m_Parent == null ? m_Scale : Mul(m_Parent.lossyScale, m_Scale); } }
-        public Vector3 forward { get { return Rotate(rotation, new Vector3(0f, 0f, 1f)); } }
-        public Vector3 up { get { return Rotate(rotation, new Vector3(0f, 1f, 0f)); } }
-        public Vector3 right { get { return Rotate(rotation, new Vector3(1f, 0f, 0f)); } }
+        public Vector3 lossyScale { get { return m_Parent == null ? m_Scale : Vector3.Scale(m_Parent.lossyScale, m_Scale); } }
+        public Vector3 forward { get { return rotation * new Vector3(0f, 0f, 1f); } }
 
         public Vector3 TransformPoint(Vector3 p)
         {
-            Vector3 q = Add(m_Pos, Rotate(m_Rot, Mul(m_Scale, p)));
+            Vector3 q = m_Pos + m_Rot * Vector3.Scale(m_Scale, p);
             return m_Parent == null ? q : m_Parent.TransformPoint(q);
         }
 
         public Vector3 InverseTransformPoint(Vector3 p)
         {
             Vector3 q = m_Parent == null ? p : m_Parent.InverseTransformPoint(p);
-            Vector3 r = Rotate(Inverse(m_Rot), Sub(q, m_Pos));
+            Vector3 r = Quaternion.Inverse(m_Rot) * (q - m_Pos);
             return new Vector3(Div(r.x, m_Scale.x), Div(r.y, m_Scale.y), Div(r.z, m_Scale.z));
         }
 
-        public Vector3 TransformDirection(Vector3 d) { return Rotate(rotation, d); }
-
-        public void Translate(Vector3 translation) { Translate(translation, Space.Self); }
-
         public void Translate(Vector3 translation, Space relativeTo)
         {
-            position = Add(position, relativeTo == Space.World ? translation : TransformDirection(translation));
+            position = position + (relativeTo == Space.World ? translation : rotation * translation);
         }
 
         public Transform parent { get { return m_Parent; } set { SetParent(value, true); } }
-
-        public void SetParent(Transform p) { SetParent(p, true); }
 
         public void SetParent(Transform p, bool worldPositionStays)
         {
@@ -118,15 +110,6 @@ namespace UnityEngine
             return cur;
         }
 
-        List<Transform> Siblings()
-        {
-            if (m_Parent != null) return m_Parent.m_Children;
-            List<Transform> list = new List<Transform>();
-            foreach (GameObject g in Engine.roots) list.Add(g.transform);
-            return list;
-        }
-
-        public int GetSiblingIndex() { return Siblings().IndexOf(this); }
         public void SetAsFirstSibling() { SetSiblingIndex(0); }
         public void SetAsLastSibling() { SetSiblingIndex(int.MaxValue); }
 
@@ -148,28 +131,12 @@ namespace UnityEngine
             for (int i = 0; i < m_Children.Count; i++) yield return m_Children[i];
         }
 
-        // Vector/quaternion helpers on fields only.
         static float Div(float a, float b) { return b == 0f ? 0f : a / b; }
-        static Vector3 Add(Vector3 a, Vector3 b) { return new Vector3(a.x + b.x, a.y + b.y, a.z + b.z); }
-        static Vector3 Sub(Vector3 a, Vector3 b) { return new Vector3(a.x - b.x, a.y - b.y, a.z - b.z); }
-        static Vector3 Mul(Vector3 a, Vector3 b) { return new Vector3(a.x * b.x, a.y * b.y, a.z * b.z); }
-        static Quaternion Inverse(Quaternion q) { return new Quaternion(-q.x, -q.y, -q.z, q.w); }
-
-        static Vector3 Rotate(Quaternion q, Vector3 v)
-        {
-            float tx = 2f * (q.y * v.z - q.z * v.y), ty = 2f * (q.z * v.x - q.x * v.z), tz = 2f * (q.x * v.y - q.y * v.x);
-            return new Vector3(v.x + q.w * tx + (q.y * tz - q.z * ty),
-                               v.y + q.w * ty + (q.z * tx - q.x * tz),
-                               v.z + q.w * tz + (q.x * ty - q.y * tx));
-        }
     }
 
     public class RectTransform : Transform
     {
         public Vector2 sizeDelta { get; set; } = new Vector2(100f, 100f);
-        public Vector2 anchorMin { get; set; } = new Vector2(0.5f, 0.5f);
-        public Vector2 anchorMax { get; set; } = new Vector2(0.5f, 0.5f);
-        public Vector2 pivot { get; set; } = new Vector2(0.5f, 0.5f);
 
         public Vector2 anchoredPosition
         {

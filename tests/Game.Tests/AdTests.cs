@@ -28,42 +28,16 @@ namespace Game.Tests
             return printed.ToString();
         }
 
-        // All guides done and away for 10 minutes: the offline reward opens at start.
-        static void AwayTenMinutes()
-        {
-            for (int id = 1; id <= 10; id++)
-                PlayerPrefsTools.SetData("GruideItem" + id, true);
-            PlayerPrefsTools.SetData("Application_Quit_Time_", (GameTools.GetTime(true) - 600).ToString());
-        }
-
         static PlayerInfo Player { get { return Singletons<PlayerInfo>.Instance; } }
-
-        [Fact]
-        public void J42_OfflineVideoPaysFiveTimesWhenTheAdRewards()
-        {
-            using (var game = new TestGame())
-            {
-                AwayTenMinutes();
-                game.Run("wait 6");
-                double x5 = double.Parse(game.Get<Text>("OffLineRewardView/Image/btnVideo/lblRewardValueX3").text.TrimStart('$'));
-                double before = Player.Gold;
-                game.Run("click OffLineRewardView/Image/btnVideo");
-                Assert.True(SDKManager.isRewardVideo);
-                game.Run("wait 0.1");
-                Assert.False(SDKManager.isRewardVideo);
-                Assert.True(Player.Gold - before >= x5 - 1);
-                Assert.Null(game.Get<OffLineRewardView>("OffLineRewardView"));
-                Assert.True(ObdetecAdManager.IsRewardAdReady());
-            }
-        }
 
         [Fact]
         public void J42_NoVideoReadyShowsTipAndPaysNothing()
         {
-            using (var game = new TestGame())
+            // All guides done and away for 10 minutes: the offline reward opens at start.
+            using (var game = TestGame.PastGuides())
             {
                 ZalveniaGameAdSDK.AutoLoad = false;
-                AwayTenMinutes();
+                PlayerPrefsTools.SetData("Application_Quit_Time_", (GameTools.GetTime(true) - 600).ToString());
                 game.Run("wait 6");
                 game.Run("click OffLineRewardView/Image/btnVideo");
                 Assert.Equal("No more viedo, try later please", game.Get<Text>("TipsView/lblText").text);

@@ -15,18 +15,11 @@ namespace Game.Tests
         // values set by the caller.
         static TestGame Boot(Action prefs = null)
         {
-            var game = new TestGame();
-            for (int id = 1; id <= 10; id++)
-                PlayerPrefsTools.SetData("GruideItem" + id, true);
+            var game = TestGame.PastGuides();
             if (prefs != null)
                 prefs();
             game.Run("wait 3");
             return game;
-        }
-
-        static void Click(TestGame game, string path)
-        {
-            Assert.Equal("", game.Run("click " + path));
         }
 
         static string Text(TestGame game, string path)
@@ -37,7 +30,7 @@ namespace Game.Tests
         // Waits for the ad to start the wheel and for the wheel to stop.
         static void Spin(TestGame game, string button)
         {
-            Click(game, button);
+            game.Ok("click " + button);
             game.Run("wait 0.1");
             for (int i = 0; i < 40 && !game.Get<Button>(button).interactable; i++)
                 game.Run("wait 0.5");
@@ -90,16 +83,16 @@ namespace Game.Tests
         {
             using (var game = Boot(() => PlayerPrefsTools.SetData("GameBoxList", "0,0;1,0;")))
             {
-                Click(game, "Grid/GridItem/picBg");
+                game.Ok("click Grid/GridItem/picBg");
                 double gold = Player.Gold;
                 string shown = Text(game, "GameBoxInfoView/GameObject/Root/lblRewardValue");
-                Click(game, "GameBoxInfoView/GameObject/Root/btnClaim");
+                game.Ok("click GameBoxInfoView/GameObject/Root/btnClaim");
                 Assert.Equal(shown, "Reward:" + GameTools.GoldToString(Player.Gold - gold, true, true));
 
-                Click(game, "Grid/GridItem/picBg");
+                game.Ok("click Grid/GridItem/picBg");
                 int diamonds = Player.Diamond;
                 int doubled = int.Parse(Text(game, "GameBoxInfoView/GameObject/Root/btnVideo/lblRewardValue"));
-                Click(game, "GameBoxInfoView/GameObject/Root/btnVideo");
+                game.Ok("click GameBoxInfoView/GameObject/Root/btnVideo");
                 game.Run("wait 0.1");
                 Assert.Equal(diamonds + doubled, Player.Diamond);
                 Assert.Empty(Main.listGameBox);
@@ -112,22 +105,22 @@ namespace Game.Tests
         {
             using (var game = Boot(() => PlayerPrefsTools.SetData("GameBoxList", "2,300;")))
             {
-                Click(game, "Grid/GridItem/picBg");
+                game.Ok("click Grid/GridItem/picBg");
                 string time = Text(game, "ItemUnlockInfoView/GameObject/Root/lblTime");
                 game.Run("wait 2");
                 Assert.True(string.CompareOrdinal(Text(game, "ItemUnlockInfoView/GameObject/Root/lblTime"), time) < 0);
-                Click(game, "ItemUnlockInfoView/GameObject/Root/btnVideo");
+                game.Ok("click ItemUnlockInfoView/GameObject/Root/btnVideo");
                 game.Run("wait 0.1");
-                Click(game, "ItemUnlockInfoView/GameObject/Root/btnClaim");
+                game.Ok("click ItemUnlockInfoView/GameObject/Root/btnClaim");
 
                 var items = Singletons<DataModuleManger>.Instance.GetDataModule<ItemDataModule>().listData;
                 int count = items.Sum(i => i.Num);
                 for (int tap = 1; tap <= 3; tap++)
                 {
-                    Click(game, "OpenItemBoxView/picBg");
+                    game.Ok("click OpenItemBoxView/picBg");
                     Assert.Equal(count + tap, items.Sum(i => i.Num));
                 }
-                Click(game, "OpenItemBoxView/picBg");
+                game.Ok("click OpenItemBoxView/picBg");
                 Assert.Null(game.Get<OpenItemBoxView>("OpenItemBoxView"));
                 Assert.Empty(Main.listGameBox);
             }
@@ -156,12 +149,12 @@ namespace Game.Tests
                 game.Run("wait 1");
                 game.Run("touch Seagull");
                 Assert.Null(game.Get<Seagull>("Seagull"));
-                Click(game, "SeagullInfoView/GameObject/Root/GroupBtnVideo/btnVideo");
+                game.Ok("click SeagullInfoView/GameObject/Root/GroupBtnVideo/btnVideo");
                 game.Run("wait 0.1");
                 // The first gift is diamonds: "Reward:<n>".
                 int reward = int.Parse(Text(game, "SeagullInfoView/GameObject/Root/GroupReward/lblRewardValue").Substring(7));
                 int diamonds = Player.Diamond;
-                Click(game, "SeagullInfoView/GameObject/Root/GroupBtnClaim/btnClaim");
+                game.Ok("click SeagullInfoView/GameObject/Root/GroupBtnClaim/btnClaim");
                 Assert.Equal(diamonds + reward, Player.Diamond);
                 Assert.Equal(1, PlayerPrefsTools.GetInt("SeagullGetCount"));
             }
@@ -172,7 +165,7 @@ namespace Game.Tests
         {
             using (var game = Boot())
             {
-                Click(game, "GroupBottom/btnShip");
+                game.Ok("click GroupBottom/btnShip");
                 Spin(game, "TurntableView/GroupButton/btnVideo");
                 Assert.Equal(4, Player.EarningsMultiple);
                 Assert.InRange(Player.EarningsMultipleTime, 295, 300);
@@ -202,10 +195,10 @@ namespace Game.Tests
                 PlayerPrefsTools.SetData("PlayerInfo_First_Turntable", 1);
             }))
             {
-                Click(game, "Grid/GridItem/picBg");
+                game.Ok("click Grid/GridItem/picBg");
                 Assert.StartsWith("Ends in 0h 1m 3", Text(game, "SpinInfoView/GameObject/Root/lblTime"));
                 Assert.Equal("X2", Text(game, "SpinInfoView/GameObject/Root/lblRewardValue"));
-                Click(game, "SpinInfoView/GameObject/Root/btnVideo");
+                game.Ok("click SpinInfoView/GameObject/Root/btnVideo");
                 game.Run("wait 0.1");
                 Assert.Null(game.Get<MessageBoxView>("MessageBoxView"));
                 Assert.False(game.Get<Button>("TurntableView/GroupButton/btnVideo").interactable);
@@ -217,13 +210,13 @@ namespace Game.Tests
         {
             using (var game = Boot(() => PlayerPrefsTools.SetData("PlayerInfo_First_Turntable", 1)))
             {
-                Click(game, "GroupBottom/btnShip");
+                game.Ok("click GroupBottom/btnShip");
                 double gold = Player.Gold;
-                Click(game, "TurntableView/GroupProp/btnRushTime");
+                game.Ok("click TurntableView/GroupProp/btnRushTime");
                 game.Run("wait 0.1");
                 double tip = double.Parse(Text(game, "TurntableView/AddGoldTipRushTime/lblText").TrimStart('$'));
                 Assert.True(tip > 0 && Player.Gold - gold >= tip);
-                Click(game, "TurntableView/GroupProp/btnEpicAction");
+                game.Ok("click TurntableView/GroupProp/btnEpicAction");
                 game.Run("wait 0.1");
                 Assert.NotNull(game.Get<BossFish>("BossPoint/BosFishShadow"));
             }
@@ -238,17 +231,17 @@ namespace Game.Tests
                 PlayerPrefsTools.SetData("TaskData_Progress_12", 999);
             }))
             {
-                Click(game, "Grid/btnTask");
+                game.Ok("click Grid/btnTask");
                 Assert.Equal("#12", Text(game, "TaskInfoView/GameObject/Root/picTaskIndexBg/picTaskIndexBg/lblTaskIndex"));
                 Assert.StartsWith("not interactable", game.Run("click TaskInfoView/GameObject/Root/btnClaim"));
-                Click(game, "MessageBoxView/picBg");
+                game.Ok("click MessageBoxView/picBg");
                 // Task 12 counts catches: the ship's rods catch on their own.
                 var task = Singletons<DataModuleManger>.Instance.GetDataModule<TaskDataModule>().GetNowTaskData();
                 for (int i = 0; i < 60 && task.NowProgress < 1000; i++)
                     game.Run("wait 1");
                 int diamonds = Player.Diamond;
-                Click(game, "Grid/btnTask");
-                Click(game, "TaskInfoView/GameObject/Root/btnClaim");
+                game.Ok("click Grid/btnTask");
+                game.Ok("click TaskInfoView/GameObject/Root/btnClaim");
                 Assert.Equal(diamonds + 20, Player.Diamond);
                 Assert.Equal("MAX", Text(game, "Grid/btnTask/lblTaskProgress"));
                 Assert.False(game.Get<Button>("Grid/btnTask").interactable);

@@ -14,28 +14,16 @@ namespace Game.Tests
         // so a sardine pays 10 and an auto catch 30. Auto-fishing first rolls 4 s in.
         static TestGame Boot(Action prefs = null)
         {
-            var game = new TestGame();
-            for (int id = 1; id <= 10; id++)
-                PlayerPrefsTools.SetData("GruideItem" + id, true);
+            var game = TestGame.PastGuides();
             PlayerPrefsTools.SetData("PlayerInfo_AddFishBody_", "0;1");
             if (prefs != null)
                 prefs();
             return game;
         }
 
-        static void Run(TestGame game, string command)
-        {
-            Assert.Equal("", game.Run(command));
-        }
-
         static string[] Tips()
         {
             return Player.Game.Find("Canvas").GetComponentsInChildren<AddGoldTip>().Select(t => t.lblText.text).ToArray();
-        }
-
-        static Transform[] Fish(TestGame game, string parent)
-        {
-            return game.Get<Transform>(parent).GetComponentsInChildren<FishShadow>().Select(f => f.transform).ToArray();
         }
 
         static void AssertColor(string hex, Color color)
@@ -49,15 +37,15 @@ namespace Game.Tests
         {
             using (var game = Boot())
             {
-                Run(game, "wait 1.5");
-                Run(game, "drag 100 1200 600 1200");
+                game.Ok("wait 1.5");
+                game.Ok("drag 100 1200 600 1200");
                 Assert.Equal(0, Info.FishingNumber);
 
                 // The first fish of the point that holds the fish swimming furthest ahead.
-                var fish = Enumerable.Range(1, 4).Select(i => Fish(game, "FishPointManager/FishPoint" + i).FirstOrDefault())
-                    .Where(f => f != null).OrderBy(f => f.position.y).Last();
+                var fish = Enumerable.Range(1, 4).Select(i => game.Get<Transform>("FishPointManager/FishPoint" + i).GetComponentInChildren<FishShadow>())
+                    .Where(f => f != null).OrderBy(f => f.transform.position.y).Last().transform;
                 float y = fish.position.y;
-                Run(game, "touch " + fish.parent.name + "/FishShadow/Collider");
+                game.Ok("touch " + fish.parent.name + "/FishShadow/Collider");
                 Assert.True(Info.FishingNumber >= 1);
                 Assert.Equal(10d * Info.FishingNumber, Info.Gold);
                 Assert.Equal(GameTools.GoldToString(Info.Gold), game.Get<Text>("MainView/GroupGold/lblGoldValue").text);
@@ -70,14 +58,14 @@ namespace Game.Tests
                 Assert.Equal(Info.FishingNumber, task.NowProgress);
 
                 int caught = Info.FishingNumber;
-                Run(game, "click GroupTop/btnSetting");
-                Run(game, "touch FishShadow/Collider");
+                game.Ok("click GroupTop/btnSetting");
+                game.Ok("touch FishShadow/Collider");
                 Assert.Equal(caught, Info.FishingNumber);
-                Run(game, "click GameObject/btnClose");
-                Run(game, "touch FishShadow/Collider");
+                game.Ok("click GameObject/btnClose");
+                game.Ok("touch FishShadow/Collider");
                 Assert.True(Info.FishingNumber > caught);
                 // Tips go back to the pool after a second.
-                Run(game, "wait 1.2");
+                game.Ok("wait 1.2");
                 Assert.DoesNotContain("$10", Tips());
             }
         }
@@ -87,9 +75,9 @@ namespace Game.Tests
         {
             using (var game = Boot(() => PlayerPrefsTools.SetData("PlayerInfo_AddAutoFishingProbability_", 1f)))
             {
-                Run(game, "wait 3.9");
+                game.Ok("wait 3.9");
                 Assert.Equal(0d, Info.Gold);
-                Run(game, "wait 0.3");
+                game.Ok("wait 0.3");
                 // Two rods, one catch each: 3 x 10.
                 Assert.Equal(2, Info.FishingNumber);
                 Assert.Equal(60d, Info.Gold);
@@ -107,23 +95,23 @@ namespace Game.Tests
             using (var game = Boot())
             {
                 // Before any fish reaches the wall, the speeds are the spawn's own draw.
-                Run(game, "wait 4");
-                var early = Enumerable.Range(1, 4).SelectMany(i => Fish(game, "FishPointManager/FishPoint" + i)).ToArray();
-                var y = early.Select(f => f.position.y).ToArray();
-                Run(game, "wait 0.1");
-                var speeds = early.Select((f, i) => (f.position.y - y[i]) / 0.1f).ToArray();
+                game.Ok("wait 4");
+                var early = game.Fish();
+                var y = early.Select(f => f.transform.position.y).ToArray();
+                game.Ok("wait 0.1");
+                var speeds = early.Select((f, i) => (f.transform.position.y - y[i]) / 0.1f).ToArray();
                 Assert.All(speeds, s => Assert.Contains(new[] { 1.5f, 3f, 4f }, v => Math.Abs(v - s) < 0.01f));
                 Assert.Contains(speeds, s => s < 3.5f);
 
-                Run(game, "wait 29");
-                var all = Enumerable.Range(1, 4).SelectMany(i => Fish(game, "FishPointManager/FishPoint" + i)).ToArray();
+                game.Ok("wait 29");
+                var all = game.Fish();
                 // YieldCreate counts 0..GetAllFishCount().
                 Assert.Equal(NumericalFormula.GetAllFishCount() + 1, all.Length);
                 // Each has passed the top wall at least once and was sent back in.
-                Assert.All(all, f => Assert.InRange(f.position.y, -9.6f, 10.5f));
+                Assert.All(all, f => Assert.InRange(f.transform.position.y, -9.6f, 10.5f));
                 var special = game.Get<FishShadowBase>("SpecialFishPoint/FishShadow");
                 Assert.Equal(FishType.Special, special.FishData.FishType);
-                Run(game, "wait 15");
+                game.Ok("wait 15");
                 Assert.Empty(game.Get<Transform>("SpecialFishPoint").GetComponentsInChildren<FishShadowBase>());
             }
         }
@@ -133,12 +121,12 @@ namespace Game.Tests
         {
             using (var game = Boot())
             {
-                Run(game, "wait 10.5");
+                game.Ok("wait 10.5");
                 Assert.Null(Player.Game.Find("ShoalOfFish"));
-                Run(game, "wait 1");
+                game.Ok("wait 1");
                 var shoal = Player.Game.Find("ShoalOfFish").transform;
                 Assert.StartsWith("ShoalOfFishPoint", shoal.parent.name);
-                Run(game, "wait 1");
+                game.Ok("wait 1");
                 var fish = shoal.GetComponentsInChildren<FishShadow>();
                 Assert.True(fish.Length > 5);
                 Assert.All(fish, f => Assert.True(f.isShoalOfFish && f.FishData.Data.Name == "Sardine"));
@@ -146,7 +134,7 @@ namespace Game.Tests
                 // Clear of the auto-fishing rolls at 12 and 16 s.
                 int caught = Info.FishingNumber;
                 double gold = Info.Gold;
-                Run(game, "touch ShoalOfFish/FishShadow/Collider");
+                game.Ok("touch ShoalOfFish/FishShadow/Collider");
                 Assert.True(Info.FishingNumber > caught);
                 Assert.Equal(gold + 10d * (Info.FishingNumber - caught), Info.Gold);
             }
@@ -157,28 +145,28 @@ namespace Game.Tests
         {
             using (var game = Boot(() => PlayerPrefsTools.SetData("PlayerInfo_Gold_", 500d)))
             {
-                Run(game, "wait 2");
-                Run(game, "click GroupBottom/btnMap");
-                Run(game, "click GroupMapUnlock/btnMapUnLock");
+                game.Ok("wait 2");
+                game.Ok("click GroupBottom/btnMap");
+                game.Ok("click GroupMapUnlock/btnMapUnLock");
                 var boss = game.Get<BossFish>("BossPoint/BosFishShadow");
                 Assert.Equal("Reef Shark", boss.FishData.Data.Name);
                 Assert.Equal(40, boss.Hp);
                 var background = GameObject.Find("BackGround").GetComponent<SpriteRenderer>();
-                Run(game, "wait 1");
+                game.Ok("wait 1");
                 AssertColor("565F69FF", background.color);
 
-                Run(game, "touch BosFishShadow/Collider");
+                game.Ok("touch BosFishShadow/Collider");
                 Assert.True(boss.Hp < 40 && boss.Hp % 10 == 0);
                 Assert.Contains("-10", Tips());
                 double gold = Info.Gold;
                 for (int i = 0; i < 10 && boss.gameObject.activeSelf; i++)
-                    Run(game, "touch BosFishShadow/Collider");
+                    game.Ok("touch BosFishShadow/Collider");
                 Assert.False(boss.gameObject.activeSelf);
                 // 500 for the shark; sardines crossed on the way pay 25 each.
                 Assert.True(Info.Gold - gold >= 500d && (Info.Gold - gold) % 25 == 0);
                 Assert.Equal(0.1f, Time.timeScale);
                 Assert.NotNull(game.Get<FishAnimation>("BossPoint/FishAni003"));
-                Run(game, "wait 2");
+                game.Ok("wait 2");
                 Assert.Equal(1f, Time.timeScale);
                 AssertColor("17A589FF", background.color);
             }
@@ -189,23 +177,23 @@ namespace Game.Tests
         {
             using (var game = Boot())
             {
-                Run(game, "wait 1.5");
-                Run(game, "touch FishShadow/Collider");
-                Run(game, "touch FishShadow/Collider");
+                game.Ok("wait 1.5");
+                game.Ok("touch FishShadow/Collider");
+                game.Ok("touch FishShadow/Collider");
                 // One cell for the sardine, however often it is caught; no stars before the claim.
                 var cells = game.Get<Transform>("MainView/GroupBox/Grid").GetComponentsInChildren<GridItem>();
                 Assert.Single(cells);
                 Assert.Equal(0, FishDataModule.Stars);
 
-                Run(game, "click GridItem/picBg");
+                game.Ok("click GridItem/picBg");
                 Assert.Equal("Sardine", game.Get<Text>("GetFishStarView/GameObject/Root/lblName").text);
                 Assert.Equal("+1", game.Get<Text>("GetFishStarView/GameObject/Root/picStar/lblStarNum").text);
-                Run(game, "click GetFishStarView/GameObject/Root/btnClaim");
+                game.Ok("click GetFishStarView/GameObject/Root/btnClaim");
                 Assert.Equal(1, FishDataModule.Stars);
                 Assert.Equal(1, PlayerPrefs.GetInt("FishData_Stars"));
                 Assert.Null(Player.Game.Find("MessageBoxView"));
                 Assert.False(cells[0].gameObject.activeSelf);
-                Run(game, "wait 1");
+                game.Ok("wait 1");
                 Assert.Equal("1", game.Get<Text>("MainView/GroupFishStarAni/lblFishStarNum").text);
             }
         }
@@ -219,15 +207,15 @@ namespace Game.Tests
                 PlayerPrefsTools.SetData("FishData_IsFishing_6", true);
             }))
             {
-                Run(game, "wait 1");
-                Run(game, "click GroupBottom/btnMap");
-                Run(game, "click GroupFishingExp/btnFishing");
+                game.Ok("wait 1");
+                game.Ok("click GroupBottom/btnMap");
+                game.Ok("click GroupFishingExp/btnFishing");
                 Func<string[]> names = () => game.Get<Transform>("FishStarView/Root/GameObject/GroupList/ScrollView/Viewport/Content")
                     .GetComponentsInChildren<ListFishItem>().Select(r => r.transform.Find("lblName").GetComponent<Text>().text).ToArray();
                 Assert.Equal(new[] { "Sardine", "??????", "??????", "??????", "??????", "??????" }, names());
-                Run(game, "click GroupButton/btnEplc");
+                game.Ok("click GroupButton/btnEplc");
                 Assert.Equal(new[] { "??????", "Reef Shark", "??????", "??????", "??????", "??????" }, names());
-                Run(game, "click FishStarView/picMask");
+                game.Ok("click FishStarView/picMask");
                 Assert.Null(Player.Game.Find("FishStarView"));
             }
         }

@@ -9,9 +9,7 @@ namespace Game.Tests
         // A game past every guide (so GroupBottom/btnProp shows), with PropView opened.
         static TestGame OpenProps(string savedKey = null, int savedValue = 0)
         {
-            var game = new TestGame();
-            for (int i = 1; i <= 10; i++)
-                PlayerPrefsTools.SetData("GruideItem" + i, true);
+            var game = TestGame.PastGuides();
             if (savedKey != null)
                 PlayerPrefsTools.SetData(savedKey, savedValue);
             game.Run("wait 2");
@@ -35,7 +33,7 @@ namespace Game.Tests
                 Assert.Equal(LanguageManager.ToString(list[3].Data.Name), game.Get<Text>("PropItem#4/lblName").text);
                 Assert.Null(game.Get<Transform>("PropItem#4/picredpoint"));
 
-                Assert.Equal("", game.Run("click PropItem#1/btnUse"));
+                game.Ok("click PropItem#1/btnUse");
                 Assert.Null(game.Get<PropView>("PropView"));
                 Assert.Equal(0, Saved(1));
                 Assert.True(Singletons<PlayerInfo>.Instance.IsCrazyFishing);

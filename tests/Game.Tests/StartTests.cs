@@ -25,10 +25,7 @@ namespace Game.Tests
                 Assert.False(string.IsNullOrEmpty(mapName));
                 Assert.Equal(LanguageManager.ToString(map.Data.Name), mapName);
                 Assert.NotNull(GameObject.Find("ShipParent").GetComponentInChildren<GameShip>());
-                int shadows = 0;
-                for (int i = 1; i <= 4; i++)
-                    shadows += game.Get<Transform>("FishPointManager/FishPoint" + i).GetComponentsInChildren<FishShadow>().Length;
-                Assert.True(shadows > 0);
+                Assert.True(game.Fish().Length > 0);
             }
         }
     }

@@ -7,6 +7,7 @@ using GameCenter.Splash;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
+using Zalvenia.Library;
 
 namespace Game.Tests
 {
@@ -135,9 +136,12 @@ namespace Game.Tests
             Assert.Equal(GameTools.GoldToString(reward * 5), game.Get<Text>("btnVideo/lblRewardValueX3").text);
             double gold = Info.Gold;
             game.Run("click OffLineRewardView/Image/btnVideo");
+            Assert.True(SDKManager.isRewardVideo);
             game.Run("wait 0.2");
+            Assert.False(SDKManager.isRewardVideo);
             Assert.Equal(Math.Round(gold + reward * 5), Info.Gold);
             Assert.False(Shown("OffLineRewardView"));
+            Assert.True(ObdetecAdManager.IsRewardAdReady());
             game.Run("pause");
             PlayerPrefs.SetString("Application_Quit_Time_", Ago(7200));
             game.Run("resume");

@@ -1,4 +1,3 @@
-using System.Linq;
 using Xunit;
 using UnityEngine;
 using UnityEngine.UI;
@@ -18,10 +17,7 @@ namespace Game.Tests
         // diamonds; the caller adds its own saved values and then waits for the game scene.
         static TestGame Boot(double gold, int diamond, int guideLeft = 0)
         {
-            var game = new TestGame();
-            for (int i = 1; i <= 10; i++)
-                if (i != guideLeft)
-                    PlayerPrefsTools.SetData("GruideItem" + i, true);
+            var game = TestGame.PastGuides(guideLeft);
             PlayerPrefsTools.SetData("PlayerInfo_Gold_", gold);
             PlayerPrefsTools.SetData("PlayerInfo_Diamond_", diamond);
             return game;
@@ -37,11 +33,6 @@ namespace Game.Tests
                 game.Run("wait 0.1");
         }
 
-        static bool Active(TestGame game, string path)
-        {
-            return game.Get<Transform>(path) != null;
-        }
-
         [Fact]
         public void GoldChangeUpdatesHud()
         {
@@ -49,14 +40,14 @@ namespace Game.Tests
             {
                 game.Run("wait 3");
                 double gold = P.Gold;
-                Assert.True(Active(game, "GroupBottom/btnMap/picTitle"));
+                Assert.NotNull(game.Get<Transform>("GroupBottom/btnMap/picTitle"));
                 Assert.Equal("4", game.Get<Text>("lblLevelUpCount").text);
-                Assert.Equal("", game.Run("click picLevelUpIcon"));
+                game.Ok("click picLevelUpIcon");
 
                 Assert.Equal(gold - 300, P.Gold);
                 Assert.Equal(GameTools.GoldToString(gold - 300), game.Get<Text>("GroupGold/lblGoldValue").text);
                 Assert.Equal((float)(gold - 300) / 500f, game.Get<Slider>("GroupTop/Slider").value, 3);
-                Assert.False(Active(game, "GroupBottom/btnMap/picTitle"));
+                Assert.Null(game.Get<Transform>("GroupBottom/btnMap/picTitle"));
                 Assert.Equal("3", game.Get<Text>("lblLevelUpCount").text);
             }
         }
@@ -80,7 +71,7 @@ namespace Game.Tests
 
                 game.Run("click btnShipLevelUp");
                 Assert.Equal(3, P.NowShipLevel);
-                Assert.True(Active(game, "btnShipLevelUp/lblMax"));
+                Assert.NotNull(game.Get<Transform>("btnShipLevelUp/lblMax"));
                 Assert.StartsWith("not interactable", game.Run("click btnShipLevelUp"));
             }
         }
@@ -230,7 +221,7 @@ namespace Game.Tests
                 Assert.NotEqual(sea, GameObject.Find("BackGround").GetComponent<SpriteRenderer>().color);
                 Assert.True(Module<CrewDataModule>().listData[1].IsOpen);
                 Assert.NotNull(game.Get<BossFish>("BossPoint/BosFishShadow"));
-                var fishes = Enumerable.Range(1, 4).SelectMany(i => game.Get<Transform>("FishPoint" + i).GetComponentsInChildren<FishShadow>()).ToList();
+                var fishes = game.Fish();
                 Assert.NotEmpty(fishes);
                 foreach (var fish in fishes)
                     Assert.Equal(2, fish.FishData.Data.Level);

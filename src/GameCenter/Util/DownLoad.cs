@@ -57,7 +57,6 @@ namespace GameCenter.Util
         {
             public readonly string Path;
             public readonly string Url;
-            public readonly string Md5;
             public readonly Action<DownloadTask> OnComplete;
             public readonly Action<DownloadTask> OnFail;
 
@@ -65,7 +64,6 @@ namespace GameCenter.Util
             {
                 Path = path;
                 Url = url;
-                Md5 = md5;
                 OnComplete = onComplete;
                 OnFail = onFail;
             }

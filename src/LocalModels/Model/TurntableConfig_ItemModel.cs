@@ -11,14 +11,9 @@ public class TurntableConfig_ItemModel
 {
 
 	/// <summary>
-	/// Lookups and full listings are passed to this impl, which keys on Id.
+	/// The full listing is passed to this impl.
 	/// </summary>
 	TurntableConfig_ItemModelImpl modelImpl = new TurntableConfig_ItemModelImpl();
-
-	public TurntableConfig_Item GetElementById(int id)
-	{
-		return modelImpl.GetElementById(id);
-	}
 
 	public IList<TurntableConfig_Item> GetAllElements()
 	{

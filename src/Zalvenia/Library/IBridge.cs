@@ -10,7 +10,6 @@ namespace Zalvenia.Library
     {
         void Init();
         void SetZalveniaConsentEnable(bool enable);
-        bool GetZalveniaConsentEnable();
 
         void SetLoadInterstitialAdListener(Action onSuccess, Action<string> onFail);
         void LoadInterstitialAd();

@@ -24,16 +24,9 @@ namespace Zalvenia.Library
             Loom.Instance.ExecuteOnMainThread(_onSuccess);
         }
 
-        /// <summary>
-        /// The error text is bound into the queued action, so a missing fail callback is dropped
-        /// here, as Loom drops a null action.
-        /// </summary>
         public void onAdLoadFailed(string error)
         {
-            if (_onFail != null)
-            {
-                Loom.Instance.ExecuteOnMainThread(() => _onFail(error));
-            }
+            Loom.Instance.ExecuteOnMainThread(() => _onFail(error));
         }
     }
 }

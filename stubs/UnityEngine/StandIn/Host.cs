@@ -10,7 +10,7 @@ namespace UnityEngine.StandIn
     {
         public static float FrameStep = 1f / 30f;
 
-        public static void Reset(string persistentDataPath, string resourcesRoot = null)
+        public static void Reset(string persistentDataPath)
         {
             Engine.Clear(Resources.s_Prefabs.Values);
             Coroutines.Clear();
@@ -19,7 +19,7 @@ namespace UnityEngine.StandIn
             Input.Reset();
             Time.Reset(FrameStep);
             Screen.sleepTimeout = SleepTimeout.SystemSetting;
-            Resources.Reset(resourcesRoot ?? System.IO.Path.Combine(AppContext.BaseDirectory, "Resources"));
+            Resources.Reset(System.IO.Path.Combine(AppContext.BaseDirectory, "Resources"));
             System.IO.Directory.CreateDirectory(persistentDataPath);
             Application.persistentDataPath = persistentDataPath;
             PlayerPrefs.Load(persistentDataPath);
@@ -57,7 +57,5 @@ namespace UnityEngine.StandIn
             for (Transform p = t.parent; p != null; p = p.parent) path = p.name + "/" + path;
             return path;
         }
-
-        public static int Frame { get { return Engine.frame; } }
     }
 }

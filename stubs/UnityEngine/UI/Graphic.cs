@@ -1,32 +1,27 @@
 // Stand-in for Unity's uGUI graphics: Graphic, Text, Image, RawImage (plain data, nothing is drawn).
-using UnityEngine;
-
 namespace UnityEngine.UI
 {
     public abstract class Graphic : MonoBehaviour
     {
         public Color color = Color.white;
-        public bool raycastTarget = true;
 
         public RectTransform rectTransform { get { return GetComponent<RectTransform>(); } }
 
         public virtual void SetNativeSize() { }
     }
 
-    public abstract class MaskableGraphic : Graphic { }
-
-    public class Text : MaskableGraphic
+    public class Text : Graphic
     {
         public string text = "";
         public Font font;
     }
 
-    public class Image : MaskableGraphic
+    public class Image : Graphic
     {
         public Sprite sprite;
     }
 
-    public class RawImage : MaskableGraphic
+    public class RawImage : Graphic
     {
         public Texture texture;
 
