@@ -31,6 +31,8 @@ namespace Player
             HasQuit = false;
             Scenes.Register();
             SceneManager.LoadScene(0);
+            // The player runs the first frame (the Start methods) before it can pause or quit.
+            Host.Step();
         }
 
         // What an earlier Boot in this process left behind that a new process would not have:
@@ -58,7 +60,7 @@ namespace Player
             typeof(LanguageManager).GetField("languageDataModule", flags).SetValue(null, null);
             // The ad front initialises once per process; its main-thread helper object went with
             // the reset, so it is made again as the first start made it, with an empty queue; the
-            // ad SDK stand-in forgets its loaded ads, listeners and a test's AutoLoad setting.
+            // ad SDK stand-in forgets its loaded ads and listeners.
             ((Queue<Action>)typeof(Loom).GetField("ExecuteOnMainThreadQueue", flags).GetValue(null)).Clear();
             Loom.Init();
             org.saturn.zalvenia.game.openapi.ZalveniaGameAdSDK.Reset();

@@ -38,15 +38,17 @@ public class FishDataItem : DataItemBase
     }
 
     /// <summary>
-    /// Saved. Its stars are added to FishDataModule.Stars when claimed in GetFishStarView.
+    /// Set at the first catch. It is saved (SaveIsFishing) when its stars are claimed in
+    /// GetFishStarView, so a star not claimed before quitting comes again with the next catch.
     /// </summary>
     public bool IsFishing
     {
         get { return isFishing; }
-        set
-        {
-            isFishing = value;
-            PlayerPrefsTools.SetData(isFishingKey, isFishing);
-        }
+        set { isFishing = value; }
+    }
+
+    public void SaveIsFishing()
+    {
+        PlayerPrefsTools.SetData(isFishingKey, isFishing);
     }
 }

@@ -57,6 +57,7 @@ public class GetFishStarView : MessageBoxBase
     {
         PlaySoundManager.PlayButtonSound();
         FishDataModule.Stars += fishData.Data.StarNum;
+        fishData.SaveIsFishing();
         Singletons<ViewManager>.Instance.GetView<MainView>().RemoveGameBox(gridItem);
         gridItem = null;
         Singletons<ViewManager>.Instance.CloseView<MessageBoxView>();

@@ -77,7 +77,7 @@ public class OffLineRewardView : ViewBase
     {
         PlaySoundManager.PlayButtonSound();
         var crews = Singletons<DataModuleManger>.Instance.GetDataModule<CrewDataModule>().listData;
-        var grid = Singletons<ViewManager>.Instance.GetView<MainView>().groupCrew.transform.GetChild(0).GetComponent<GridItem>();
+        var grid = Singletons<ViewManager>.Instance.GetView<MainView>().groupCrew.transform.GetChild(1).GetComponent<GridItem>();
         Singletons<ViewManager>.Instance.OpenView<MessageBoxView>(MessageBoxViewType.CrewInfo, crews[0], grid);
     }
 

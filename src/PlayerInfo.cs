@@ -76,12 +76,12 @@ public class PlayerInfo: Singletons <PlayerInfo>
 				return nowShipLevel;
 			}
 			set { 
-				PlayerPrefsTools.SetData ("NowShipLevel_", NowShipLevel);
 				// Only levels that exist in the ship table are accepted. For unknown levels the
 				// stored level and the skill list stay unchanged.
 				ShipDataItem shipData = Singletons<DataModuleManger>.Instance.GetDataModule<ShipDataModule>().GetDataByLevel(value);
 				if (shipData != null) {
 					nowShipLevel = value;
+					PlayerPrefsTools.SetData ("NowShipLevel_", NowShipLevel);
 					OnShipLevelUp ();
 				}
 			} 
@@ -688,13 +688,14 @@ public class PlayerInfo: Singletons <PlayerInfo>
 		// offline gives -900, which is clamped to 0 and the multiplier reverts to 1.
 		earningsMultipleTime -= GameTools.GetOffLineTime();
 		if (earningsMultipleTime < 0) {
-			earningsMultipleTime = 0;
-			earningsMultiple = 1;
+			EarningsMultipleTime = 0;
+			EarningsMultiple = 1;
 		}
 		//转生
 		nowFishExp = PlayerPrefsTools.GetFloat("NowFishExp", 0);
 		fishedExp = PlayerPrefsTools.GetFloat("FishedExp", 0);
 		LastEarningBonus = PlayerPrefsTools.GetInt ("LastEarningBonus", 0);
+		gameResetCount = PlayerPrefsTools.GetInt ("GameResetCount", 0);
 		// Seeds the crew-video countdown that each catch counts down.
 		CheckCrewVideoCD ();
 		// Events and logging resume only from here. Any setter that runs earlier stays silent.

@@ -3,21 +3,21 @@
 // at once through its load-status listener (onAdLoaded / onAdLoadFailed(String)), and showAd on a
 // loaded ad uses it up and calls the ad listener (onAdImpressed, then onRewarded for a reward
 // video, then onAdClosed for interstitial and reward); a banner shown prints one line with its place.
-// showAd with nothing loaded does nothing. Reset (called by the start program's Boot) makes the state
-// that of a new process.
+// showAd with nothing loaded does nothing. Reset (called by the start program's Boot) makes the ad
+// state that of a new process.
 using UnityEngine;
 
 namespace org.saturn.zalvenia.game.openapi
 {
     public static class ZalveniaGameAdSDK
     {
-        /// <summary>While a test keeps it cleared, loadAd answers onAdLoadFailed and loads nothing.</summary>
+        /// <summary>While a test keeps it cleared, loadAd answers onAdLoadFailed and loads nothing. Reset
+        /// leaves it, so a test can clear it before the start.</summary>
         public static bool AutoLoad = true;
 
-        /// <summary>Nothing loaded, no listeners, AutoLoad set.</summary>
+        /// <summary>Nothing loaded, no listeners.</summary>
         public static void Reset()
         {
-            AutoLoad = true;
             InterstitialAd.Slot = new AdSlot();
             RewardVideoAd.Slot = new AdSlot();
             BannerAd.Slot = new AdSlot();

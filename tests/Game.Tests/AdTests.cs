@@ -13,13 +13,21 @@ namespace Game.Tests
         // Runs the commands and returns what the game printed meanwhile.
         static string Printed(TestGame game, params string[] commands)
         {
+            return Printed(() =>
+            {
+                foreach (string command in commands)
+                    game.Run(command);
+            });
+        }
+
+        static string Printed(Action run)
+        {
             TextWriter old = Console.Out;
             var printed = new StringWriter();
             Console.SetOut(printed);
             try
             {
-                foreach (string command in commands)
-                    game.Run(command);
+                run();
             }
             finally
             {
@@ -34,10 +42,12 @@ namespace Game.Tests
         public void J42_NoVideoReadyShowsTipAndPaysNothing()
         {
             // All guides done and away for 10 minutes: the offline reward opens at start.
-            using (var game = TestGame.PastGuides())
+            using (var game = TestGame.PastGuides(0, () =>
             {
                 ZalveniaGameAdSDK.AutoLoad = false;
                 PlayerPrefsTools.SetData("Application_Quit_Time_", (GameTools.GetTime(true) - 600).ToString());
+            }))
+            {
                 game.Run("wait 6");
                 game.Run("click OffLineRewardView/Image/btnVideo");
                 Assert.Equal("No more viedo, try later please", game.Get<Text>("TipsView/lblText").text);
@@ -50,10 +60,12 @@ namespace Game.Tests
         [Fact]
         public void J22_IdleInterstitialGivesTwoDiamonds()
         {
-            using (var game = new TestGame())
+            using (var game = new TestGame(() =>
             {
                 PlayerPrefsTools.SetData("MaxMapLevel_", 2);
                 PlayerPrefsTools.SetData("PlayerInfo_Diamond_", 5);
+            }))
+            {
                 string printed = Printed(game, "wait 18");
                 Assert.Equal(5, Player.Diamond);
                 printed += Printed(game, "wait 4");
@@ -68,9 +80,8 @@ namespace Game.Tests
         [Fact]
         public void J22_TouchRestartsIdleCountdownAndLowMapsGetNone()
         {
-            using (var game = new TestGame())
+            using (var game = new TestGame(() => PlayerPrefsTools.SetData("MaxMapLevel_", 2)))
             {
-                PlayerPrefsTools.SetData("MaxMapLevel_", 2);
                 string printed = Printed(game, "wait 15", "drag 100 600 600 600", "wait 12");
                 Assert.DoesNotContain("Show_interstitial_request", printed);
                 printed = Printed(game, "wait 6");
@@ -97,9 +108,11 @@ namespace Game.Tests
         [Fact]
         public void J43_AnalyticsPrintOneLineEach()
         {
-            using (var game = new TestGame())
+            TestGame game = null;
+            string printed = Printed(() => game = new TestGame());
+            using (game)
             {
-                string printed = Printed(game, "wait 40");
+                printed += Printed(game, "wait 40");
                 foreach (string line in new[]
                 {
                     @"\[ObdetecSDK\] LogClick\(Gamestart\)",

@@ -15,9 +15,7 @@ namespace Game.Tests
         // values set by the caller.
         static TestGame Boot(Action prefs = null)
         {
-            var game = TestGame.PastGuides();
-            if (prefs != null)
-                prefs();
+            var game = TestGame.PastGuides(0, prefs);
             game.Run("wait 3");
             return game;
         }
@@ -182,6 +180,19 @@ namespace Game.Tests
                 }
                 Assert.Equal(6, PlayerPrefsTools.GetInt("Player_Turntable_RewardID"));
                 Assert.Equal(diamonds + GameConfigs.TurntableRewardDiamond, Player.Diamond);
+
+                // A multiplier that ran out while away is gone, and stays gone at the next start.
+                Assert.True(Player.EarningsMultiple > 1);
+                game.Run("quit");
+                PlayerPrefsTools.SetData("Application_Quit_Time_", (GameTools.GetTime(true) - Player.EarningsMultipleTime - 100).ToString());
+                for (int start = 0; start < 2; start++)
+                {
+                    global::Player.Game.Boot(game.DataPath);
+                    game.Run("wait 1");
+                    Assert.Equal(1, Player.EarningsMultiple);
+                    Assert.Equal(0, Player.EarningsMultipleTime);
+                    game.Run("quit");
+                }
             }
         }
 

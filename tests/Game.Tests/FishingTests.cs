@@ -14,11 +14,12 @@ namespace Game.Tests
         // so a sardine pays 10 and an auto catch 30. Auto-fishing first rolls 4 s in.
         static TestGame Boot(Action prefs = null)
         {
-            var game = TestGame.PastGuides();
-            PlayerPrefsTools.SetData("PlayerInfo_AddFishBody_", "0;1");
-            if (prefs != null)
-                prefs();
-            return game;
+            return TestGame.PastGuides(0, () =>
+            {
+                PlayerPrefsTools.SetData("PlayerInfo_AddFishBody_", "0;1");
+                if (prefs != null)
+                    prefs();
+            });
         }
 
         static string[] Tips()
@@ -185,6 +186,13 @@ namespace Game.Tests
                 Assert.Single(cells);
                 Assert.Equal(0, FishDataModule.Stars);
 
+                // Not claimed before the game ended: the next start's first catch brings it again.
+                Player.Game.Boot(game.DataPath);
+                game.Ok("wait 1.5");
+                game.Ok("touch FishShadow/Collider");
+                cells = game.Get<Transform>("MainView/GroupBox/Grid").GetComponentsInChildren<GridItem>();
+                Assert.Single(cells);
+
                 game.Ok("click GridItem/picBg");
                 Assert.Equal("Sardine", game.Get<Text>("GetFishStarView/GameObject/Root/lblName").text);
                 Assert.Equal("+1", game.Get<Text>("GetFishStarView/GameObject/Root/picStar/lblStarNum").text);
@@ -195,6 +203,12 @@ namespace Game.Tests
                 Assert.False(cells[0].gameObject.activeSelf);
                 game.Ok("wait 1");
                 Assert.Equal("1", game.Get<Text>("MainView/GroupFishStarAni/lblFishStarNum").text);
+
+                // Claimed: a later start's catch brings no cell.
+                Player.Game.Boot(game.DataPath);
+                game.Ok("wait 1.5");
+                game.Ok("touch FishShadow/Collider");
+                Assert.Empty(game.Get<Transform>("MainView/GroupBox/Grid").GetComponentsInChildren<GridItem>());
             }
         }
 

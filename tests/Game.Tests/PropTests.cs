@@ -9,9 +9,11 @@ namespace Game.Tests
         // A game past every guide (so GroupBottom/btnProp shows), with PropView opened.
         static TestGame OpenProps(string savedKey = null, int savedValue = 0)
         {
-            var game = TestGame.PastGuides();
-            if (savedKey != null)
-                PlayerPrefsTools.SetData(savedKey, savedValue);
+            var game = TestGame.PastGuides(0, () =>
+            {
+                if (savedKey != null)
+                    PlayerPrefsTools.SetData(savedKey, savedValue);
+            });
             game.Run("wait 2");
             game.Run("click GroupBottom/btnProp");
             return game;
@@ -132,10 +134,11 @@ namespace Game.Tests
                 Transform net = TouchManager.Instance.colliderTrasns;
                 Assert.Null(game.Get<Transform>("ShoalOfFish"));
                 game.Run("click PropItem#2/btnUse");
-                game.Run("wait 0.1");
+                game.Run("wait 1");
                 Assert.NotNull(game.Get<Transform>("ShoalOfFish"));
+                // The label follows the clock's next tick.
                 int left = TouchManager.Instance.EnlargeTouchRoundTime;
-                Assert.True(left >= 29);
+                Assert.True(left >= 28);
                 Assert.Equal(left.ToString(), game.Get<Text>("MainView/PropGuide/lblTime").text);
                 Assert.Equal(TouchManager.Instance.colliderScale.x * CameraShake.CameraSizeValue, net.localScale.x, 3);
                 game.Run("drag 100 1100 600 1000");

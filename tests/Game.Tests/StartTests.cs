@@ -9,10 +9,12 @@ namespace Game.Tests
         [Fact]
         public void StartFillsMainViewAndTheSea()
         {
-            using (var game = new TestGame())
+            using (var game = new TestGame(() =>
             {
                 PlayerPrefsTools.SetData("PlayerInfo_Gold_", 1234d);
                 PlayerPrefsTools.SetData("PlayerInfo_Diamond_", 56);
+            }))
+            {
                 game.Run("wait 5");
 
                 // The saved gold is read back; auto-fishing may have added some since.

@@ -104,6 +104,8 @@ namespace Game.Tests
             Restart(Guides(10, "PlayerInfo_Gold_", "5000", "PlayerInfo_Diamond_", 7, "PlayerInfo_NowMapID_", 2, "NowShipLevel_", 2,
                 "PlayerInfo_AddFishingGold_", 0.5f, "GameBoxList", "1,0;", "Application_Quit_Time_", Ago(600)));
             game.Run("wait 0.5");
+            // Saved as loaded, so a run that ends without pause or quit keeps it.
+            Assert.Equal(2, PlayerPrefs.GetInt("NowShipLevel_"));
             game.Run("click OffLineRewardView/btnClose");
             double gold = Info.Gold;
             Assert.True(gold > 5000);
@@ -129,7 +131,8 @@ namespace Game.Tests
         public void OfflineRewardPaysFiveTimesByVideoAtStartAndOnceOnResume()
         {
             // Two hours away count as the one-hour cap; "1;1" fixes the random size bonus.
-            Restart(Guides(10, "PlayerInfo_Gold_", "1000", "PlayerInfo_AddFishBody_", "1;1", "Application_Quit_Time_", Ago(7200)));
+            Restart(Guides(10, "PlayerInfo_Gold_", "1000", "PlayerInfo_AddFishBody_", "1;1", "Application_Quit_Time_", Ago(7200),
+                "CrewData_UnLock_1", 1, "PlayerInfo_Diamond_", 100));
             game.Run("wait 0.5");
             double reward = NumericalFormula.GetOffLineGold(1, 1, 3600);
             Assert.Equal(GameTools.GoldToString(reward), game.Get<Text>("OffLineRewardView/lblRewardValue").text);
@@ -145,6 +148,13 @@ namespace Game.Tests
             game.Run("pause");
             PlayerPrefs.SetString("Application_Quit_Time_", Ago(7200));
             game.Run("resume");
+            // The max-time button shows crew 0 with its cell: a level-up there clears the cell's glow.
+            var cell = game.Get<GridItem>("GroupCrew/Grid/GridItem");
+            game.Run("click OffLineRewardView/btnMaxTime");
+            game.Run("click CrewInfoView/GameObject/Root/picBg/btnLevelUp");
+            Assert.Equal(1, Singletons<DataModuleManger>.Instance.GetDataModule<CrewDataModule>().listData[0].Level);
+            Assert.False(cell.transform.Find("RoundEffect").gameObject.activeSelf);
+            game.Run("click btnOk");
             gold = Info.Gold;
             game.Run("click OffLineRewardView/btnClose");
             Assert.Equal(Math.Round(gold + reward), Info.Gold);

@@ -3,32 +3,41 @@ using System.IO;
 using System.Linq;
 using Player;
 using UnityEngine;
+using UnityEngine.StandIn;
 using Xunit;
 
 namespace Game.Tests
 {
     /// <summary>
     /// One game boot per test, in the start program's way, with its own fresh data folder
-    /// (removed on Dispose).
+    /// (removed on Dispose) holding the caller's saved values.
     /// </summary>
     public class TestGame : IDisposable
     {
         public readonly string DataPath = Path.Combine(Path.GetTempPath(), "idlefishing-test-" + Guid.NewGuid().ToString("N"));
 
-        public TestGame()
+        public TestGame(Action prefs = null)
         {
             Directory.CreateDirectory(DataPath);
+            if (prefs != null)
+            {
+                Host.Reset(DataPath);
+                prefs();
+            }
             Player.Game.Boot(DataPath);
         }
 
-        // A game with every guide played but the one named; the caller sets its saved values next.
-        public static TestGame PastGuides(int guideLeft = 0)
+        // A game with every guide played but the one named, and the caller's saved values.
+        public static TestGame PastGuides(int guideLeft = 0, Action prefs = null)
         {
-            var game = new TestGame();
-            for (int id = 1; id <= 10; id++)
-                if (id != guideLeft)
-                    PlayerPrefsTools.SetData("GruideItem" + id, true);
-            return game;
+            return new TestGame(() =>
+            {
+                for (int id = 1; id <= 10; id++)
+                    if (id != guideLeft)
+                        PlayerPrefsTools.SetData("GruideItem" + id, true);
+                if (prefs != null)
+                    prefs();
+            });
         }
 
         public string Run(string commandLine)
@@ -56,6 +65,7 @@ namespace Game.Tests
 
         public void Dispose()
         {
+            org.saturn.zalvenia.game.openapi.ZalveniaGameAdSDK.AutoLoad = true;
             Directory.Delete(DataPath, true);
         }
     }

@@ -1,3 +1,4 @@
+using System;
 using Xunit;
 using UnityEngine;
 using UnityEngine.UI;
@@ -14,21 +15,28 @@ namespace Game.Tests
         }
 
         // A game whose guides have played (all but the one named), with the given saved gold and
-        // diamonds; the caller adds its own saved values and then waits for the game scene.
-        static TestGame Boot(double gold, int diamond, int guideLeft = 0)
+        // diamonds and the caller's own saved values; the caller then waits for the game scene.
+        static TestGame Boot(double gold, int diamond, int guideLeft = 0, Action prefs = null)
         {
-            var game = TestGame.PastGuides(guideLeft);
-            PlayerPrefsTools.SetData("PlayerInfo_Gold_", gold);
-            PlayerPrefsTools.SetData("PlayerInfo_Diamond_", diamond);
-            return game;
+            return TestGame.PastGuides(guideLeft, () =>
+            {
+                PlayerPrefsTools.SetData("PlayerInfo_Gold_", gold);
+                PlayerPrefsTools.SetData("PlayerInfo_Diamond_", diamond);
+                if (prefs != null)
+                    prefs();
+            });
         }
 
-        // Rods that catch on every roll, every other frame (30 catches a second); then runs the
-        // game until 100 catches are made (or 15 s have gone).
-        static void FishHundred(TestGame game)
+        // Saved rods that catch on every roll, every other frame (30 catches a second).
+        static void FastRods()
         {
             PlayerPrefsTools.SetData("PlayerInfo_AddAutoFishingSpeed_", 200f);
             PlayerPrefsTools.SetData("PlayerInfo_AddAutoFishingProbability_", 1f);
+        }
+
+        // Runs the game with FastRods until 100 catches are made (or 15 s have gone).
+        static void FishHundred(TestGame game)
+        {
             for (int i = 0; i < 150 && P.FishingNumber < 100; i++)
                 game.Run("wait 0.1");
         }
@@ -116,9 +124,12 @@ namespace Game.Tests
         [Fact]
         public void CatchesUnlockFirstCrewAndDiamondsTheNext()
         {
-            using (var game = Boot(0, 20, 5))
+            using (var game = Boot(0, 20, 5, () =>
             {
                 PlayerPrefsTools.SetData("MaxMapLevel_", 2);
+                FastRods();
+            }))
+            {
                 FishHundred(game);
                 game.Run("wait 1.5");
                 var crews = Module<CrewDataModule>().listData;
@@ -140,9 +151,8 @@ namespace Game.Tests
         [Fact]
         public void CrewLevelsUpForDiamondsFromCellAndList()
         {
-            using (var game = Boot(0, 100))
+            using (var game = Boot(0, 100, 0, () => PlayerPrefsTools.SetData("CrewData_UnLock_1", true)))
             {
-                PlayerPrefsTools.SetData("CrewData_UnLock_1", true);
                 game.Run("wait 3");
                 game.Run("click GroupCrew/Grid/GridItem/picBg");
                 game.Run("click CrewInfoView/GameObject/Root/picBg/btnLevelUp");
@@ -162,9 +172,12 @@ namespace Game.Tests
         [Fact]
         public void HundredCatchesOfferCrewLevelByVideo()
         {
-            using (var game = Boot(0, 0))
+            using (var game = Boot(0, 0, 0, () =>
             {
                 PlayerPrefsTools.SetData("CrewData_UnLock_1", true);
+                FastRods();
+            }))
+            {
                 FishHundred(game);
                 game.Run("click btnAddCrew");
                 Transform row = game.Get<Transform>("Content/ListItem");
@@ -181,10 +194,12 @@ namespace Game.Tests
         [Fact]
         public void ItemLevelsUpAndEquips()
         {
-            using (var game = Boot(0, 100))
+            using (var game = Boot(0, 100, 0, () =>
             {
                 PlayerPrefsTools.SetData("ItemData_Num_1", 3);
                 PlayerPrefsTools.SetData("ItemData_Unlock_1", true);
+            }))
+            {
                 game.Run("wait 3");
                 game.Run("click GroupBottom/btnSkill");
                 game.Run("click GroupButton/btnItem");
@@ -231,7 +246,7 @@ namespace Game.Tests
         [Fact]
         public void ResetTurnsExpIntoBonusAndKeepsCrew()
         {
-            using (var game = Boot(1000, 0))
+            using (var game = Boot(1000, 0, 0, () =>
             {
                 PlayerPrefsTools.SetData("NowShipLevel_", 2);
                 PlayerPrefsTools.SetData("PlayerInfo_NowMapID_", 2);
@@ -240,6 +255,8 @@ namespace Game.Tests
                 PlayerPrefsTools.SetData("NowFishExp", 3.7f);
                 PlayerPrefsTools.SetData("FishData_Stars", 5);
                 PlayerPrefsTools.SetData("CrewData_UnLock_1", true);
+            }))
+            {
                 game.Run("wait 3");
                 game.Run("click GroupBottom/btnMap");
                 game.Run("click GroupFishingExp/btnReset");
@@ -252,6 +269,12 @@ namespace Game.Tests
                 Assert.Equal(0, P.Gold);
                 Assert.Equal(0, P.listSkill[0].Level);
                 Assert.True(Module<CrewDataModule>().listData[0].IsUnLock);
+
+                // The next start reads the reset count back: the reset prompt needs 100 stars' worth.
+                Player.Game.Boot(game.DataPath);
+                game.Run("wait 1");
+                Assert.Equal(1, P.GameResetCount);
+                Assert.Equal(100, NumericalFormula.GetShowGameResetEffectEarning());
             }
         }
 

@@ -1,3 +1,5 @@
+// Stand-in for the game-center library's ClickHelper (event log): prints each event as one line
+// and keeps first click times in PlayerPrefs.
 using System;
 using System.Globalization;
 using UnityEngine;

@@ -1,3 +1,5 @@
+// Stand-in for the game-center library's CloudHelper (remote config): reads each value from
+// PlayerPrefs under its key.
 using UnityEngine;
 
 namespace GameCenter.Util

@@ -1,3 +1,5 @@
+// Stand-in for the game-center library's DownLoad: fetches the splash images with WWW into the
+// data folder.
 using System;
 using System.Collections;
 using System.IO;

@@ -1,3 +1,5 @@
+// Stand-in for the game-center library's GameCenterAndroidUtil: asks the Android stand-in in
+// stubs/Sdk for installed packages and the install time, and opens URLs.
 using System;
 using UnityEngine;
 

@@ -1,3 +1,4 @@
+// Stand-in for the game-center library's Utils: the file-and-MD5 check of the splash images.
 using System;
 using System.IO;
 using System.Security.Cryptography;

@@ -1,3 +1,4 @@
+// Stand-in for the game-center library's video player: Play prints "[PlayerController] Play".
 using UnityEngine;
 
 namespace GameCenter.Video

@@ -10,6 +10,9 @@ namespace UnityEngine.StandIn
     {
         public static float FrameStep = 1f / 30f;
 
+        // A paused player runs no frames until it resumes.
+        static bool s_Paused;
+
         public static void Reset(string persistentDataPath)
         {
             Engine.Clear(Resources.s_Prefabs.Values);
@@ -18,6 +21,7 @@ namespace UnityEngine.StandIn
             SceneManager.Reset();
             Input.Reset();
             Time.Reset(FrameStep);
+            s_Paused = false;
             Screen.sleepTimeout = SleepTimeout.SystemSetting;
             Resources.Reset(System.IO.Path.Combine(AppContext.BaseDirectory, "Resources"));
             System.IO.Directory.CreateDirectory(persistentDataPath);
@@ -27,7 +31,7 @@ namespace UnityEngine.StandIn
 
         public static void RegisterScene(int buildIndex, Action build) { SceneManager.s_Scenes[buildIndex] = build; }
 
-        public static void Step() { Engine.Step(FrameStep); }
+        public static void Step() { if (!s_Paused) Engine.Step(FrameStep); }
 
         public static void Run(float seconds)
         {
@@ -38,6 +42,7 @@ namespace UnityEngine.StandIn
 
         public static void SendApplicationPause(bool paused)
         {
+            s_Paused = paused;
             foreach (Behaviour b in Engine.behaviours.ToArray())
                 if (b is MonoBehaviour && b.m_OnEnabled && !b.m_Destroyed) Engine.Send(b, "OnApplicationPause", paused);
         }
