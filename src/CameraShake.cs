@@ -32,9 +32,9 @@ public class CameraShake : MonoBehaviour
         {
             oldSize = camera.orthographicSize;
             // The whole difference is applied per second, so the zoom takes about one second: 8 to
-            // 10 moves at 2 units per second.
+            // 10 moves at 2 units per second, and 10 to 8 at -2.
             camera.orthographicSize += sizeValue / 1.0f * Time.deltaTime;
-            if (camera.orthographicSize >= targetSize)
+            if (sizeValue >= 0 ? camera.orthographicSize >= targetSize : camera.orthographicSize <= targetSize)
             {
                 camera.orthographicSize = targetSize;
                 isSizeTwn = false;

@@ -123,8 +123,8 @@ public class FishPointManager : MonoBehaviour {
     {
         int count = NumericalFormula.GetAllFishCount();
         // This resumes from nowFishCount, so a restarted coroutine only adds the missing shadows.
-        // From 0 with a count of 5 it spawns six, one every half second.
-        for (int i = nowFishCount; i <= count; i++)
+        // From 0 with a count of 5 it spawns five, one every half second.
+        for (int i = nowFishCount; i < count; i++)
         {
             OnCreateNormalFish(null);
             nowFishCount++;

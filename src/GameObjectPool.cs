@@ -80,12 +80,15 @@ public class GameObjectPool<T> : MonoBehaviour where T : UnityEngine.Object
     {
         #region 获取预设体
         // The first request for a name loads and caches the prefab from mPath+mName. Later
-        // requests ignore mPath.
+        // requests ignore mPath. A name that loads nothing is not cached.
         if (!listPrefabName.ContainsKey(mName))
         {
             T tmpPrefab = Resources.Load<T>(string.Format("{0}{1}", mPath, mName));
-            listPrefab.Add(tmpPrefab);
-            listPrefabName.Add(mName, tmpPrefab);
+            if (tmpPrefab != null)
+            {
+                listPrefab.Add(tmpPrefab);
+                listPrefabName.Add(mName, tmpPrefab);
+            }
         }
         #endregion
 
@@ -169,8 +172,11 @@ public class GameObjectPool<T> : MonoBehaviour where T : UnityEngine.Object
         if (!listPrefabName.ContainsKey(mName))
         {
             T tmpPrefab = Resources.Load<T>(string.Format("{0}{1}", mPath, mName));
-            listPrefab.Add(tmpPrefab);
-            listPrefabName.Add(mName, tmpPrefab);
+            if (tmpPrefab != null)
+            {
+                listPrefab.Add(tmpPrefab);
+                listPrefabName.Add(mName, tmpPrefab);
+            }
         }
         #endregion
 
@@ -181,6 +187,10 @@ public class GameObjectPool<T> : MonoBehaviour where T : UnityEngine.Object
             if (mObject == null)
             {
                 obj = (T)GameObject.Instantiate(listPrefabName[mName]);
+                if (dontDestroyOnLoad)
+                {
+                    GameObject.DontDestroyOnLoad(obj);
+                }
             }
             else
             {
@@ -331,7 +341,7 @@ public class GameObjectPool<T> : MonoBehaviour where T : UnityEngine.Object
             {
                 if (item[i] != null)
                 {
-                    Destroy(item[i]);
+                    Destroy(item[i] is Component ? (item[i] as Component).gameObject : item[i]);
                 }
             }
             item.Clear();

@@ -107,10 +107,11 @@ public class GameShip : MonoBehaviour
     /// </summary>
     public void ShowTrailingEffect(bool isShow)
     {
-        // Each show starts its own four-second timer that hides the trail again.
+        // Each show restarts the four-second timer that hides the trail again.
         trailingEffect.SetActive(isShow);
         if (isShow)
         {
+            StopAllCoroutines();
             StartCoroutine(YieldCloseTraukubgEffect());
         }
     }

@@ -279,8 +279,8 @@ public static class GameTools
         switch (functionID)
         {
             case 0:
-                // float.Parse and double.Parse follow the current culture's decimal separator.
-                float value0 = float.Parse(functionValue);
+                // The table values use a decimal point, whatever the device's culture.
+                float value0 = float.Parse(functionValue, CultureInfo.InvariantCulture);
                 if (!isAdd)
                 {
                     value0 = -1 * value0;
@@ -288,7 +288,7 @@ public static class GameTools
                 Singletons<PlayerInfo>.Instance.AddFishingGold += value0;
                 break;
             case 1:
-                float value1 = float.Parse(functionValue);
+                float value1 = float.Parse(functionValue, CultureInfo.InvariantCulture);
                 if (!isAdd)
                 {
                     value1 = -1 * value1;
@@ -296,7 +296,7 @@ public static class GameTools
                 Singletons<PlayerInfo>.Instance.AddFishNumber += value1;
                 break;
             case 2:
-                float value2 = float.Parse(functionValue);
+                float value2 = float.Parse(functionValue, CultureInfo.InvariantCulture);
                 if (!isAdd)
                 {
                     value2 = -1 * value2;
@@ -304,7 +304,7 @@ public static class GameTools
                 Singletons<PlayerInfo>.Instance.AddAutoFishingSpeed += value2;
                 break;
             case 3:
-                float value3 = float.Parse(functionValue);
+                float value3 = float.Parse(functionValue, CultureInfo.InvariantCulture);
                 if (!isAdd)
                 {
                     value3 = -1 * value3;
@@ -312,7 +312,7 @@ public static class GameTools
                 Singletons<PlayerInfo>.Instance.AddAutoFishingProbability += value3;
                 break;
             case 4:
-                float value4 = float.Parse(functionValue);
+                float value4 = float.Parse(functionValue, CultureInfo.InvariantCulture);
                 if (!isAdd)
                 {
                     value4 = -1 * value4;
@@ -320,7 +320,7 @@ public static class GameTools
                 Singletons<PlayerInfo>.Instance.AddOffLineGold += value4;
                 break;
             case 5:
-                float value5 = float.Parse(functionValue);
+                float value5 = float.Parse(functionValue, CultureInfo.InvariantCulture);
                 if (!isAdd)
                 {
                     value5 = -1 * value5;
@@ -337,7 +337,7 @@ public static class GameTools
                 Singletons<PlayerInfo>.Instance.AddShoalOfFishNumber += value6;
                 break;
             case 7:
-                float value7 = float.Parse(functionValue);
+                float value7 = float.Parse(functionValue, CultureInfo.InvariantCulture);
                 if (!isAdd)
                 {
                     value7 = -1 * value7;
@@ -358,7 +358,7 @@ public static class GameTools
                 }
                 break;
             case 9:
-                float valuek9 = float.Parse(functionValue);
+                float valuek9 = float.Parse(functionValue, CultureInfo.InvariantCulture);
                 if (!isAdd)
                 {
                     valuek9 = -1 * valuek9;
@@ -366,7 +366,7 @@ public static class GameTools
                 Singletons<PlayerInfo>.Instance.RefreshSpecialFishTime += valuek9;
                 break;
             case 10:
-                float value10 = float.Parse(functionValue);
+                float value10 = float.Parse(functionValue, CultureInfo.InvariantCulture);
                 if (!isAdd)
                 {
                     value10 = -1 * value10;
@@ -374,7 +374,7 @@ public static class GameTools
                 Singletons<PlayerInfo>.Instance.AddRefreshSpercialFish += value10;
                 break;
             case 11:
-                float value11 = float.Parse(functionValue);
+                float value11 = float.Parse(functionValue, CultureInfo.InvariantCulture);
                 if (!isAdd)
                 {
                     value11 = -1 * value11;
@@ -382,7 +382,7 @@ public static class GameTools
                 Singletons<PlayerInfo>.Instance.AddSpercialFishProbability += value11;
                 break;
             case 12:
-                float value12 = float.Parse(functionValue);
+                float value12 = float.Parse(functionValue, CultureInfo.InvariantCulture);
                 if (!isAdd)
                 {
                     value12 = -1 * value12;
@@ -390,7 +390,7 @@ public static class GameTools
                 Singletons<PlayerInfo>.Instance.AddSpercialFishPrice += value12;
                 break;
             case 13:
-                float value13 = float.Parse(functionValue);
+                float value13 = float.Parse(functionValue, CultureInfo.InvariantCulture);
                 if (!isAdd)
                 {
                     value13 = -1 * value13;
@@ -398,7 +398,7 @@ public static class GameTools
                 Singletons<PlayerInfo>.Instance.AddAttack += value13;
                 break;
             case 14:
-                float value14 = float.Parse(functionValue);
+                float value14 = float.Parse(functionValue, CultureInfo.InvariantCulture);
                 if (!isAdd)
                 {
                     value14 = -1 * value14;
@@ -406,7 +406,7 @@ public static class GameTools
                 Singletons<PlayerInfo>.Instance.AddBossFishPrice += value14;
                 break;
             case 15:
-                float value15 = float.Parse(functionValue);
+                float value15 = float.Parse(functionValue, CultureInfo.InvariantCulture);
                 if (!isAdd)
                 {
                     value15 = -1 * value15;
@@ -414,7 +414,7 @@ public static class GameTools
                 Singletons<PlayerInfo>.Instance.AddRefreshBoxProbability += value15;
                 break;
             case 16:
-                float value16 = float.Parse(functionValue);
+                float value16 = float.Parse(functionValue, CultureInfo.InvariantCulture);
                 if (!isAdd)
                 {
                     value16 = -1 * value16;
@@ -446,7 +446,7 @@ public static class GameTools
                 Singletons<PlayerInfo>.Instance.MaxOffLineTime += value19;
                 break;
             case 20:
-                double value20 = double.Parse(functionValue);
+                double value20 = double.Parse(functionValue, CultureInfo.InvariantCulture);
                 if (!isAdd)
                 {
                     value20 = -1 * value20;

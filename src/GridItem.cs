@@ -277,8 +277,7 @@ public class GridItem : ItemBase
 
     void Refresh()
     {
-        isRegisterDiamond = false;
-        isRegister = false;
+        DoDeSpawn();
         SetRoundEffectActive(false);
     }
 

@@ -56,7 +56,8 @@ public class GridList : MonoBehaviour
         GetAllChild();
         // Spawned off screen, then moved into its row.
         GridItem item = PoolManager.instance.poolPrefab.DoSpawnItem<GridItem>("GridItem", transform, startPos, 0);
-        float Y = startPosY;
+        // The first row of an empty grid goes to startPosY.
+        float Y = startPosY + CellHeight + Spacing;
         if (listItem.Count > 0)
         {
             // Inactive, pooled children are not counted. With two rows, height 100 and spacing 10,

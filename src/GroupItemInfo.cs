@@ -75,10 +75,7 @@ public class GroupItemInfo : MonoBehaviour
 		{
 			lblLevel.text = string.Format("L{0}", data.Level);
 			levelUpCount = Data.DicLevelUpItem[Data.Data.ItemID]; 
-			if (maxItemLevel == 0)
-			{
-				maxItemLevel = Singletons<DataModuleManger>.Instance.GetDataModule<LevelUpDataModule>().GetDataMaxLevel(data.Data.ItemID, LevelUpType.Item);
-			}
+			maxItemLevel = Singletons<DataModuleManger>.Instance.GetDataModule<LevelUpDataModule>().GetDataMaxLevel(data.Data.ItemID, LevelUpType.Item);
 			// Cast before dividing so this is not integer division: level 3 of a maximum of 10
 			// gives 0.3.
 			sldLevel.value = (float)data.Level/maxItemLevel;
@@ -155,13 +152,6 @@ public class GroupItemInfo : MonoBehaviour
 		if (Data.IsEquip)
 		{
 			Data.IsEquip = false;
-
-
-			SDKManager.LogQuest(Data.Data.ItemID,QuestStatus.START,ZALBEDORPoint.EquipItemCount);
-
-
-			SDKManager.LogByFlurry(ZALBEDORPoint.EquipItemCount,Data.Data.ItemID.ToString());
-			SDKManager.LogByBranch(ZALBEDORPoint.EquipItemCount,Data.Data.ItemID.ToString());
 		}
 		else
 		{
@@ -169,6 +159,9 @@ public class GroupItemInfo : MonoBehaviour
 			if (Singletons<DataModuleManger>.Instance.GetDataModule<ItemDataModule>().GetDataList(true).Count < 4)
 			{
 				Data.IsEquip = true;
+				SDKManager.LogQuest(Data.Data.ItemID,QuestStatus.START,ZALBEDORPoint.EquipItemCount);
+				SDKManager.LogByFlurry(ZALBEDORPoint.EquipItemCount,Data.Data.ItemID.ToString());
+				SDKManager.LogByBranch(ZALBEDORPoint.EquipItemCount,Data.Data.ItemID.ToString());
 			}
 		}
 		// Closes in every case, including when equipping was refused.

@@ -58,6 +58,9 @@ public class ListFishItem : ItemBase
 					picBg.color = GameTools.HexToColor("A6D8ECFF");
 					break;
 				case FishType.Special:
+					picBossIcon.gameObject.SetActive(false);
+					picFishIcon.gameObject.SetActive(true);
+					picFishIcon.sprite = ResourceManager.Load<Sprite>("Texture/" + data.Data.Icon);
 					picBg.color = GameTools.HexToColor("BE8CDDFF");
 					break;
 				case FishType.Boss:

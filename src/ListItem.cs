@@ -54,7 +54,9 @@ public class ListItem : ItemBase
     protected override void OnCancelEvent()
     {
         base.OnCancelEvent();
+        EventDispatcher.Instance.RemoveListenerTrigger("CrewVideo", CrewVideo);
         btnLevelUp.onClick.RemoveAllListeners();
+        btnVideo.onClick.RemoveAllListeners();
     }
 
     /// <summary>

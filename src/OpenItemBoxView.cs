@@ -88,7 +88,8 @@ public class OpenItemBoxView : ViewBase
     }
 
     /// <summary>
-    /// Precondition: itemIndex &lt; listData.Count. OnBtnClick checks this before calling.
+    /// Precondition: itemIndex &lt; listData.Count. OnBtnClick and OnLanguageChange check this before
+    /// calling.
     /// </summary>
     private void RefreshItem()
     {
@@ -136,6 +137,7 @@ public class OpenItemBoxView : ViewBase
 
     protected override void OnLanguageChange(object value)
     {
-        RefreshItem();
+        if (itemIndex < listData.Count)
+            RefreshItem();
     }
 }

@@ -25,11 +25,11 @@ public class OrderStor : MonoBehaviour {
         // When both components are present, the Canvas takes precedence.
         if (localCanvas != null)
         {
-            localCanvas.sortingOrder = targetCanvas.renderOrder + 1;
+            localCanvas.sortingOrder = targetCanvas.sortingOrder + 1;
         }
         else if (particle != null)
         {
-            particle.GetComponent<Renderer>().sortingOrder = targetCanvas.renderOrder + 1;
+            particle.GetComponent<Renderer>().sortingOrder = targetCanvas.sortingOrder + 1;
         }
         
     }

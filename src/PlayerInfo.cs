@@ -642,11 +642,12 @@ public class PlayerInfo: Singletons <PlayerInfo>
 		// initializer does the same for any setter that runs before Init.
 		isInit = true;
 		gold = PlayerPrefsTools.GetDouble ("PlayerInfo_Gold_", 0);
-		// Diamond, gold, map max and exp are loaded into fields, so loading logs no currency gains
-		// and raises no events.
+		// Diamond, gold, map and ship max and exp are loaded into fields, so loading logs no currency
+		// gains and raises no events.
 		diamond = PlayerPrefsTools.GetInt ("PlayerInfo_Diamond_", 0);
 		earningBonus = PlayerPrefsTools.GetInt ("EarningBonus", 0);
 		maxMapLevel = PlayerPrefsTools.GetInt ("MaxMapLevel_", 1);
+		maxShipLevel = PlayerPrefsTools.GetInt ("MaxShipLevel_", 0);
 		NowMapLevel = PlayerPrefsTools.GetInt ("PlayerInfo_NowMapID_", 1);
 		NowShipLevel = PlayerPrefsTools.GetInt ("NowShipLevel_", 1);
 		AddFishingGold = PlayerPrefsTools.GetFloat ("PlayerInfo_AddFishingGold_", 0);

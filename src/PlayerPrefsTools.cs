@@ -1,3 +1,4 @@
+using System.Globalization;
 using UnityEngine;
 /// <summary>
 /// Thin wrapper over Unity PlayerPrefs. Nothing here calls PlayerPrefs.Save, so writes are
@@ -24,9 +25,9 @@ public static class PlayerPrefsTools
     }
     public static void SetData(string key, double value)
     {
-        // Doubles are stored as strings because PlayerPrefs only holds int, float and string. Read
-        // them back with GetDouble, not GetFloat.
-        PlayerPrefs.SetString(key, value.ToString());
+        // Doubles are stored as strings because PlayerPrefs only holds int, float and string, with a
+        // decimal point on every device. Read them back with GetDouble, not GetFloat.
+        PlayerPrefs.SetString(key, value.ToString(CultureInfo.InvariantCulture));
     }
     public static void SetData(string key, bool value)
     {
@@ -56,12 +57,12 @@ public static class PlayerPrefsTools
     /// </summary>
     public static double GetDouble(string key, double defaultValue = 0.0)
     {
-        string value = PlayerPrefs.GetString(key, defaultValue.ToString());
+        string value = PlayerPrefs.GetString(key, defaultValue.ToString(CultureInfo.InvariantCulture));
         if (string.IsNullOrEmpty(value))
         {
             return 0;
         }
-        return double.Parse(value);
+        return double.Parse(value, CultureInfo.InvariantCulture);
     }
     /// <summary>
     /// Any stored int other than 1 reads as false. defaultValue is used only when the key is

@@ -36,6 +36,8 @@ public class TipsView : MonoBehaviour
         // Move to the last sibling so the toast draws above views opened after it.
         transform.SetAsLastSibling();
         lblText.text = text;
+        // A new message gets its own full two seconds.
+        StopAllCoroutines();
         StartCoroutine(YieldClose());
     }
     

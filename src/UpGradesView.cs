@@ -430,13 +430,14 @@ public class UpGradesView : ViewBase
             }
         }
         // When every crew from reached maps is unlocked, the next map's crew is shown as a preview
-        // with the button disabled. If there is no next map, the method returns and leaves the
-        // label and the interactable state as they were.
+        // with the button disabled. If there is no next map, the button is disabled and the label
+        // is left as it was.
         if (isUnLockAll)
         {
             MapDataItem mapItem = Singletons<DataModuleManger>.Instance.GetDataModule<MapDataModule>().GetDataByLevel(Singletons<PlayerInfo>.Instance.MaxMapLevel + 1);
             if (mapItem == null)
             {
+                btnUnLockCrew.interactable = false;
                 return;
             }
             id = mapItem.Data.OpenCrewID;

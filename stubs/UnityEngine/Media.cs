@@ -34,7 +34,6 @@ namespace UnityEngine
     {
         public int sortingOrder;
         public bool overrideSorting;
-        public int renderOrder { get { return sortingOrder; } }
     }
 
     public class CanvasGroup : Behaviour

@@ -106,8 +106,7 @@ namespace Game.Tests
 
                 game.Ok("wait 29");
                 var all = game.Fish();
-                // YieldCreate counts 0..GetAllFishCount().
-                Assert.Equal(NumericalFormula.GetAllFishCount() + 1, all.Length);
+                Assert.Equal(NumericalFormula.GetAllFishCount(), all.Length);
                 // Each has passed the top wall at least once and was sent back in.
                 Assert.All(all, f => Assert.InRange(f.transform.position.y, -9.6f, 10.5f));
                 var special = game.Get<FishShadowBase>("SpecialFishPoint/FishShadow");

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using Xunit;
 using UnityEngine;
 using UnityEngine.UI;
@@ -87,18 +88,30 @@ namespace Game.Tests
         [Fact]
         public void SkillUpgradeRaisesItsBonus()
         {
-            using (var game = Boot(1000, 0))
+            // On a device whose decimal separator is a comma.
+            var comma = (CultureInfo)CultureInfo.InvariantCulture.Clone();
+            comma.NumberFormat.NumberDecimalSeparator = ",";
+            comma.NumberFormat.NumberGroupSeparator = ".";
+            CultureInfo.CurrentCulture = comma;
+            try
             {
-                game.Run("wait 3");
-                game.Run("click GroupLevelUp/btnSkill");
-                double gold = P.Gold;
-                game.Run("click ScrollView/Viewport/Content/ListItem/btnLevelUp");
-                Assert.Equal(1, P.listSkill[0].Level);
-                Assert.Equal(0.1f, P.AddFishingGold, 4);
-                Assert.Equal(gold - 50, P.Gold);
-                Assert.Equal("L1", game.Get<Text>("Content/ListItem/lblLevel").text);
-                Assert.Equal("$200", game.Get<Text>("Content/ListItem/btnLevelUp/lblPrice").text);
-                Assert.Equal(P.listSkill[0].GetDes, game.Get<Text>("Content/ListItem/lblDes").text);
+                using (var game = Boot(1000, 0))
+                {
+                    game.Run("wait 3");
+                    game.Run("click GroupLevelUp/btnSkill");
+                    double gold = P.Gold;
+                    game.Run("click ScrollView/Viewport/Content/ListItem/btnLevelUp");
+                    Assert.Equal(1, P.listSkill[0].Level);
+                    Assert.Equal(0.1f, P.AddFishingGold, 4);
+                    Assert.Equal(gold - 50, P.Gold);
+                    Assert.Equal("L1", game.Get<Text>("Content/ListItem/lblLevel").text);
+                    Assert.Equal("$200", game.Get<Text>("Content/ListItem/btnLevelUp/lblPrice").text);
+                    Assert.Equal(P.listSkill[0].GetDes, game.Get<Text>("Content/ListItem/lblDes").text);
+                }
+            }
+            finally
+            {
+                CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
             }
         }
 
@@ -145,6 +158,25 @@ namespace Game.Tests
                 Assert.True(crews[1].IsUnLock);
                 Assert.Equal("15", game.Get<Text>("lblDiamondValue").text);
                 Assert.Equal(3, game.Get<Transform>("GroupCrew/Grid").childCount);
+            }
+
+            // On the last map, the last crew is unlocked once.
+            using (var game = Boot(0, 500, 0, () =>
+            {
+                PlayerPrefsTools.SetData("MaxMapLevel_", 6);
+                for (int id = 1; id <= 5; id++)
+                    PlayerPrefsTools.SetData("CrewData_UnLock_" + id, true);
+            }))
+            {
+                game.Run("wait 3");
+                game.Run("click btnAddCrew");
+                var last = Module<CrewDataModule>().listData[5];
+                int price = last.LevelUpSpend;
+                game.Run("click btnUnLockCrew");
+                Assert.True(last.IsUnLock);
+                Assert.StartsWith("not interactable", game.Run("click btnUnLockCrew"));
+                Assert.Equal(500 - price, P.Diamond);
+                Assert.Equal(7, game.Get<Transform>("GroupCrew/Grid").childCount);
             }
         }
 
@@ -274,6 +306,7 @@ namespace Game.Tests
                 Player.Game.Boot(game.DataPath);
                 game.Run("wait 1");
                 Assert.Equal(1, P.GameResetCount);
+                Assert.Equal(2, P.MaxShipLevel);
                 Assert.Equal(100, NumericalFormula.GetShowGameResetEffectEarning());
             }
         }
