@@ -56,14 +56,9 @@ public class GridList : MonoBehaviour
         GetAllChild();
         // Spawned off screen, then moved into its row.
         GridItem item = PoolManager.instance.poolPrefab.DoSpawnItem<GridItem>("GridItem", transform, startPos, 0);
-        // The first row of an empty grid goes to startPosY.
-        float Y = startPosY + CellHeight + Spacing;
-        if (listItem.Count > 0)
-        {
-            // Inactive, pooled children are not counted. With two rows, height 100 and spacing 10,
-            // the new row goes to 405 - 110 * 2 = 185.
-            Y = startPosY - (CellHeight + Spacing) * (listItem.Count - 1);
-        }
+        // Inactive, pooled children are not counted. With two rows, height 100 and spacing 10, the
+        // new row goes to 405 - 110 * 2 = 185; the first row of an empty grid goes to 405.
+        float Y = startPosY - (CellHeight + Spacing) * (listItem.Count - 1);
         float posY = Y - (CellHeight + Spacing);
         item.OnMove(new Vector3(0, posY, 0));
         return item;
