@@ -54,11 +54,12 @@ namespace GameCenter.Splash
             {
                 if (splashImageUrlSplit.Length > 1)
                 {
-                    // Nothing in this class sets it back, so every ShouldShowSplash after a
-                    // download starts in this run returns false.
+                    // Set back when the download completes, so a later ShouldShowSplash in this run
+                    // can show the new image.
                     _splashImageIsDownloading = true;
                     DownloadPicture(SplashName , splashImageUrlSplit[0] , task =>
                     {
+                        _splashImageIsDownloading = false;
                         var eventName = "gc_30005";
                         var clickType = ClickHelper.ClickType.Splash;
                         var packageName = GetPackageName();
@@ -109,9 +110,8 @@ namespace GameCenter.Splash
                     return false;
                 }
 
-                // Only the day of month is compared. The daily count restarts when it differs from
-                // the last show.
-                if (DateTime.Now.Day != lastDateTime.Day)
+                // The daily count restarts when the date differs from the last show's.
+                if (DateTime.Now.Date != lastDateTime.Date)
                 {
                     PlayerPrefs.SetInt(SplashShowTimesKey , 0);
                 }

@@ -32,6 +32,7 @@ namespace GameCenter.Splash
         private AsyncOperation _async;
         private int _stayTime;
         private AndroidJavaClass _splashCloudControl;
+        private bool _showing;
 
         public static string Label;
 
@@ -112,7 +113,7 @@ namespace GameCenter.Splash
                     return;
                 }
 
-                if (DateTime.Now.Day != lastDateTime.Day)
+                if (DateTime.Now.Date != lastDateTime.Date)
                 {
                     PlayerPrefs.SetInt(SplashShowTimesKey, 0);
                 }
@@ -161,10 +162,18 @@ namespace GameCenter.Splash
             {
                 buttonImage.gameObject.SetActive(false);
             }
+
+            _showing = true;
         }
 
         private void Start()
         {
+            // A launch that left for scene 1 in Awake shows, loads and counts nothing here.
+            if (!_showing)
+            {
+                return;
+            }
+
             sponsoredText.text = Application.productName + " Family";
 
             var eventName = "gc_30002";
