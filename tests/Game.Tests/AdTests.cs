@@ -39,7 +39,7 @@ namespace Game.Tests
         static PlayerInfo Player { get { return Singletons<PlayerInfo>.Instance; } }
 
         [Fact]
-        public void J42_NoVideoReadyShowsTipAndPaysNothing()
+        public void NoVideoReadyShowsTipAndPaysNothing()
         {
             // All guides done and away for 10 minutes: the offline reward opens at start.
             using (var game = TestGame.PastGuides(0, () =>
@@ -58,7 +58,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void J22_IdleInterstitialGivesTwoDiamonds()
+        public void IdleInterstitialGivesTwoDiamonds()
         {
             using (var game = new TestGame(() =>
             {
@@ -78,7 +78,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void J22_TouchRestartsIdleCountdownAndLowMapsGetNone()
+        public void TouchRestartsIdleCountdownAndLowMapsGetNone()
         {
             using (var game = new TestGame(() => PlayerPrefsTools.SetData("MaxMapLevel_", 2)))
             {
@@ -96,7 +96,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void J23_BannerShowsAtTheBottomAfterTwentySeconds()
+        public void BannerShowsAtTheBottomAfterTwentySeconds()
         {
             using (var game = new TestGame())
             {
@@ -106,7 +106,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void J43_AnalyticsPrintOneLineEach()
+        public void AnalyticsPrintOneLineEach()
         {
             TestGame game = null;
             string printed = Printed(() => game = new TestGame());
@@ -130,7 +130,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void J44_AdBridgeStartsAndJavaCallbacksRunInLoomUpdate()
+        public void AdBridgeStartsAndJavaCallbacksRunInLoomUpdate()
         {
             using (var game = new TestGame())
             {

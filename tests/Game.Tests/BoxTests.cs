@@ -35,7 +35,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void J13_BoxesDriftFromBothPointsRestartFromThePoolAndACatchIsSaved()
+        public void BoxesDriftFromBothPointsRestartFromThePoolAndACatchIsSaved()
         {
             using (var game = Boot(() => PlayerPrefsTools.SetData("PlayerInfo_AddRefreshBoxProbability_", 1f)))
             {
@@ -77,7 +77,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void J14_GoldBoxClaimPaysTheFormulaAndTheDiamondBoxAdPaysDouble()
+        public void GoldBoxClaimPaysTheFormulaAndTheDiamondBoxAdPaysDouble()
         {
             using (var game = Boot(() => PlayerPrefsTools.SetData("GameBoxList", "0,0;1,0;")))
             {
@@ -99,7 +99,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void J15_ItemBoxCountsDownTheAdSkipsTheWaitAndEachTapAddsAnItem()
+        public void ItemBoxCountsDownTheAdSkipsTheWaitAndEachTapAddsAnItem()
         {
             using (var game = Boot(() => PlayerPrefsTools.SetData("GameBoxList", "2,300;")))
             {
@@ -125,7 +125,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void J15_ACellBackFromThePoolCountsDownOnce()
+        public void ACellBackFromThePoolCountsDownOnce()
         {
             using (var game = Boot(() => PlayerPrefsTools.SetData("GameBoxList", "2,300;")))
             {
@@ -138,7 +138,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void J16_ATouchedSeagullOpensItsGiftWhichPaysAfterTheAd()
+        public void ATouchedSeagullOpensItsGiftWhichPaysAfterTheAd()
         {
             using (var game = Boot())
             {
@@ -159,7 +159,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void J17_TheFreeFirstSpinStopsOnX4AndPrizeSixAddsFiveDiamonds()
+        public void TheFreeFirstSpinStopsOnX4AndPrizeSixAddsFiveDiamonds()
         {
             using (var game = Boot())
             {
@@ -197,7 +197,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void J18_TheSpinCellShowsTheEndTimeAndItsAdSpinsAgain()
+        public void TheSpinCellShowsTheEndTimeAndItsAdSpinsAgain()
         {
             using (var game = Boot(() =>
             {
@@ -217,7 +217,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void J19_RushTimePaysNineHundredSecondsOfGoldAndEpicBringsABoss()
+        public void RushTimePaysNineHundredSecondsOfGoldAndEpicBringsABoss()
         {
             using (var game = Boot(() => PlayerPrefsTools.SetData("PlayerInfo_First_Turntable", 1)))
             {
@@ -234,7 +234,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void J21_AnUnfinishedTaskPaysNothingAndClaimingTheLastShowsMax()
+        public void AnUnfinishedTaskPaysNothingAndClaimingTheLastShowsMax()
         {
             using (var game = Boot(() =>
             {

@@ -34,7 +34,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void J6_TheNetCatchesTheFishItIsDraggedOntoButNotEmptyWaterOrUnderAPopUp()
+        public void TheNetCatchesTheFishItIsDraggedOntoButNotEmptyWaterOrUnderAPopUp()
         {
             using (var game = Boot())
             {
@@ -72,7 +72,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void J7_TheRodsCatchOnTheirTimerWithTipsAboveTheShip()
+        public void TheRodsCatchOnTheirTimerWithTipsAboveTheShip()
         {
             using (var game = Boot(() => PlayerPrefsTools.SetData("PlayerInfo_AddAutoFishingProbability_", 1f)))
             {
@@ -91,7 +91,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void J8_TheSeaKeepsItsFishAtMixedSpeedsAddsSpecialFishAndRecyclesAtTheWall()
+        public void TheSeaKeepsItsFishAtMixedSpeedsAddsSpecialFishAndRecyclesAtTheWall()
         {
             using (var game = Boot())
             {
@@ -117,7 +117,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void J9_AShoalComesAfterElevenIdleSecondsAndItsFishCanBeCaught()
+        public void AShoalComesAfterElevenIdleSecondsAndItsFishCanBeCaught()
         {
             using (var game = Boot())
             {
@@ -141,7 +141,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void J10_TheBossComesWithANewMapLosesHpPerTouchAndPaysAtZero()
+        public void TheBossComesWithANewMapLosesHpPerTouchAndPaysAtZero()
         {
             using (var game = Boot(() => PlayerPrefsTools.SetData("PlayerInfo_Gold_", 500d)))
             {
@@ -173,7 +173,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void J11_AFirstCatchAddsAStarCellWhoseClaimAddsTheStars()
+        public void AFirstCatchAddsAStarCellWhoseClaimAddsTheStars()
         {
             using (var game = Boot())
             {
@@ -212,7 +212,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void J12_TheCatalogueListsNormalAndBossFishHidingUncaughtOnes()
+        public void TheCatalogueListsNormalAndBossFishHidingUncaughtOnes()
         {
             using (var game = Boot(() =>
             {
