@@ -133,7 +133,7 @@ public class CrewInfoView : MessageBoxBase
 
     private void OnBtnVideoClick()
     {
-        SDKManager.Instance.ShowRewardAd(10002);
+        SDKManager.Instance.ShowRewardAd((int)VedioEvent.OfflineInterstitialCheck);
     }
 
     /// <summary>

@@ -95,7 +95,7 @@ public class GameBoxInfoView : MessageBoxBase
     private void OnBtnVideoClick()
     {
         PlaySoundManager.PlayButtonSound();
-        SDKManager.Instance.ShowRewardAd(rewardType == RewardType.Diamond ? 10003 : 10004);
+        SDKManager.Instance.ShowRewardAd(rewardType == RewardType.Diamond ? (int)VedioEvent.Gem : (int)VedioEvent.Coin);
     }
 
     /// <summary>

@@ -33,7 +33,7 @@ public class GameManager : MonoBehaviour
     private int RefreshDiamondBoxCD;
 
     //这个和这个不同的~这个是闲置引导~这个永久有效
-    public int IdleRefreshShoalOfFishTimeCD = 10;
+    public int IdleRefreshShoalOfFishTimeCD = GameConfigs.IdleRefreshShoalOfFishTimeCD;
 
     //插页式广告展示时间
     public int InterstitialTime;
@@ -56,7 +56,7 @@ public class GameManager : MonoBehaviour
             leisureTimeGuidanceCD = value;
             if(leisureTimeGuidanceCD <= 0)
             {
-                leisureTimeGuidanceCD = 30;
+                leisureTimeGuidanceCD = GameConfigs.LeisureTimeGuidanceCD;
                 LeisureTimeGuidance();
             }
         }
@@ -64,7 +64,7 @@ public class GameManager : MonoBehaviour
     /// <summary>
     /// Starts at 30, so the first guidance comes 30 seconds after the clock starts.
     /// </summary>
-    private int leisureTimeGuidanceCD = 30;
+    private int leisureTimeGuidanceCD = GameConfigs.LeisureTimeGuidanceCD;
     private void Awake()
     {
         // The singleton is set before Init and StartGame run, so other objects can reach it during
@@ -194,7 +194,7 @@ public class GameManager : MonoBehaviour
             }
             else
             {
-                IdleRefreshShoalOfFishTimeCD = 10;
+                IdleRefreshShoalOfFishTimeCD = GameConfigs.IdleRefreshShoalOfFishTimeCD;
                 FishPointManager.instance.OnCreateShoalOfFish();
             }
 
@@ -308,8 +308,7 @@ public class GameManager : MonoBehaviour
     private void OnApplicationQuit()
     {
         SaveData();
-        long time = GameTools.GetTime(true);
-        PlayerPrefsTools.SetData("Application_Quit_Time_", time.ToString());
+        PlayerPrefsTools.SetData("Application_Quit_Time_", GameTools.GetTime(true).ToString());
     }
 
     //暂时数据保存
@@ -532,9 +531,9 @@ public class GameManager : MonoBehaviour
         VideoCallBack videoCallBack = (VideoCallBack)obj[1];
         switch (id)
         {
-            // 10001 and 10002 log the same event but reward different views. 10006 and 10007 work
-            // the same way.
-            case 10002:
+            // OfflineCheck and OfflineInterstitialCheck log the same event but reward different views.
+            // DailyStage and DailyStageExtra work the same way.
+            case (int)VedioEvent.OfflineInterstitialCheck:
                 SDKManager.LogClickZALBEDOR(ZALBEDORPoint.AD_CrewlvlupSuccessCount);
                 SDKManager.LogByFlurry(ZALBEDORPoint.AD_CrewlvlupSuccessCount);
                 SDKManager.LogByBranch(ZALBEDORPoint.AD_CrewlvlupSuccessCount);
@@ -542,71 +541,71 @@ public class GameManager : MonoBehaviour
                 Singletons<ViewManager>.Instance.GetView<MessageBoxView>().crewInfoView.DoReward();
 
                 break;
-            case 10001:
+            case (int)VedioEvent.OfflineCheck:
                 SDKManager.LogClickZALBEDOR(ZALBEDORPoint.AD_CrewlvlupSuccessCount);
                 SDKManager.LogByFlurry(ZALBEDORPoint.AD_CrewlvlupSuccessCount);
                 SDKManager.LogByBranch(ZALBEDORPoint.AD_CrewlvlupSuccessCount);
 
                 Singletons<ViewManager>.Instance.GetView<UpGradesView>().DoReward();
                 break;
-            // 10003 and 10004 make the same reward call and differ only in the event they log.
-            case 10003:
+            // Gem and Coin make the same reward call and differ only in the event they log.
+            case (int)VedioEvent.Gem:
                 SDKManager.LogClickZALBEDOR(ZALBEDORPoint.DiamondBoxADSuccessCount);
                 SDKManager.LogByFlurry(ZALBEDORPoint.DiamondBoxADSuccessCount);
                 SDKManager.LogByBranch(ZALBEDORPoint.DiamondBoxADSuccessCount);
                 Singletons<ViewManager>.Instance.GetView<MessageBoxView>().gameBoxInfoView.DoReward(true);
                 break;
-            case 10004:
+            case (int)VedioEvent.Coin:
                 SDKManager.LogClickZALBEDOR(ZALBEDORPoint.GoldBoxADSuccessCount);
                 SDKManager.LogByFlurry(ZALBEDORPoint.GoldBoxADSuccessCount);
                 SDKManager.LogByBranch(ZALBEDORPoint.GoldBoxADSuccessCount);
 
                 Singletons<ViewManager>.Instance.GetView<MessageBoxView>().gameBoxInfoView.DoReward(true);
                 break;
-            case 10005:
+            case (int)VedioEvent.Luck:
                 SDKManager.LogClickZALBEDOR(ZALBEDORPoint.AD_OfflineSuccessCount);
                 SDKManager.LogByFlurry(ZALBEDORPoint.AD_OfflineSuccessCount);
                 SDKManager.LogByBranch(ZALBEDORPoint.AD_OfflineSuccessCount);
                 Singletons<ViewManager>.Instance.GetView<OffLineRewardView>().DoReward();
                 break;
-            case 10006:
+            case (int)VedioEvent.DailyStage:
                 SDKManager.LogClickZALBEDOR(ZALBEDORPoint.TurntableADSuccessCount);
                 SDKManager.LogByFlurry(ZALBEDORPoint.TurntableADSuccessCount);
                 SDKManager.LogByBranch(ZALBEDORPoint.TurntableADSuccessCount);
                 Singletons<ViewManager>.Instance.GetView<MessageBoxView>().spinInfoView.DoReward();
                 break;
-            case 10007:
+            case (int)VedioEvent.DailyStageExtra:
                 SDKManager.LogClickZALBEDOR(ZALBEDORPoint.TurntableADSuccessCount);
                 SDKManager.LogByFlurry(ZALBEDORPoint.TurntableADSuccessCount);
                 SDKManager.LogByBranch(ZALBEDORPoint.TurntableADSuccessCount);
                 Singletons<ViewManager>.Instance.GetView<MainView>().turntableView.DoReward();
                 break;
-            case 10008:
+            case (int)VedioEvent.Seagull:
                 SDKManager.LogClickZALBEDOR(ZALBEDORPoint.AD_seagullSuccessCount);
                 SDKManager.LogByFlurry(ZALBEDORPoint.AD_seagullSuccessCount);
                 SDKManager.LogByBranch(ZALBEDORPoint.AD_seagullSuccessCount);
                 Singletons<ViewManager>.Instance.GetView<MessageBoxView>().seagullInfoView.DoReward();
                 break;
-            case 10009:
+            case (int)VedioEvent.Gift:
                 SDKManager.LogClickZALBEDOR(ZALBEDORPoint.AD_ItemBoxSuccessCount);
                 SDKManager.LogByFlurry(ZALBEDORPoint.AD_ItemBoxSuccessCount);
                 SDKManager.LogByBranch(ZALBEDORPoint.AD_ItemBoxSuccessCount);
                 Singletons<ViewManager>.Instance.GetView<MessageBoxView>().itemUnlockInfoView.DoReward();
                 break;
-            case 10010:   
+            case (int)VedioEvent.Boss:   
                 SDKManager.LogClickZALBEDOR(ZALBEDORPoint.AD_BOSSfishSuccessCount);
                 SDKManager.LogByFlurry(ZALBEDORPoint.AD_BOSSfishSuccessCount);
                 SDKManager.LogByBranch(ZALBEDORPoint.AD_BOSSfishSuccessCount);
 
                 Singletons<ViewManager>.Instance.GetView<MainView>().turntableView.DoDoReward(true);
                 break;
-            case 10011:
+            case (int)VedioEvent.BossSkip:
                 SDKManager.LogClickZALBEDOR(ZALBEDORPoint.AD_SkipSuccessCount);
                 SDKManager.LogByFlurry(ZALBEDORPoint.AD_SkipSuccessCount);
                 SDKManager.LogByBranch(ZALBEDORPoint.AD_SkipSuccessCount);
                 Singletons<ViewManager>.Instance.GetView<MainView>().turntableView.DoDoReward(false);
                 break;
-            case 10012:
+            case (int)VedioEvent.Skill:
                 SDKManager.LogClickZALBEDOR("AD_itemskillSuccess");
                 SDKManager.LogByFlurry("AD_itemskillSuccess");
                 SDKManager.LogByBranch("AD_itemskillSuccess");
@@ -661,24 +660,24 @@ public class GameManager : MonoBehaviour
                 #endregion
 
                 #region 引导箱子
-                bool flag = false;
-                GridItem gridItem = CheckGridBoxItem(RewardType.Item, out flag);
+                bool hasItemBox = false;
+                GridItem itemBox = CheckGridBoxItem(RewardType.Item, out hasItemBox);
 
-                if (flag)
+                if (hasItemBox)
                 {
                     //"引导物品箱子"
                     Debug.Log("物品箱");
                     SDKManager.LogByBranch(ZALBEDORPoint.NooperationguideCount, "3");
                     SDKManager.LogByFlurry(ZALBEDORPoint.NooperationguideCount, "3");
                     SDKManager.LogQuest(3, QuestStatus.START, ZALBEDORPoint.NooperationguideCount);
-                    Singletons<ViewManager>.Instance.GetView<MainView>().SetGuideFingerActive(true, LeisureTimeGuidanceType.ItemGridBox, gridItem.transform);
+                    Singletons<ViewManager>.Instance.GetView<MainView>().SetGuideFingerActive(true, LeisureTimeGuidanceType.ItemGridBox, itemBox.transform);
                     return;
                 }
 
-                bool isTrue = false;
+                bool hasDiamondBox = false;
 
-                GridItem gridItem1 = CheckGridBoxItem(RewardType.Diamond, out isTrue);
-                if (isTrue)
+                GridItem diamondBox = CheckGridBoxItem(RewardType.Diamond, out hasDiamondBox);
+                if (hasDiamondBox)
                 {
                     //"钻石箱子"
 
@@ -686,15 +685,15 @@ public class GameManager : MonoBehaviour
                     SDKManager.LogByBranch(ZALBEDORPoint.NooperationguideCount, "4");
                     SDKManager.LogByFlurry(ZALBEDORPoint.NooperationguideCount, "4");
                     SDKManager.LogQuest(4, QuestStatus.START, ZALBEDORPoint.NooperationguideCount);
-                    Singletons<ViewManager>.Instance.GetView<MainView>().SetGuideFingerActive(true, LeisureTimeGuidanceType.DiamondGridBox, gridItem1.transform);
+                    Singletons<ViewManager>.Instance.GetView<MainView>().SetGuideFingerActive(true, LeisureTimeGuidanceType.DiamondGridBox, diamondBox.transform);
                     return;
                 }
                 #endregion
 
                 #region 船员升级
-                bool flag2 = false;
-                GridItem crewItem = CheckCrewIsLevelUp(out flag2);
-                if (flag2)
+                bool canLevelUpCrew = false;
+                GridItem crewItem = CheckCrewIsLevelUp(out canLevelUpCrew);
+                if (canLevelUpCrew)
                 {
                     //船员升级引导
                     Debug.Log("升级船员");
@@ -719,7 +718,7 @@ public class GameManager : MonoBehaviour
                     SDKManager.LogByFlurry(ZALBEDORPoint.NooperationguideCount, "6");
                     SDKManager.LogQuest(6, QuestStatus.START, ZALBEDORPoint.NooperationguideCount);
                     FishPointManager.instance.OnCreateBox(RewardType.Diamond);
-                    RefreshDiamondBoxCD = 180;
+                    RefreshDiamondBoxCD = GameConfigs.RefreshDiamondBoxCD;
                     Singletons<ViewManager>.Instance.GetView<MainView>().SetGuideFingerActive(false, LeisureTimeGuidanceType.NONE, null);
                     return;
                 }
@@ -810,28 +809,28 @@ public class GameManager : MonoBehaviour
     /// 检测可领取物品箱
     /// </summary>
     /// <returns></returns>
-    public GridItem CheckGridBoxItem(RewardType type, out bool isTrue)
+    public GridItem CheckGridBoxItem(RewardType type, out bool found)
     {
         for (int i = 0; i < Singletons<ViewManager>.Instance.GetView<MainView>().listGameBox.Count; i++)
         {
             if (Singletons<ViewManager>.Instance.GetView<MainView>().listGameBox[i].boxRewardType == type)
             {
-                isTrue = true;
+                found = true;
                 return Singletons<ViewManager>.Instance.GetView<MainView>().listGameBox[i];
             }
         }
-        isTrue = false;
+        found = false;
         return null;
     }
 
     /// <summary>
     /// 检测船员是否升级
     /// </summary>
-    /// <param name="isTrue"></param>
+    /// <param name="canLevelUp"></param>
     /// <returns></returns>
-    public GridItem CheckCrewIsLevelUp(out bool isTrue)
+    public GridItem CheckCrewIsLevelUp(out bool canLevelUp)
     {
-        isTrue = false;
+        canLevelUp = false;
         // Picks the first unlocked crew member the player can afford in diamonds, in list order.
         List<CrewDataItem> listdata = Singletons<DataModuleManger>.Instance.GetDataModule<CrewDataModule>().GetUnlockListData();
         CrewDataItem crew = null;
@@ -839,7 +838,7 @@ public class GameManager : MonoBehaviour
         {
             if (Singletons<PlayerInfo>.Instance.Diamond >= listdata[i].LevelUpSpend)
             {
-                isTrue = true;
+                canLevelUp = true;
                 crew = listdata[i];
                 break;
             }
@@ -925,7 +924,7 @@ public class GameManager : MonoBehaviour
             SDKManager.LogByFlurry("ShowInterstitial_GetRewardSuccessfully_NoInput");
             SDKManager.LogClickZALBEDOR("ShowInterstitial_GetRewardSuccessfully_NoInput");
         }
-        int time = GameTools.GetRandomForInt(GameConfigs.RewardDiamon_Interal_Min, GameConfigs.RewardDiamon_Interal_Max + 1);
+        int diamondRoll = GameTools.GetRandomForInt(GameConfigs.RewardDiamon_Interal_Min, GameConfigs.RewardDiamon_Interal_Max + 1);
         // The diamond amount here is fixed at 2.
         GameTools.SetValueByRewardType(RewardType.Diamond, 2d, TipType.RushTime, 0);
         ResetInterstitialTime();

@@ -97,7 +97,7 @@ public class ItemUnlockInfoView : MessageBoxBase
     private void OnBtnVideoClick()
     {
         PlaySoundManager.PlayButtonSound();
-        SDKManager.Instance.ShowRewardAd(10009);
+        SDKManager.Instance.ShowRewardAd((int)VedioEvent.Gift);
     }
 
     /// <summary>

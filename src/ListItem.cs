@@ -254,7 +254,7 @@ public class ListItem : ItemBase
     {
         // The view is told which row asked before the ad is shown.
         Singletons<ViewManager>.Instance.GetView<UpGradesView>().OnVideoCrewItem(this);
-        SDKManager.Instance.ShowRewardAd(10001);
+        SDKManager.Instance.ShowRewardAd((int)VedioEvent.OfflineCheck);
     }
 
     /// <summary>

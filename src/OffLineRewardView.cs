@@ -70,7 +70,7 @@ public class OffLineRewardView : ViewBase
     private void OnBtnVideoClick()
     {
         PlaySoundManager.PlayButtonSound();
-        SDKManager.Instance.ShowRewardAd(10005);
+        SDKManager.Instance.ShowRewardAd((int)VedioEvent.Luck);
     }
 
     private void OnBtnMaxTimeClick()

@@ -75,7 +75,7 @@ public class PropItem : ItemBase
     {
         if (data.Type == PropItemType.Video)
         {
-            SDKManager.Instance.ShowRewardAd(10012);
+            SDKManager.Instance.ShowRewardAd((int)VedioEvent.Skill);
         }
         else
             data.OnUseProp();

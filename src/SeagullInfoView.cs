@@ -101,7 +101,7 @@ public class SeagullInfoView : MessageBoxBase
     private void OnBtnVideoClick()
     {
         PlaySoundManager.PlayButtonSound();
-        SDKManager.Instance.ShowRewardAd(10008);
+        SDKManager.Instance.ShowRewardAd((int)VedioEvent.Seagull);
     }
 
     /// <summary>

@@ -60,7 +60,7 @@ public class SpinInfoView : MessageBoxBase
     private void OnBtnVideoClick()
     {
         PlaySoundManager.PlayButtonSound();
-        SDKManager.Instance.ShowRewardAd(10006);
+        SDKManager.Instance.ShowRewardAd((int)VedioEvent.DailyStage);
     }
 
     /// <summary>

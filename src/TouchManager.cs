@@ -162,7 +162,7 @@ public class TouchManager : MonoBehaviour {
 		//记录玩家参与庆祝游戏时间，不打开限制插页式广告time=-1
 		GameManager.instance.NoOptInterstitialTime = GameConfigs.NoOptInterstitialTime;
 		//玩家操作后10秒内不刷新鱼群
-		GameManager.instance.IdleRefreshShoalOfFishTimeCD = 10;
+		GameManager.instance.IdleRefreshShoalOfFishTimeCD = GameConfigs.IdleRefreshShoalOfFishTimeCD;
 		// Idle timers reset even while touch is disabled. A disabled handler keeps the collider
 		// hidden.
 		if (isTouch == false) {
@@ -170,9 +170,9 @@ public class TouchManager : MonoBehaviour {
 			return;
 		}
 		colliderTrasns.gameObject.SetActive (true);
-		Vector3 screenPos = CameraShake.instance.camera.ScreenToWorldPoint (touchPos);
+		Vector3 worldPos = CameraShake.instance.camera.ScreenToWorldPoint (touchPos);
 		// Depth is dropped, so listeners get the 2D world point.
-		Vector2 touchPosition = new Vector2 (screenPos.x, screenPos.y);
+		Vector2 touchPosition = new Vector2 (worldPos.x, worldPos.y);
 		EventDispatcher.Instance.InvokeTrigger ("OnTouchStart", touchPosition);
 	}
 
@@ -185,12 +185,12 @@ public class TouchManager : MonoBehaviour {
 		//记录玩家参与庆祝游戏时间，不打开限制插页式广告time=-1
 		GameManager.instance.NoOptInterstitialTime = GameConfigs.NoOptInterstitialTime;
 		//玩家操作后10秒内不刷新鱼群
-		GameManager.instance.IdleRefreshShoalOfFishTimeCD = 10;
+		GameManager.instance.IdleRefreshShoalOfFishTimeCD = GameConfigs.IdleRefreshShoalOfFishTimeCD;
 		if (isTouch == false) {
 			colliderTrasns.gameObject.SetActive (false);
 			return;
 		}
-		Vector3 screenPos = CameraShake.instance.camera.ScreenToWorldPoint (touchPos);
+		Vector3 worldPos = CameraShake.instance.camera.ScreenToWorldPoint (touchPos);
 		//开启放大投网范围
 		if (IsEnlargeTouchRound) {
 			// While enlarged, the collider is pinned to the world origin instead of following the
@@ -199,7 +199,7 @@ public class TouchManager : MonoBehaviour {
 		} 
 		//未开启放大投网范围
 		else {
-			colliderTrasns.transform.position = new Vector3 (screenPos.x, screenPos.y, 0);
+			colliderTrasns.transform.position = new Vector3 (worldPos.x, worldPos.y, 0);
 		}
 	}
 
@@ -212,7 +212,7 @@ public class TouchManager : MonoBehaviour {
 		//记录玩家参与庆祝游戏时间，不打开限制插页式广告time=-1
 		GameManager.instance.NoOptInterstitialTime = GameConfigs.NoOptInterstitialTime;
 		//玩家操作后10秒内不刷新鱼群
-		GameManager.instance.IdleRefreshShoalOfFishTimeCD = 10;
+		GameManager.instance.IdleRefreshShoalOfFishTimeCD = GameConfigs.IdleRefreshShoalOfFishTimeCD;
 		if (isTouch == false) {
 			colliderTrasns.gameObject.SetActive (false);
 			return;

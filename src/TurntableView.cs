@@ -7,7 +7,7 @@ public class TurntableView : ViewBase {
 	private TweenAlpha twnSelect;
 	[UnityEngine.HideInInspector]
 	public UnityEngine.GameObject groupTurntable;
-	private UnityEngine.UI.Button btnClose1;
+	private UnityEngine.UI.Button btnClose;
 	private UnityEngine.UI.Button btnRushTime;
 	private UnityEngine.UI.Button btnEpicAction;
 	private UnityEngine.GameObject roundEffect;
@@ -23,7 +23,7 @@ public class TurntableView : ViewBase {
 		btnVideo = GameTools.FindComponent<UnityEngine.UI.Button>(base.transform, "GroupButton/btnVideo");
 		twnSelect = GameTools.FindComponent<TweenAlpha>(base.transform, "GroupTurntable/picSelectLight");
 		groupTurntable = base.transform.Find("GroupTurntable").gameObject;
-		btnClose1 = GameTools.FindComponent<UnityEngine.UI.Button>(base.transform, "picMask");
+		btnClose = GameTools.FindComponent<UnityEngine.UI.Button>(base.transform, "picMask");
 		btnRushTime = GameTools.FindComponent<UnityEngine.UI.Button>(base.transform, "GroupProp/btnRushTime");
 		btnEpicAction = GameTools.FindComponent<UnityEngine.UI.Button>(base.transform, "GroupProp/btnEpicAction");
 		addGoldTip = GameTools.FindComponent<AddGoldTip>(base.transform, "AddTurntableDiamod");
@@ -49,7 +49,7 @@ public class TurntableView : ViewBase {
 	public override void OnRegisterEvent() {
 		base.OnRegisterEvent();
 		btnVideo.onClick.AddListener(OnBtnVideoClick);
-		btnClose1.onClick.AddListener(OnBtnCloseClick);
+		btnClose.onClick.AddListener(OnBtnCloseClick);
 		btnEpicAction.onClick.AddListener(OnBtnEpicAction);
 		btnRushTime.onClick.AddListener(OnBtnRushTimeClick);
 	}
@@ -94,7 +94,7 @@ public class TurntableView : ViewBase {
 		if (!PlayerPrefsTools.HasKey("PlayerInfo_First_Turntable")) {
 			DoReward();
 		} else {
-			SDKManager.Instance.ShowRewardAd(10007);
+			SDKManager.Instance.ShowRewardAd((int)VedioEvent.DailyStageExtra);
 		}
 	}
 	
@@ -127,7 +127,7 @@ public class TurntableView : ViewBase {
 		// Spin and close stay disabled until OnRotateEnd, so the spin cannot be restarted or the
 		// screen closed mid-spin.
 		btnVideo.interactable = false;
-		btnClose1.interactable = false;
+		btnClose.interactable = false;
 		twnSelect.ResetToBeginning(false);
 		angle = 0f;
 		allAngle = 720f;
@@ -180,7 +180,7 @@ public class TurntableView : ViewBase {
 				// then 696/30 = 23.2.
 				float frameCount = 0.5f / UnityEngine.Time.deltaTime;
 				float step = allAngle / frameCount;
-				step = (float)System.Math.Round((double)step, 2, System.MidpointRounding.AwayFromZero);
+				step = (float)System.Math.Round(step, 2, System.MidpointRounding.AwayFromZero);
 				// The 0.2 floor keeps allAngle reaching zero instead of creeping towards it
 				// forever.
 				if (step < 0.2f) {
@@ -262,7 +262,7 @@ public class TurntableView : ViewBase {
 		effect.parent = null;
 		effect.localScale = UnityEngine.Vector3.one;
 		btnVideo.interactable = true;
-		btnClose1.interactable = true;
+		btnClose.interactable = true;
 		GameTools.SetTaskProgress(TaskType.Spin);
 	}
 	
@@ -302,11 +302,11 @@ public class TurntableView : ViewBase {
 	}
 	
 	private void OnBtnRushTimeClick() {
-		SDKManager.Instance.ShowRewardAd(10011);
+		SDKManager.Instance.ShowRewardAd((int)VedioEvent.BossSkip);
 	}
 	
 	private void OnBtnEpicAction() {
-		SDKManager.Instance.ShowRewardAd(10010);
+		SDKManager.Instance.ShowRewardAd((int)VedioEvent.Boss);
 	}
 	
 	public void DoDoReward(bool isBoss) {
