@@ -100,13 +100,13 @@ public class CrewDataItem : DataItemBase
     /// </summary>
     public void OnCrewLevelUp()
     {
-        LevelUpDataItem mdt = Singletons<DataModuleManger>.Instance.GetDataModule<LevelUpDataModule>().GetDataByLevel(Level + 1, data.ID, LevelUpType.Crew);
-        if (mdt != null)
+        LevelUpDataItem nextLevelData = Singletons<DataModuleManger>.Instance.GetDataModule<LevelUpDataModule>().GetDataByLevel(Level + 1, data.ID, LevelUpType.Crew);
+        if (nextLevelData != null)
         {
             Level++;
             for (int i = 0; i < listFunction.Count; i++)
             {
-                GameTools.AttributeChange(listFunction[i], mdt.listFunctionValue[i], true);
+                GameTools.AttributeChange(listFunction[i], nextLevelData.listFunctionValue[i], true);
             }
 
             SDKManager.LogQuest(data.ID, QuestStatus.START, ZALBEDORPoint.CrewLevelUpCount);

@@ -14,17 +14,17 @@ public class FishPointManager : MonoBehaviour {
     private List<Transform> listSizeChangeObj = new List<Transform>();
     private Transform specialFishPoint;
     private Transform bossParent;
-    private float specialFishTimeCD = 30;
+    private float specialFishTimeCD = GameConfigs.RefreshSpecialFishTime;
     private float shoalOfFishTimeCD = 150;
-    private float boxTimeCD = 35;
+    private float boxTimeCD = GameConfigs.RefreshBoxTime;
     [HideInInspector]
     public float autoFishingTimeCD = 4;
-    private float seagullCD = 40;
+    private float seagullCD = GameConfigs.SeagullCD;
 
     private Coroutine CoroutineCreate;
     private int nowFishCount;
 
-    private List<int> pointlist = new List<int>();
+    private List<int> speedRolls = new List<int>();
     void Awake()
     {
         // Points are gathered in Awake, before any Start runs and before the listeners below are
@@ -42,32 +42,32 @@ public class FishPointManager : MonoBehaviour {
     /// </summary>
     private void InitPoint()
     {
-        Transform fishPont = null;
+        Transform point = null;
         // Each child name must exist. Transform.Find returns null for a missing one, and the null
         // is stored in the lists.
         for (int i = 0; i < 4; i++)
         {
-            fishPont = this.transform.Find("FishPoint" + (i + 1));
-            listFishPoint.Add(fishPont);
-            listSizeChangeObj.Add(fishPont);
+            point = this.transform.Find("FishPoint" + (i + 1));
+            listFishPoint.Add(point);
+            listSizeChangeObj.Add(point);
         }
         for (int i = 0; i < 8; i++)
         {
-            fishPont = this.transform.Find("ShoalOfFishPoint" + (i + 1));
-            listShoalOfFishPoint.Add(fishPont);
-            listSizeChangeObj.Add(fishPont);
+            point = this.transform.Find("ShoalOfFishPoint" + (i + 1));
+            listShoalOfFishPoint.Add(point);
+            listSizeChangeObj.Add(point);
         }
         for (int i = 0; i < 3; i++)
         {
-            fishPont = this.transform.Find("SeagullPoint" + (i + 1));
-            listSeagullPoint.Add(fishPont);
-            listSizeChangeObj.Add(fishPont);
+            point = this.transform.Find("SeagullPoint" + (i + 1));
+            listSeagullPoint.Add(point);
+            listSizeChangeObj.Add(point);
         }
         for (int i = 0; i < 2; i++)
         {
-            fishPont = this.transform.Find("BoxPoint" + (i + 1));
-            listBoxParent.Add(fishPont);
-            listSizeChangeObj.Add(fishPont);
+            point = this.transform.Find("BoxPoint" + (i + 1));
+            listBoxParent.Add(point);
+            listSizeChangeObj.Add(point);
         }
         specialFishPoint = this.transform.Find("SpecialFishPoint");
         listSizeChangeObj.Add(specialFishPoint);
@@ -174,7 +174,7 @@ public class FishPointManager : MonoBehaviour {
         else
         {
             // Seagulls use a fixed 40-tick period, not a NumericalFormula value.
-            seagullCD = 40;
+            seagullCD = GameConfigs.SeagullCD;
             CreateSeagull();
         }
     }
@@ -189,21 +189,20 @@ public class FishPointManager : MonoBehaviour {
     {
         shoalOfFishTimeCD = NumericalFormula.GetRefreshShoalOfFishTime();
         // The guard skips the spawn when the helper returns the upper bound.
-        int n = GameTools.GetRandomForInt(0, listShoalOfFishPoint.Count);
-        if (n >= listShoalOfFishPoint.Count)
+        int pointIndex = GameTools.GetRandomForInt(0, listShoalOfFishPoint.Count);
+        if (pointIndex >= listShoalOfFishPoint.Count)
         {
             return;
         }
-        ShoalOfFish ss = PoolManager.instance.poolPrefab.DoSpawnFish<ShoalOfFish>("ShoalOfFish", listShoalOfFishPoint[n].transform, Vector3.zero, 0);
-        ss.LoadFish();
+        ShoalOfFish shoal = PoolManager.instance.poolPrefab.DoSpawnFish<ShoalOfFish>("ShoalOfFish", listShoalOfFishPoint[pointIndex].transform, Vector3.zero, 0);
+        shoal.LoadFish();
     }
     /// <summary>
     /// 创建一条特殊鱼
     /// </summary>
     private void OnCreateSpecialFish()
     {
-        bool isCreate = GetCreateProbability(0);
-        if (isCreate)
+        if (GetCreateProbability(0))
         {
             OnCreateFish(FishType.Special);
         }
@@ -221,8 +220,7 @@ public class FishPointManager : MonoBehaviour {
     /// </summary>
     public void OnCreateBox(RewardType type = RewardType.NONE)
     {
-        bool isCreate = GetCreateProbability(1);
-        if (isCreate)
+        if (GetCreateProbability(1))
         {
             // NONE means NumericalFormula picks the type. A type passed in is used as given, but
             // it is still subject to the roll.
@@ -256,13 +254,12 @@ public class FishPointManager : MonoBehaviour {
             }
             int point = GameTools.GetRandomForInt(0, listBoxParent.Count);
             GameBox gameBoxItem = PoolManager.instance.poolPrefab.DoSpawnBox<GameBox>(prefab, listBoxParent[point], new Vector2(posX, 0), 0);
-            UITweener[] uiTwenner = gameBoxItem.transform.GetComponents<UITweener>();
-            for (int i = 0; i < uiTwenner.Length; i++)
+            UITweener[] tweeners = gameBoxItem.transform.GetComponents<UITweener>();
+            for (int i = 0; i < tweeners.Length; i++)
             {
-                uiTwenner[i].enabled = false;
+                tweeners[i].enabled = false;
             }
-            TweenElement elment = null;
-            elment = GameTools.PlayTweenElement(elment, gameBoxItem.transform, TweentriggerType._selected, point);
+            GameTools.PlayTweenElement(null, gameBoxItem.transform, TweentriggerType._selected, point);
             gameBoxItem.RefreshBox(type);
         }
     }
@@ -299,8 +296,7 @@ public class FishPointManager : MonoBehaviour {
     {
         // Every rod plays its line animation. The catch roll is made separately for each rod.
         GameManager.instance.Ship.PlayRodLineAni(rodIndex);
-        bool isCreate = GetCreateProbability(2);
-        if (isCreate)
+        if (GetCreateProbability(2))
         {
             int point = GameTools.GetRandomForInt(0, GameManager.instance.Ship.listRod.Count);
             if (point >= GameManager.instance.Ship.listRod.Count)
@@ -351,7 +347,7 @@ public class FishPointManager : MonoBehaviour {
     private void OnCreateFish(FishType type)
     {
         string prefab = string.Empty;
-        Transform point = null;
+        Transform fishTransform = null;
         int index = 0;
         if (type == FishType.Boss)
         {
@@ -361,7 +357,7 @@ public class FishPointManager : MonoBehaviour {
                 NewUserGuideView.instance.StartGuide(7, null, null);
             }
             prefab = "BosFishShadow";
-            point = PoolManager.instance.poolPrefab.DoSpawnFish<Transform>(prefab, bossParent.transform, Vector3.zero, 0);
+            fishTransform = PoolManager.instance.poolPrefab.DoSpawnFish<Transform>(prefab, bossParent.transform, Vector3.zero, 0);
         }
         else 
         {
@@ -380,68 +376,67 @@ public class FishPointManager : MonoBehaviour {
                 parent = specialFishPoint;
             }
             prefab = "FishShadow";
-            point = PoolManager.instance.poolPrefab.DoSpawnFish<Transform>(prefab, parent, Vector3.zero, 0);
+            fishTransform = PoolManager.instance.poolPrefab.DoSpawnFish<Transform>(prefab, parent, Vector3.zero, 0);
         }
-        MapDataItem itemData = Singletons<DataModuleManger>.Instance.GetDataModule<MapDataModule>().GetNowMapData();
-        // speed holds the fish level from the map data and is used to look up the fish.
-        int speed = 0;
-        FishShadowBase fish = point.GetComponent<FishShadowBase>();
+        MapDataItem mapData = Singletons<DataModuleManger>.Instance.GetDataModule<MapDataModule>().GetNowMapData();
+        int fishLevel = 0;
+        FishShadowBase fish = fishTransform.GetComponent<FishShadowBase>();
         switch (type)
         {
             case FishType.Boss:
-                speed = itemData.Data.BossFishLevel;
+                fishLevel = mapData.Data.BossFishLevel;
                 break;
             case FishType.Normar:
-                speed = itemData.Data.FishLevel;
+                fishLevel = mapData.Data.FishLevel;
                 break;
             case FishType.Special:
-                speed = itemData.Data.SpecialFishLevel;
+                fishLevel = mapData.Data.SpecialFishLevel;
                 break;
         }
-        FishDataItem fishData = Singletons<DataModuleManger>.Instance.GetDataModule<FishDataModule>().GetDataByLevel(speed, type);
+        FishDataItem fishData = Singletons<DataModuleManger>.Instance.GetDataModule<FishDataModule>().GetDataByLevel(fishLevel, type);
         // The boss path casts to BossFish, so the BosFishShadow prefab must carry a BossFish
         // component.
         if (type == FishType.Boss)
         {
-            SDKManager.LogByBranch(ZALBEDORPoint.BOSSappearCount, speed.ToString());
-            SDKManager.LogByFlurry(ZALBEDORPoint.BOSSappearCount, speed.ToString());
-            SDKManager.LogQuest(speed, QuestStatus.START, ZALBEDORPoint.BOSSappearCount);
+            SDKManager.LogByBranch(ZALBEDORPoint.BOSSappearCount, fishLevel.ToString());
+            SDKManager.LogByFlurry(ZALBEDORPoint.BOSSappearCount, fishLevel.ToString());
+            SDKManager.LogQuest(fishLevel, QuestStatus.START, ZALBEDORPoint.BOSSappearCount);
             (fish as BossFish).RefreshFish(fishData);
         }
         else
         {
             fish.RefreshFish(fishData);
         }
-        if (pointlist.Count == 0)
+        if (speedRolls.Count == 0)
         {
             for (int i = 0; i < 100; i++)
             {
-                pointlist.Add(i);
+                speedRolls.Add(i);
             }
-            pointlist = GameTools.RandomList(pointlist);
+            speedRolls = GameTools.RandomList(speedRolls);
         }
-        int list = GameTools.GetRandomForInt(0, pointlist.Count);
-        float speed1 = 0;
-        if (pointlist[list] <= 10)//大鱼出现的概率
+        int rollIndex = GameTools.GetRandomForInt(0, speedRolls.Count);
+        float speed = 0;
+        if (speedRolls[rollIndex] <= 10)//大鱼出现的概率
         {
-            speed1 =  4;
+            speed = GameConfigs.speed_Fast;
         }
-        else if (pointlist[list] > 10 && pointlist[list] <= 95)
+        else if (speedRolls[rollIndex] > 10 && speedRolls[rollIndex] <= 95)
         {//中鱼出现的概率
-            speed1 = 3;
+            speed = GameConfigs.speed_Medium;
         }
         else
         {//小鱼出现的概率
-            speed1 = 1.5f;
+            speed = GameConfigs.speed_Slow;
         }
         // The boss always moves at 1.5, whatever the draw.
         if (type == FishType.Boss)
         {
-            speed1 = 1.5f;
+            speed = GameConfigs.speed_Slow;
         }
         // index is the chosen point only for normal fish. Boss and special fish pass 0.
         fish.OnReset(index, false);
-        fish.OnMove(speed1);
+        fish.OnMove(speed);
     }
     /// <summary>
     /// 创建海鸥
@@ -483,20 +478,19 @@ public class FishPointManager : MonoBehaviour {
         // The chance is cut to whole percent. 0.355 gives 35 ones and 65 zeros, so about a 35%
         // hit. A value of 0 or below never hits, and 1 or more fills the list with ones and always
         // hits.
-        int a = (int)(value * 100);
-        List<int> p = new List<int>();
-        for (int i = 0; i < a; i++)
+        int hitCount = (int)(value * 100);
+        List<int> draws = new List<int>();
+        for (int i = 0; i < hitCount; i++)
         {
-            p.Add(1);
+            draws.Add(1);
         }
-        for (int i = a; i < 100; i++)
+        for (int i = hitCount; i < 100; i++)
         {
-            p.Add(0);
+            draws.Add(0);
         }
-         p = GameTools.RandomList(p);
-         int index = GameTools.GetRandomForInt(0, p.Count);//在100之中随机取值 
-         bool isCreate = p[index] == 1 ? true : false;
-         return isCreate;
+         draws = GameTools.RandomList(draws);
+         int index = GameTools.GetRandomForInt(0, draws.Count);//在100之中随机取值 
+         return draws[index] == 1;
     }
     /// <summary>
     /// 设置创建点坐标

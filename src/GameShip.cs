@@ -112,7 +112,7 @@ public class GameShip : MonoBehaviour
         if (isShow)
         {
             StopAllCoroutines();
-            StartCoroutine(YieldCloseTraukubgEffect());
+            StartCoroutine(YieldCloseTrailingEffect());
         }
     }
     public void ShowCrazyFishingEffect(bool isShow)
@@ -123,7 +123,7 @@ public class GameShip : MonoBehaviour
             CrazyFishingEffect.SetActive(isShow);
         }
     }
-    IEnumerator YieldCloseTraukubgEffect()
+    IEnumerator YieldCloseTrailingEffect()
     {
         yield return new WaitForSeconds(4f);
         ShowTrailingEffect(false);

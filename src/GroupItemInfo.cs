@@ -134,10 +134,9 @@ public class GroupItemInfo : MonoBehaviour
 	}
 	private void OnClose()
 	{
-		TweenElement te = null;
 		// Plays the open tween backwards; YieldClose keeps the panel active for 0.3 s so it can
 		// finish.
-		te = GameTools.PlayReverseTweenElement(te, transform, TweentriggerType._onOpen, 0);
+		GameTools.PlayReverseTweenElement(null, transform, TweentriggerType._onOpen, 0);
 		StartCoroutine(YieldClose());
 	}
 	private IEnumerator YieldClose()

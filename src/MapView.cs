@@ -199,8 +199,7 @@ public class MapView : ViewBase
             //设置任务进度
             GameTools.SetTaskProgress(TaskType.LevelUpMap);
 
-            TweenElement tweenElement = null;
-            GameTools.PlayTweenElement(tweenElement, groupMapUnlock.transform, TweentriggerType._selected, 0);
+            GameTools.PlayTweenElement(null, groupMapUnlock.transform, TweentriggerType._selected, 0);
 
             OnRefreshMapIcon();
             // The map closes only after a successful unlock. Without enough gold it stays open.
@@ -214,7 +213,7 @@ public class MapView : ViewBase
     public void OnRefreshMapIcon()
     {
         MapDataItem mapItem;
-        int temp = 0;
+        int mapLevel = 0;
 
         // Hidden first and shown only for the icon at NowMapLevel + 1, so it stays hidden once the
         // last map is unlocked.
@@ -222,29 +221,29 @@ public class MapView : ViewBase
 
         for (int i = 0; i < listMapIcon.Count; i++)
         {
-            temp = i + 1;
+            mapLevel = i + 1;
 
             mapItem = Singletons<DataModuleManger>.Instance.
                                 GetDataModule<MapDataModule>().
-                                GetDataByLevel(temp);
+                                GetDataByLevel(mapLevel);
 
             // Locked maps show the lock icon and unlocked ones the fish icon.
-            listMapIcon[i].picLockIcon.gameObject.SetActive(temp > Singletons<PlayerInfo>.Instance.NowMapLevel);
-            listMapIcon[i].picIcon.gameObject.SetActive(temp <= Singletons<PlayerInfo>.Instance.NowMapLevel);
+            listMapIcon[i].picLockIcon.gameObject.SetActive(mapLevel > Singletons<PlayerInfo>.Instance.NowMapLevel);
+            listMapIcon[i].picIcon.gameObject.SetActive(mapLevel <= Singletons<PlayerInfo>.Instance.NowMapLevel);
 
             // picBg marks maps already passed. The current map uses picBg2 like the locked ones.
-            listMapIcon[i].picBg.gameObject.SetActive(temp < Singletons<PlayerInfo>.Instance.NowMapLevel);
-            listMapIcon[i].picBg2.gameObject.SetActive(temp >= Singletons<PlayerInfo>.Instance.NowMapLevel);
+            listMapIcon[i].picBg.gameObject.SetActive(mapLevel < Singletons<PlayerInfo>.Instance.NowMapLevel);
+            listMapIcon[i].picBg2.gameObject.SetActive(mapLevel >= Singletons<PlayerInfo>.Instance.NowMapLevel);
 
             //尚未解锁的地图
-            if (temp > Singletons<PlayerInfo>.Instance.NowMapLevel)
+            if (mapLevel > Singletons<PlayerInfo>.Instance.NowMapLevel)
             {
                 listMapIcon[i].objRoot.transform.localScale = new Vector3(1f, 1f, 0f);
                 listMapIcon[i].picIconBg.color = Color.gray;
 
                 listMapIcon[i].picUnLockTitle.gameObject.SetActive(false);
-                listMapIcon[i].lblMapName.gameObject.SetActive(temp == Singletons<PlayerInfo>.Instance.NowMapLevel + 1);
-                listMapIcon[i].picLockTitle.gameObject.SetActive(temp == Singletons<PlayerInfo>.Instance.NowMapLevel + 1);
+                listMapIcon[i].lblMapName.gameObject.SetActive(mapLevel == Singletons<PlayerInfo>.Instance.NowMapLevel + 1);
+                listMapIcon[i].picLockTitle.gameObject.SetActive(mapLevel == Singletons<PlayerInfo>.Instance.NowMapLevel + 1);
             }
             else
             {
@@ -255,11 +254,11 @@ public class MapView : ViewBase
 
                 listMapIcon[i].picIcon.sprite = ResourceManager.Load<Sprite>("Texture/" + fishData.Data.Icon);
 
-                listMapIcon[i].lblMapName.gameObject.SetActive(temp == Singletons<PlayerInfo>.Instance.NowMapLevel);
+                listMapIcon[i].lblMapName.gameObject.SetActive(mapLevel == Singletons<PlayerInfo>.Instance.NowMapLevel);
                 listMapIcon[i].picLockTitle.gameObject.SetActive(false);
-                listMapIcon[i].picUnLockTitle.gameObject.SetActive(temp == Singletons<PlayerInfo>.Instance.NowMapLevel);
+                listMapIcon[i].picUnLockTitle.gameObject.SetActive(mapLevel == Singletons<PlayerInfo>.Instance.NowMapLevel);
 
-                if (temp == Singletons<PlayerInfo>.Instance.NowMapLevel)
+                if (mapLevel == Singletons<PlayerInfo>.Instance.NowMapLevel)
                 {
                     listMapIcon[i].objRoot.transform.localScale = new Vector3(2f, 2f, 0f);
                 }
@@ -270,10 +269,10 @@ public class MapView : ViewBase
             }
 
             // Only the next map to unlock can be tapped.
-            listMapIcon[i].btnIcon.interactable = temp == Singletons<PlayerInfo>.Instance.NowMapLevel + 1;
+            listMapIcon[i].btnIcon.interactable = mapLevel == Singletons<PlayerInfo>.Instance.NowMapLevel + 1;
 
             //下一张地图的解锁价格文本
-            if (temp == Singletons<PlayerInfo>.Instance.NowMapLevel + 1)
+            if (mapLevel == Singletons<PlayerInfo>.Instance.NowMapLevel + 1)
             {
                 groupMapUnlock.SetActive(true);
                 // Reparenting puts the tip in the icon's local space, so the localPosition below
@@ -286,7 +285,7 @@ public class MapView : ViewBase
 
                 var data = Singletons<DataModuleManger>.Instance.
                                       GetDataModule<MapDataModule>().
-                                      GetDataByLevel(temp);
+                                      GetDataByLevel(mapLevel);
                 lblMapUnLockPrice.text = GameTools.GoldToString(data.LevelUpSpend, true, true, false);
                 // Enabled only when the player's gold covers the price.
                 btnMapUnLock.interactable = Singletons<PlayerInfo>.Instance.Gold >= data.LevelUpSpend;
@@ -319,10 +318,9 @@ public class MapView : ViewBase
         RefreshNowFishExp();
 
         float totalFishedExp = Singletons<PlayerInfo>.Instance.FishedExp + Singletons<PlayerInfo>.Instance.NowFishExp;
-        int tempValue = (int)totalFishedExp;
         // Exp is summed before truncating. For example, FishedExp 12.6 plus NowFishExp 3.0 gives
         // 15, and 15 times 4 stars gives 60.
-        int earningMonney = tempValue * FishDataModule.Stars;
+        int earningMonney = (int)totalFishedExp * FishDataModule.Stars;
 
         // The effect shows only past map level 3, and only when the earnings exceed
         // LastEarningBonus by more than the formula's threshold.

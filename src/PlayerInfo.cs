@@ -185,27 +185,27 @@ public class PlayerInfo: Singletons <PlayerInfo>
 			// The mean LevelUpSpend of unlocked crew uses integer division. Example: 25 and 40
 			// give 65 / 2 = 32, which falls in the 350-catch band. With no unlocked crew the mean
 			// is 0, giving 100.
-			int levelValue = 0;
+			int averageLevelUpSpend = 0;
 			for (int i = 0; i < list.Count; i++) {
-				levelValue += list [i].LevelUpSpend;
+				averageLevelUpSpend += list [i].LevelUpSpend;
 			}
 			if (list.Count > 0) {
-				levelValue /= list.Count;
+				averageLevelUpSpend /= list.Count;
 			}
 			//低级
-			if (levelValue < 20) {
+			if (averageLevelUpSpend < 20) {
 				fishingCount = 100;
 			}
 			//中级
-			else if (levelValue >= 20 && levelValue < 30) {
+			else if (averageLevelUpSpend >= 20 && averageLevelUpSpend < 30) {
 				fishingCount = 200;
 			}
 			//高级
-			else if (levelValue >= 30 && levelValue < 50) {
+			else if (averageLevelUpSpend >= 30 && averageLevelUpSpend < 50) {
 				fishingCount = 350;
 			}
 			//巅峰
-			else if (levelValue >= 50) {
+			else if (averageLevelUpSpend >= 50) {
 				fishingCount = 500;
 			}
 		}
@@ -444,7 +444,7 @@ public class PlayerInfo: Singletons <PlayerInfo>
 				maxAddFishBody = value;
 				if (maxAddFishBody < 0) {
 					// A negative maximum resets to the default of 3, not to 0.
-					maxAddFishBody = 3;
+					maxAddFishBody = GameConfigs.MaxAddFishBody;
 				}
 			}
 		}
@@ -661,7 +661,7 @@ public class PlayerInfo: Singletons <PlayerInfo>
 		AddShoalOfFishNumber = PlayerPrefsTools.GetInt ("PlayerInfo_AddShoalOfFishNumber_", 150);
 		AddRefreshShoalOfFish = PlayerPrefsTools.GetFloat ("PlayerInfo_AddRefreshShoalOfFish_", 0);
 		AddAllGoldReward = PlayerPrefsTools.GetInt ("PlayerInfo_AddAllGoldReward_", 1);
-		RefreshSpecialFishTime = PlayerPrefsTools.GetFloat ("PlayerInfo_RefreshSpecialFishTime_", 30);
+		RefreshSpecialFishTime = PlayerPrefsTools.GetFloat ("PlayerInfo_RefreshSpecialFishTime_", GameConfigs.RefreshSpecialFishTime);
 		AddRefreshSpercialFish = PlayerPrefsTools.GetFloat ("PlayerInfo_AddRefreshSpercialFish_", 0);
 		AddSpercialFishProbability = PlayerPrefsTools.GetFloat ("PlayerInfo_AddSpercialFishProbability_", 0.5f);
 		AddSpercialFishPrice = PlayerPrefsTools.GetFloat ("PlayerInfo_AddSpercialFishPrice_", 0);
@@ -676,10 +676,10 @@ public class PlayerInfo: Singletons <PlayerInfo>
 			MinAddFishBody = int.Parse (fishbodys [0]);
 			MaxAddFishBody = int.Parse (fishbodys [1]);
 		} else {
-			MinAddFishBody = 0;
-			MaxAddFishBody = 3;
+			MinAddFishBody = GameConfigs.MinAddFishBody;
+			MaxAddFishBody = GameConfigs.MaxAddFishBody;
 		}
-		MaxOffLineTime = PlayerPrefsTools.GetInt ("PlayerInfo_MaxOffLineTime", 3600);
+		MaxOffLineTime = PlayerPrefsTools.GetInt ("PlayerInfo_MaxOffLineTime", GameConfigs.MaxOffLineTime);
 	SecondGold = PlayerPrefsTools.GetDouble ("PlayerInfo_SecondGold_", 0);
 		NowTaskID = PlayerPrefsTools.GetInt ("NowTaskID_", 1);
 		//金币收益倍数
@@ -796,9 +796,8 @@ public class PlayerInfo: Singletons <PlayerInfo>
 		//已钓的鱼可以获得的星星数量
 		FishedExp += NowFishExp;
 		//生命值 = 转生经验 * 星星
-		int bonus = (int)FishedExp;
 		// Exp is truncated before scaling. Example: 3.7 exp with 5 stars gives 3 × 5 = 15.
-		EarningBonus = bonus * FishDataModule.Stars;
+		EarningBonus = (int)FishedExp * FishDataModule.Stars;
 
 		LastEarningBonus = EarningBonus;
 

@@ -92,8 +92,7 @@ public class TaskInfoView : MessageBoxBase
     {
         if (taskData != null)
         {
-            float value1 = (float)taskData.NowProgress / taskData.Data.TaskRequired;
-            sldTask.value = value1;
+            sldTask.value = (float)taskData.NowProgress / taskData.Data.TaskRequired;
         }
     }
 
