@@ -10,7 +10,7 @@ public class AddGoldTip : MonoBehaviour
     public Image picIcon;
 
     private TweenPosition twnPos;
-    Vector2 vec;
+    Vector2 startPos;
 
     void Awake()
     {
@@ -36,11 +36,11 @@ public class AddGoldTip : MonoBehaviour
         // 数据
         lblText.text = text;
 
-        vec = transform.localPosition;
+        startPos = transform.localPosition;
         // Starts from the current position each time, so repeated Show calls restart the rise from
         // wherever the tip sits.
-        twnPos.from = vec;
-        twnPos.to = new Vector2(vec.x, vec.y + 140);
+        twnPos.from = startPos;
+        twnPos.to = new Vector2(startPos.x, startPos.y + 140);
         // Resetting first makes a reused tip replay from the start.
         twnPos.ResetToBeginning(false);
         twnPos.PlayForward();

@@ -6,7 +6,7 @@ public class BossFish : FishShadowBase
     public GameProcess slider;
     private int hp;
 
-    private AddGoldTip text;
+    private AddGoldTip damageTip;
     public int Hp 
     {
         get
@@ -16,15 +16,15 @@ public class BossFish : FishShadowBase
         set 
         {
             // Damage taken, shown in the tip. Going from 100 to 70 shows "-30".
-            int temp = hp - value;
+            int damage = hp - value;
             hp = value;
             // maxHp is a float, so this divides as float: 30 of 120 gives 0.25.
             slider.SetValue(hp/maxHp);
             // Skips the tip when set to full, as RefreshFish does.
             if (value!=maxHp)
             {
-                text = PoolManager.instance.poolPrefab.DoSpawnItem<AddGoldTip>("AddGoldTip", GameManager.instance.canvas.transform, GameTools.WorldToUIPos(transform.position), 1);
-                text.Show("-"+temp.ToString(), string.Empty,false);
+                damageTip = PoolManager.instance.poolPrefab.DoSpawnItem<AddGoldTip>("AddGoldTip", GameManager.instance.canvas.transform, GameTools.WorldToUIPos(transform.position), 1);
+                damageTip.Show("-"+damage.ToString(), string.Empty,false);
             }
 
             if (hp <= 0)
@@ -65,8 +65,8 @@ public class BossFish : FishShadowBase
         PlaySoundManager.Instance.PlayAudio("catchboss");
         // Slows the game to a tenth while the catch plays.
         Time.timeScale = 0.1f;
-        MapDataItem mdt = Singletons<DataModuleManger>.Instance.GetDataModule<MapDataModule>().GetNowMapData();
-        GameManager.instance.BackGroundColorChange(mdt.Data.BGColor, false);
+        MapDataItem mapData = Singletons<DataModuleManger>.Instance.GetDataModule<MapDataModule>().GetNowMapData();
+        GameManager.instance.BackGroundColorChange(mapData.Data.BGColor, false);
        
         base.DoDeSpawn();   
     }

@@ -94,13 +94,13 @@ public class FishShadowBase : MonoBehaviour
             switch (randomID)
             {
                 case 0:
-                    speed = 1.5f;
+                    speed = GameConfigs.speed_Slow;
                     break;
                 case 1:
-                    speed = 3f;
+                    speed = GameConfigs.speed_Medium;
                     break;
                 case 2:
-                    speed = 4f;
+                    speed = GameConfigs.speed_Fast;
                     break;
             }
         }

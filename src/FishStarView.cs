@@ -9,8 +9,8 @@ public class FishStarView : ViewBase
 {
     private Button btnCommon;
     private TweenScale twnCommon;
-    private Button btnEolc;
-    private TweenScale twnEolc;
+    private Button btnEpic;
+    private TweenScale twnEpic;
     private Transform content;
     private Button btnClose;
     private List<ListFishItem> listItem = new List<ListFishItem>();
@@ -19,9 +19,9 @@ public class FishStarView : ViewBase
         base.InitView();
         btnClose = GameTools.FindComponent<Button>(transform, "picMask");
         btnCommon = GameTools.FindComponent<Button>(transform, "Root/GameObject/GroupButton/btnCommon");
-        btnEolc = GameTools.FindComponent<Button>(transform, "Root/GameObject/GroupButton/btnEplc");
+        btnEpic = GameTools.FindComponent<Button>(transform, "Root/GameObject/GroupButton/btnEplc");
         twnCommon = btnCommon.GetComponent<TweenScale>();
-        twnEolc = btnEolc.GetComponent<TweenScale>();
+        twnEpic = btnEpic.GetComponent<TweenScale>();
         content = transform.Find("Root/GameObject/GroupList/ScrollView/Viewport/Content");
     }
 
@@ -29,7 +29,7 @@ public class FishStarView : ViewBase
     {
         base.OnRegisterEvent();
         btnCommon.onClick.AddListener(() => { OnBtnClick(FishType.Normar); });
-        btnEolc.onClick.AddListener(() => { OnBtnClick(FishType.Boss); });
+        btnEpic.onClick.AddListener(() => { OnBtnClick(FishType.Boss); });
         btnClose.onClick.AddListener(OnBtnCloseClick);
     }
 
@@ -37,7 +37,7 @@ public class FishStarView : ViewBase
     {
         base.OnCancelEvent();
         btnCommon.onClick.RemoveAllListeners();
-        btnEolc.onClick.RemoveAllListeners();
+        btnEpic.onClick.RemoveAllListeners();
         btnClose.onClick.RemoveAllListeners();
     }
 
@@ -74,7 +74,7 @@ public class FishStarView : ViewBase
         {
             case FishType.Normar:
                 twnCommon.PlayForward();
-                twnEolc.PlayReverse();
+                twnEpic.PlayReverse();
                 // Moving the selected tab to last sibling draws it over the other tab.
                 btnCommon.transform.SetAsLastSibling();
                 listData = Singletons<DataModuleManger>.Instance.GetDataModule<FishDataModule>().listNormalData;
@@ -85,8 +85,8 @@ public class FishStarView : ViewBase
                 break;
             case FishType.Boss:
                 twnCommon.PlayReverse();
-                twnEolc.PlayForward();
-                btnEolc.transform.SetAsLastSibling();
+                twnEpic.PlayForward();
+                btnEpic.transform.SetAsLastSibling();
                 listData = Singletons<DataModuleManger>.Instance.GetDataModule<FishDataModule>().listBossData;
                 break;
         }

@@ -58,8 +58,8 @@ public class GridList : MonoBehaviour
         GridItem item = PoolManager.instance.poolPrefab.DoSpawnItem<GridItem>("GridItem", transform, startPos, 0);
         // Inactive, pooled children are not counted. With two rows, height 100 and spacing 10, the
         // new row goes to 405 - 110 * 2 = 185; the first row of an empty grid goes to 405.
-        float Y = startPosY - (CellHeight + Spacing) * (listItem.Count - 1);
-        float posY = Y - (CellHeight + Spacing);
+        float lastRowY = startPosY - (CellHeight + Spacing) * (listItem.Count - 1);
+        float posY = lastRowY - (CellHeight + Spacing);
         item.OnMove(new Vector3(0, posY, 0));
         return item;
     }
@@ -72,17 +72,17 @@ public class GridList : MonoBehaviour
         {
             return;
         }
-        bool flag = false;
+        bool passedRemoved = false;
         for (int i = 0; i < transform.childCount; i++)
         {
             // Matches by identity; rows are assumed to be in sibling order from top to bottom.
             if (transform.GetChild(i).GetHashCode() == item.transform.GetHashCode())
             {
-                flag = true;
+                passedRemoved = true;
             }
             else
             {
-                if (flag)
+                if (passedRemoved)
                 {
                     // Every row after the removed one moves up by one row height plus spacing.
                     transform.GetChild(i).GetComponent<GridItem>().OnMove(new Vector3(0, transform.GetChild(i).localPosition.y + CellHeight + Spacing, 0));

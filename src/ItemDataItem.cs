@@ -145,10 +145,10 @@ public class ItemDataItem : DataItemBase
             PlayerPrefsTools.SetData(equipKey, isEquip);
             for (int i = 1; i <= level; i++)
             {
-                LevelUpDataItem mdt = Singletons<DataModuleManger>.Instance.GetDataModule<LevelUpDataModule>().GetDataByLevel(i, data.ItemID, LevelUpType.Item);
+                LevelUpDataItem levelData = Singletons<DataModuleManger>.Instance.GetDataModule<LevelUpDataModule>().GetDataByLevel(i, data.ItemID, LevelUpType.Item);
                 for (int j = 0; j < listFunction.Count; j++)
                 {
-                    GameTools.AttributeChange(listFunction[j], mdt.listFunctionValue[j], isEquip);
+                    GameTools.AttributeChange(listFunction[j], levelData.listFunctionValue[j], isEquip);
                 }
             }
             EventDispatcher.Instance.InvokeTrigger("OnItemEquipStateChange", null);
@@ -162,15 +162,15 @@ public class ItemDataItem : DataItemBase
     /// </summary>
     public void OnItemLevelUp()
     {
-        LevelUpDataItem mdt = Singletons<DataModuleManger>.Instance.GetDataModule<LevelUpDataModule>().GetDataByLevel(Level + 1, data.ItemID, LevelUpType.Item);
-        if (mdt != null)
+        LevelUpDataItem nextLevelData = Singletons<DataModuleManger>.Instance.GetDataModule<LevelUpDataModule>().GetDataByLevel(Level + 1, data.ItemID, LevelUpType.Item);
+        if (nextLevelData != null)
         {
             Level++;
             if (isEquip)
             {
                 for (int i = 0; i < listFunction.Count; i++)
                 {
-                    GameTools.AttributeChange(listFunction[i], mdt.listFunctionValue[i], true);
+                    GameTools.AttributeChange(listFunction[i], nextLevelData.listFunctionValue[i], true);
                 }
             }
         }

@@ -13,7 +13,7 @@ public class LanguageManager
     {
         get
         {
-            return (LanguageType)PlayerPrefsTools.GetInt("NowLanguage", 1);
+            return (LanguageType)PlayerPrefsTools.GetInt("NowLanguage", (int)LanguageType.English);
         }
         set
         {

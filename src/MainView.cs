@@ -190,10 +190,9 @@ public class MainView : ViewBase
         MapDataItem nextMapData = Singletons<DataModuleManger>.Instance.GetDataModule<MapDataModule>().GetNextMapData();
         if (nextMapData != null)
         {
-            double levelUpSpend = nextMapData.LevelUpSpend;
             // Progress toward the next map is gold over its cost. For example, 500 gold against a
             // cost of 2000 gives 0.25. With no next map the slider is left as it is.
-            sldBossFish.value = (float)Singletons<PlayerInfo>.Instance.Gold / (float)levelUpSpend;
+            sldBossFish.value = (float)Singletons<PlayerInfo>.Instance.Gold / (float)nextMapData.LevelUpSpend;
         }
 
         OnItemEquipChange(null);
@@ -244,8 +243,7 @@ public class MainView : ViewBase
         MapDataItem nextMapData = Singletons<DataModuleManger>.Instance.GetDataModule<MapDataModule>().GetNextMapData();
         if (nextMapData != null)
         {
-            double levelUpSpend = nextMapData.LevelUpSpend;
-            sldBossFish.value = (float)Singletons<PlayerInfo>.Instance.Gold / (float)levelUpSpend;
+            sldBossFish.value = (float)Singletons<PlayerInfo>.Instance.Gold / (float)nextMapData.LevelUpSpend;
         }
         OnCheckLevelUp();
         OnCheckMapLevelUp();
@@ -354,15 +352,14 @@ public class MainView : ViewBase
     }
     private void OnCrewUnLock(object value)
     {
-        CrewDataItem unLockCrew = (CrewDataItem)value;
-        GridItem gridItem = groupCrew.AddItem(unLockCrew);
+        groupCrew.AddItem((CrewDataItem)value);
     }
     private void OnGetBox(object value)
     {
         RewardType type = (RewardType)value;
         // Boxes from the OnGetBox event start with an open time of 300. Restored boxes keep their
         // saved time, and other callers default to 0.
-        GridItem gridItem = AddGameBox(type, 300);
+        AddGameBox(type, 300);
     }
     public GridItem AddGameBox(RewardType type, int openTime = 0)
     {
@@ -385,21 +382,21 @@ public class MainView : ViewBase
     }
     private void ReadGameBox()
     {
-        string temp = PlayerPrefsTools.GetString("GameBoxList");
-        if (!string.IsNullOrEmpty(temp))
+        string savedBoxes = PlayerPrefsTools.GetString("GameBoxList");
+        if (!string.IsNullOrEmpty(savedBoxes))
         {
-            string[] tempArray = temp.Split(';');
-            for (int i = 0; i < tempArray.Length; i++)
+            string[] boxEntries = savedBoxes.Split(';');
+            for (int i = 0; i < boxEntries.Length; i++)
             {
                 // Skips the empty piece after the final semicolon, and any empty run between
                 // separators.
-                if (!string.IsNullOrEmpty(tempArray[i]))
+                if (!string.IsNullOrEmpty(boxEntries[i]))
                 {
-                    string[] tempIdArray = tempArray[i].Split(',');
+                    string[] boxFields = boxEntries[i].Split(',');
                     // Each entry needs at least two comma-separated integers; a malformed entry
                     // makes int.Parse or the index throw, and the boxes after it are not restored.
-                    int type = int.Parse(tempIdArray[0]);
-                    int time = int.Parse(tempIdArray[1]);
+                    int type = int.Parse(boxFields[0]);
+                    int time = int.Parse(boxFields[1]);
                     RewardType rewardType = (RewardType)type;
                     // AddGameBox appends to listGameBox and saves again, so the stored string is
                     // rewritten once per restored box. Nothing here clears listGameBox first, so
@@ -411,7 +408,7 @@ public class MainView : ViewBase
     }
     public void SaveGameBox()
     {
-        string temp = string.Empty;
+        string boxList = string.Empty;
         for (int i = 0; i < listGameBox.Count; i++)
         {
             // Only boxes in listGameBox are persisted. The spin-boost and fish-star items are
@@ -419,9 +416,9 @@ public class MainView : ViewBase
             int type = (int)listGameBox[i].boxRewardType;
             // Each box is stored as "type,openTime;". For example, two boxes give "2,300;0,0;".
             // The trailing semicolon leaves an empty last piece when read back.
-            temp += type.ToString() + "," + listGameBox[i].openTime + ";";
+            boxList += type.ToString() + "," + listGameBox[i].openTime + ";";
         }
-        PlayerPrefsTools.SetData("GameBoxList", temp);
+        PlayerPrefsTools.SetData("GameBoxList", boxList);
     }
 
     private GridItem spinGridItem;
@@ -433,16 +430,16 @@ public class MainView : ViewBase
         if (Singletons<PlayerInfo>.Instance.EarningsMultipleTime > 0 &&
             Singletons<PlayerInfo>.Instance.EarningsMultiple > 1)
         {           
-            string tempStr = string.Format("{0}s\nX{1}",
+            string boostText = string.Format("{0}s\nX{1}",
                 Singletons<PlayerInfo>.Instance.EarningsMultipleTime,
                 Singletons<PlayerInfo>.Instance.EarningsMultiple);
             if (spinGridItem == null)
             {
-                spinGridItem = groupBox.AddItem(tempStr);
+                spinGridItem = groupBox.AddItem(boostText);
             }
             else
             {
-                spinGridItem.OnRefreshItem(tempStr);
+                spinGridItem.OnRefreshItem(boostText);
             }
         }
         else
@@ -507,14 +504,12 @@ public class MainView : ViewBase
     private void OnBtnSkillClick()
     {
         PlaySoundManager.PlayButtonSound();
-        TweenElement twn = null;
-        GameTools.PlayTweenElement(twn, groupLevelUp.transform, TweentriggerType._selected, 1);
+        GameTools.PlayTweenElement(null, groupLevelUp.transform, TweentriggerType._selected, 1);
         Singletons<ViewManager>.Instance.OpenView<UpGradesView>(UpGradesView.BtnType.Skill);
     }
     private void OnBtnLevelUpClick()
     {
         PlaySoundManager.PlayButtonSound();
-        TweenElement twn = null;
         SetGuideFingerActive(false);
         if (!isLevelUpSkill)
         {
@@ -529,7 +524,7 @@ public class MainView : ViewBase
                 Singletons<PlayerInfo>.Instance.NowShipLevel += 1;
                 GameTools.SetTaskProgress(TaskType.LevelUpShip);
                 Singletons<PlayerInfo>.Instance.Gold -= levelUpSpend;
-                GameTools.PlayTweenElement(twn, groupLevelUp.transform, TweentriggerType._selected, 2);
+                GameTools.PlayTweenElement(null, groupLevelUp.transform, TweentriggerType._selected, 2);
             }
             else
             {
@@ -550,7 +545,7 @@ public class MainView : ViewBase
                 skillItem.OnSkillLevelUp();
                 item.ShowTip(skillItem.GetDes);
                 Singletons<PlayerInfo>.Instance.Gold -= levelUpSpend;
-                GameTools.PlayTweenElement(twn, groupLevelUp.transform, TweentriggerType._selected, 2);
+                GameTools.PlayTweenElement(null, groupLevelUp.transform, TweentriggerType._selected, 2);
             }
             else
             {
@@ -575,8 +570,7 @@ public class MainView : ViewBase
         for (int i = 0; i < Singletons<PlayerInfo>.Instance.listSkill.Count; i++)
         {
             SkillDataItem item = Singletons<PlayerInfo>.Instance.listSkill[i];
-            bool isLevelUp = item.CheckIsLevelUp();
-            if (isLevelUp)
+            if (item.CheckIsLevelUp())
             {
                 levelUpCount++;
                 if (skillItem == null)
@@ -598,8 +592,7 @@ public class MainView : ViewBase
         // the tween can run first.
         if (skillItem == null && shipItem == null)
         {
-            TweenElement twn = null;
-            GameTools.PlayTweenElement(twn, groupLevelUp.transform, TweentriggerType._selected, 3);
+            GameTools.PlayTweenElement(null, groupLevelUp.transform, TweentriggerType._selected, 3);
             StartCoroutine(YieldCloseLevelUp());
         }
         // Drops the idle-guide finger when it points at the level-up button and no skill is left
@@ -621,8 +614,7 @@ public class MainView : ViewBase
         else if (skillItem != null)
         {
             btnSkill.gameObject.SetActive(skillItem == null && shipItem == null);
-            bool isLevelUp = (skillItem != null || shipItem != null);
-            groupLevelUp.gameObject.SetActive(isLevelUp);
+            groupLevelUp.gameObject.SetActive(skillItem != null || shipItem != null);
             picLevelUpIcon.sprite = ResourceManager.Load<Sprite>("Texture/" + skillItem.Data.Icon);
             isLevelUpSkill = true;
             picLevelUpIconBg.color = GameTools.HexToColor(skillItem.Data.BgColor);
@@ -706,12 +698,11 @@ public class MainView : ViewBase
 
     private void GetFishStar(object value)
     {
-        GridItem gridItem = groupBox.AddItem((FishDataItem)value);
+        groupBox.AddItem((FishDataItem)value);
     }
     public void ShowFishStar()
     {
-        TweenElement temp = null;
-        GameTools.PlayTweenElement(temp, groupFishStarAni, TweentriggerType._selected, 0);
+        GameTools.PlayTweenElement(null, groupFishStarAni, TweentriggerType._selected, 0);
         StartCoroutine(YieldRefreshFishStarNum());
     }
     IEnumerator YieldRefreshFishStarNum()
@@ -751,7 +742,7 @@ public class MainView : ViewBase
         {
             nowLeisureTimeGuidanceType = LeisureTimeGuidanceType.NONE;
             // Hiding the finger restarts the idle-guidance countdown at 30.
-            GameManager.instance.LeisureTimeGuidanceCD = 30;
+            GameManager.instance.LeisureTimeGuidanceCD = GameConfigs.LeisureTimeGuidanceCD;
             groupFinger.gameObject.SetActive(false);
         }
     }
@@ -781,11 +772,11 @@ public class MainView : ViewBase
     }
     public void OnShowPropTwns()
     {
-        UITweener[] twn = propTweenObj.GetComponents<UITweener>();
-        for (int i = 0; i < twn.Length; i++)
+        UITweener[] tweeners = propTweenObj.GetComponents<UITweener>();
+        for (int i = 0; i < tweeners.Length; i++)
         {
-            twn[i].ResetToBeginning(false);
-            twn[i].PlayForward();
+            tweeners[i].ResetToBeginning(false);
+            tweeners[i].PlayForward();
         }
     }
     protected override void OnLanguageChange(object value)

@@ -140,19 +140,19 @@ public class NewUserGuideView : MonoBehaviour
         PlaySoundManager.PlayButtonSound();
 
         // Copied because CloseGuide resets nowGuideId to 0.
-        int temp = nowGuideId;
+        int closedGuideId = nowGuideId;
 
-        CloseGuide(temp);
+        CloseGuide(closedGuideId);
 
-        if (temp == 2)
+        if (closedGuideId == 2)
         {
             Singletons<ViewManager>.Instance.GetView<MainView>().OpenGuideMaskObj(true);
         }
 
         // Guides 1 to 3 each lead to the next, and guide 9 leads to 10. Other guides end here.
-        if (temp < 3 || temp == 9)
+        if (closedGuideId < 3 || closedGuideId == 9)
         {
-            StartGuide(temp + 1);
+            StartGuide(closedGuideId + 1);
         }
     }
     #endregion

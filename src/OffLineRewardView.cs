@@ -14,7 +14,7 @@ public class OffLineRewardView : ViewBase
     private Button btnMaxTime;
     private Text lblTime;
     private Button btnClose;
-    private Text lblRewardValueX3;
+    private Text lblRewardValueX5;
     private double rewardGold;
 
     public OffLineRewardView() : base()
@@ -31,7 +31,7 @@ public class OffLineRewardView : ViewBase
         btnVideo = GameTools.FindComponent<Button>(transform, "Image/btnVideo");
         btnMaxTime = GameTools.FindComponent<Button>(transform, "btnMaxTime");
         btnClose = GameTools.FindComponent<Button>(transform, "btnClose");
-        lblRewardValueX3 = GameTools.FindComponent<Text>(transform, "Image/btnVideo/lblRewardValueX3");
+        lblRewardValueX5 = GameTools.FindComponent<Text>(transform, "Image/btnVideo/lblRewardValueX3");
     }
 
     public override void OnRegisterEvent()
@@ -64,7 +64,7 @@ public class OffLineRewardView : ViewBase
         lblTime.text = string.Format("You were away for over <color=#FF0000>{0}h/{1}h</color>", time_h.ToString("0.0"), max_time_h.ToString("0.0"));
         // This label must stay in step with the multiplier in DoReward. Example: a base of 200
         // shows and pays 1000.
-        lblRewardValueX3.text = GameTools.GoldToString(rewardGold * 5);
+        lblRewardValueX5.text = GameTools.GoldToString(rewardGold * 5);
     }
 
     private void OnBtnVideoClick()

@@ -46,8 +46,7 @@ public class SDKManager : MonoBehaviour
     /// </summary>
     bool IsInterstitialAdReady()
     {
-        bool isLoad = ObdetecAdManager.IsInterstitialAdReady();
-        return isLoad;
+        return ObdetecAdManager.IsInterstitialAdReady();
     }
 
     /// <summary>
@@ -122,8 +121,7 @@ public class SDKManager : MonoBehaviour
     /// </summary>
     bool IsRewardAdReady()
     {
-        bool isLoad = ObdetecAdManager.IsRewardAdReady();
-        return isLoad;
+        return ObdetecAdManager.IsRewardAdReady();
     }
 
     /// <summary>

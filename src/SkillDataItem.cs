@@ -42,23 +42,23 @@ public class SkillDataItem : DataItemBase
         Level = PlayerPrefsTools.GetInt(skillLevelKey, 0);
 
 
-        string[] arrs = LanguageManager.ToString(data.Des).Split(';');
-        for (int i = 0; i < arrs.Length; i++)
+        string[] desLines = LanguageManager.ToString(data.Des).Split(';');
+        for (int i = 0; i < desLines.Length; i++)
         {
-            if (!string.IsNullOrEmpty(arrs[i]))
+            if (!string.IsNullOrEmpty(desLines[i]))
             {
-                listDes.Add(arrs[i]);
+                listDes.Add(desLines[i]);
             }
         }
 
         // Description values are comma-separated while descriptions use ';'. GetDes pairs them by
         // index, so each description line needs a value.
-        string[] arrs1 = data.DesValue.Split(',');
-        for (int i = 0; i < arrs1.Length; i++)
+        string[] desValues = data.DesValue.Split(',');
+        for (int i = 0; i < desValues.Length; i++)
         {
-            if (!string.IsNullOrEmpty(arrs1[i]))
+            if (!string.IsNullOrEmpty(desValues[i]))
             {
-                listDesValue.Add(int.Parse(arrs1[i]));
+                listDesValue.Add(int.Parse(desValues[i]));
             }
         }
 
@@ -97,8 +97,8 @@ public class SkillDataItem : DataItemBase
     /// </summary>
     public bool OnSkillLevelUp()
     {
-        LevelUpDataItem mdt = Singletons<DataModuleManger>.Instance.GetDataModule<LevelUpDataModule>().GetDataByLevel(Level + 1, data.SkillID, LevelUpType.Skill);
-        if (mdt != null)
+        LevelUpDataItem nextLevelData = Singletons<DataModuleManger>.Instance.GetDataModule<LevelUpDataModule>().GetDataByLevel(Level + 1, data.SkillID, LevelUpType.Skill);
+        if (nextLevelData != null)
         {
             PlaySoundManager.Instance.PlayAudio("ship_lvlup");
             GameManager.instance.Ship.PlayLevelUpEffect();
@@ -110,7 +110,7 @@ public class SkillDataItem : DataItemBase
             {
                 // Applies the new level's values by index, so that row needs a value for each
                 // function ID.
-                GameTools.AttributeChange(ListFunction[i], mdt.listFunctionValue[i], true);
+                GameTools.AttributeChange(ListFunction[i], nextLevelData.listFunctionValue[i], true);
             }
 
             // maxLevel only rises, and it is kept across resets.
@@ -134,9 +134,9 @@ public class SkillDataItem : DataItemBase
 
             if (maxSkillID != 0)
             {
-                int maxKillIDTemp = PlayerPrefsTools.GetInt("SkilledgenumSkillID", 0);
+                int savedMaxSkillID = PlayerPrefsTools.GetInt("SkilledgenumSkillID", 0);
                 // Logged only the first time a later skill is reached, compared with the saved ID.
-                if (maxSkillID > maxKillIDTemp)
+                if (maxSkillID > savedMaxSkillID)
                 {
                     PlayerPrefsTools.SetData("SkilledgenumSkillID", maxSkillID);
                     SDKManager.LogQuest(maxSkillID, QuestStatus.START, ZALBEDORPoint.Skilledgenum);
@@ -163,10 +163,10 @@ public class SkillDataItem : DataItemBase
         // row, before dropping to 0.
         for (int i = level; i > 0; i--)
         {
-            LevelUpDataItem mdt = GetLevelUpData(i);
+            LevelUpDataItem levelData = GetLevelUpData(i);
             for (int j = 0; j < ListFunction.Count; j++)
             {
-                GameTools.AttributeChange(ListFunction[j], mdt.listFunctionValue[j], false);
+                GameTools.AttributeChange(ListFunction[j], levelData.listFunctionValue[j], false);
             }
         }
         Level = 0;
@@ -174,8 +174,7 @@ public class SkillDataItem : DataItemBase
 
     private LevelUpDataItem GetLevelUpData(int level)
     {
-        LevelUpDataItem mdt = Singletons<DataModuleManger>.Instance.GetDataModule<LevelUpDataModule>().GetDataByLevel(level, data.SkillID, LevelUpType.Skill);
-        return mdt;
+        return Singletons<DataModuleManger>.Instance.GetDataModule<LevelUpDataModule>().GetDataByLevel(level, data.SkillID, LevelUpType.Skill);
     }
     public string GetDes
     {

@@ -286,9 +286,8 @@ public class UpGradesView : ViewBase
         EventDispatcher.Instance.RemoveListenerTrigger("OnShowGroupItemInfo", OnShowGroupItemInfo);
         EventDispatcher.Instance.RemoveListenerTrigger("OnItemEquipStateChange", OnItemEquipStateChange);
         EventDispatcher.Instance.RemoveListenerTrigger("OnItemEquipChange", OnItemEquipChange);
-        TweenElement t = null;
         // The open tween is played in reverse before the view is really closed.
-        t = GameTools.PlayReverseTweenElement(t, root, TweentriggerType._onOpen, 1);
+        GameTools.PlayReverseTweenElement(null, root, TweentriggerType._onOpen, 1);
         StartCoroutine(YieldClose());
     }
     #endregion
@@ -589,24 +588,24 @@ public class UpGradesView : ViewBase
         picEquitItemBg.rectTransform.sizeDelta = new Vector2(picEquitItemBg.rectTransform.sizeDelta.x, 205 * unEquipItemRow + 30);
 
         equipItemGroup.RefreshItem(listEquipItem);
-        List<List<ItemDataItem>> list = new List<List<ItemDataItem>>();
-        List<ItemDataItem> li = null;
+        List<List<ItemDataItem>> rows = new List<List<ItemDataItem>>();
+        List<ItemDataItem> row = null;
         // This splits the unequipped items into rows of four. A row is stored when the next one
         // starts, and the last row is stored at the final index. An empty list produces no rows.
         for (int i = 0; i < listUnEquipItem.Count; i++)
         {
             if (i % 4 == 0)
             {
-                if (li != null)
+                if (row != null)
                 {
-                    list.Add(li);
+                    rows.Add(row);
                 }
-                li = new List<ItemDataItem>();
+                row = new List<ItemDataItem>();
             }
-            li.Add(listUnEquipItem[i]);
+            row.Add(listUnEquipItem[i]);
             if (i == listUnEquipItem.Count - 1)
             {
-                list.Add(li);
+                rows.Add(row);
             }
         }
         // Pooled rows are all hidden first, and only the rows still needed are shown again below.
@@ -615,7 +614,7 @@ public class UpGradesView : ViewBase
         {
             listUnEquipItemGroup[i].gameObject.SetActive(false);
         }
-        for (int i = 0; i < list.Count; i++)
+        for (int i = 0; i < rows.Count; i++)
         {
             ItemGroup item = null;
             if (i >= listUnEquipItemGroup.Count)
@@ -632,7 +631,7 @@ public class UpGradesView : ViewBase
                 item = listUnEquipItemGroup[i];
                 item.gameObject.SetActive(true);
             }
-            item.RefreshItem(list[i]);
+            item.RefreshItem(rows[i]);
             // This must match the 205-unit row height used for the background size. For example,
             // row 0 sits at -15 and row 2 at -15 - 410 = -425.
             float offset = -15 - 205 * i;
