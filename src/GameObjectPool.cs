@@ -106,7 +106,7 @@ public class GameObjectPool<T> : MonoBehaviour where T : UnityEngine.Object
             else
             {
                 //根据预制体实例化
-                obj = (T)GameObject.Instantiate(listPrefabName[mName]);
+                obj = GameObject.Instantiate(listPrefabName[mName]);
                 // Instances take mName as their name so Despwan can find their list.
                 obj.name = mName;
                 if (dontDestroyOnLoad)
@@ -186,7 +186,7 @@ public class GameObjectPool<T> : MonoBehaviour where T : UnityEngine.Object
         {
             if (mObject == null)
             {
-                obj = (T)GameObject.Instantiate(listPrefabName[mName]);
+                obj = GameObject.Instantiate(listPrefabName[mName]);
                 if (dontDestroyOnLoad)
                 {
                     GameObject.DontDestroyOnLoad(obj);

@@ -9,8 +9,7 @@ public static class GameTools
     public static int GetRandomForInt(int min, int max)
     {
         // Integer Range never returns max, so (0, 3) yields 0, 1 or 2.
-        int value =UnityEngine.Random.Range(min, max);
-        return value;
+        return UnityEngine.Random.Range(min, max);
     }
     //min,max *10,将一个范围的值，扩大10被，缩小取值
     public static float GetRandomForFloat(int min, int max)
@@ -22,8 +21,7 @@ public static class GameTools
 
     public static float GetRandomForFloat(float min, float max)
     {
-        float value = UnityEngine.Random.Range(min, max);
-        return value;
+        return UnityEngine.Random.Range(min, max);
     }
     //获取游戏关闭到最后一次登录的时间差
     public static int GetOffLineTime()
@@ -55,13 +53,11 @@ public static class GameTools
         if (isScend)
         {
             //这是秒的时间
-            long scend = (System.DateTime.Now.ToUniversalTime().Ticks - 621355968000000000) / (10000000);
-            return scend;
+            return (System.DateTime.Now.ToUniversalTime().Ticks - 621355968000000000) / (10000000);
         }
         else
         {
-            long ms = (DateTime.Now.ToUniversalTime().Ticks - 621355968000000000) / (10000);
-            return ms;
+            return (DateTime.Now.ToUniversalTime().Ticks - 621355968000000000) / (10000);
         }
     }
     #region 判断某个物体否在屏幕里
@@ -94,8 +90,7 @@ public static class GameTools
         float vPercent = screenPos.y / Screen.height;
         // Maps onto a 720 x 1280 canvas with the origin at its centre: screen centre gives (0, 0),
         // top right (360, 640).
-        Vector2 uiPos = new Vector2(hPercent * 720 - 360, vPercent * 1280 - 640);
-        return uiPos;
+        return new Vector2(hPercent * 720 - 360, vPercent * 1280 - 640);
     }
     #endregion
     #region 随机数组
@@ -117,8 +112,7 @@ public static class GameTools
     public static T FindComponent<T>(this Transform trans, string path)
     {
         // Find returns null for a bad path, so this throws rather than return null.
-        var component = trans.Find(path).GetComponent<T>();
-        return component;
+        return trans.Find(path).GetComponent<T>();
     }
     #region 金币转字符串
     /// <summary>
@@ -126,9 +120,9 @@ public static class GameTools
     /// </summary>
     /// <param name="gold">金币</param>
     /// <param name="isAbbreviate">是否缩略</param>
-    /// <param name="isThree">是否取整（否则保留三位小数）</param>
+    /// <param name="isWhole">是否取整（否则保留三位小数）</param>
     /// <returns>转化后的字符串</returns>
-    public static string GoldToString(double gold, bool isAbbreviate = true, bool isThree = true,bool isLine =false)
+    public static string GoldToString(double gold, bool isAbbreviate = true, bool isWhole = true,bool isLine =false)
     {
         string result = string.Empty;
         int count = 0;
@@ -138,7 +132,7 @@ public static class GameTools
         {
             if (count > 0)
             {
-                if (isThree)
+                if (isWhole)
                 {
                     if (isLine)
                     {
@@ -171,7 +165,7 @@ public static class GameTools
         {
             if (count > 0)
             {
-                if (isThree)
+                if (isWhole)
                 {
                     if (isLine)
                     {
@@ -202,7 +196,7 @@ public static class GameTools
             }
         }
         // Every result starts with "$": 3,450,000 gives "$3.450Million", or "$3Mil" abbreviated
-        // with isThree.
+        // with isWhole.
         return "$"+result;
     }
 
@@ -358,12 +352,12 @@ public static class GameTools
                 }
                 break;
             case 9:
-                float valuek9 = float.Parse(functionValue, CultureInfo.InvariantCulture);
+                float value9 = float.Parse(functionValue, CultureInfo.InvariantCulture);
                 if (!isAdd)
                 {
-                    valuek9 = -1 * valuek9;
+                    value9 = -1 * value9;
                 }
-                Singletons<PlayerInfo>.Instance.RefreshSpecialFishTime += valuek9;
+                Singletons<PlayerInfo>.Instance.RefreshSpecialFishTime += value9;
                 break;
             case 10:
                 float value10 = float.Parse(functionValue, CultureInfo.InvariantCulture);
@@ -459,8 +453,7 @@ public static class GameTools
     public static string DesValueString(int desValue, int level)
     {
         // Shows the per-level value times the level in red: 5 and 3 give "15".
-        string str = ("<color=#FF0000>" + (desValue * level).ToString() + "</color>");
-        return str;
+        return ("<color=#FF0000>" + (desValue * level).ToString() + "</color>");
     }
     #endregion
 
@@ -515,12 +508,12 @@ public static class GameTools
         byte br = byte.Parse(hex.Substring(0, 2), NumberStyles.HexNumber);
         byte bg = byte.Parse(hex.Substring(2, 2), NumberStyles.HexNumber);
         byte bb = byte.Parse(hex.Substring(4, 2), NumberStyles.HexNumber);
-        byte cc = byte.Parse(hex.Substring(6, 2), NumberStyles.HexNumber);
+        byte ba = byte.Parse(hex.Substring(6, 2), NumberStyles.HexNumber);
         float r = br / 255f;
         float g = bg / 255f;
         float b = bb / 255f;
-        float c = cc / 255f;
-        return new Color(r, g, b, c);
+        float a = ba / 255f;
+        return new Color(r, g, b, a);
     }
     #endregion
     #region 通过奖励类型获取ICon
@@ -729,11 +722,11 @@ public static class GameTools
     //检测装备是否有锁定和升级的
     public static bool CheckEquipItemState()
     {
-        List<ItemDataItem> itemList = Singletons<DataModuleManger>.Instance.GetDataModule<ItemDataModule>().GetDataList(true);
-        List<ItemDataItem> itemData = Singletons<DataModuleManger>.Instance.GetDataModule<ItemDataModule>().GetUnLockUnEquipData();
+        List<ItemDataItem> equippedItems = Singletons<DataModuleManger>.Instance.GetDataModule<ItemDataModule>().GetDataList(true);
+        List<ItemDataItem> unequippedItems = Singletons<DataModuleManger>.Instance.GetDataModule<ItemDataModule>().GetUnLockUnEquipData();
         // Fewer than four items in the first list while unlocked, unequipped items exist counts as
         // needing attention, as does any new or upgradable item.
-        if (itemList.Count < 4 && itemData.Count > 0)
+        if (equippedItems.Count < 4 && unequippedItems.Count > 0)
         {
             return true;
         }

@@ -52,7 +52,7 @@ public class NumericalFormula {
 
         // The multiplier is cast to int before multiplying by 20, so AddFishNumber 0.9 still gives
         // 20 and 1.0 gives 40.
-        count = 20 * (int)(1 + Singletons<PlayerInfo>.Instance.AddFishNumber);
+        count = GameConfigs.NormalFishAllCount * (int)(1 + Singletons<PlayerInfo>.Instance.AddFishNumber);
 
         // A negative AddFishNumber can give 0 or less; the count never drops below 1.
         if (count <= 0)
@@ -93,7 +93,7 @@ public class NumericalFormula {
 
         float p = 0;
 
-        p = 0.3f + Singletons<PlayerInfo>.Instance.AddAutoFishingProbability;
+        p = GameConfigs.NormalAutoFishingProbability + Singletons<PlayerInfo>.Instance.AddAutoFishingProbability;
 
         // The result is capped at 1 because it is used as a probability.
         if (p > 1)
@@ -127,7 +127,7 @@ public class NumericalFormula {
         gold = Singletons<PlayerInfo>.Instance.AddAllGoldReward * fishData.BaseSellPrice * (1 + Singletons<PlayerInfo>.Instance.AddFishingGold + random);
 
         // 掉了xxx条鱼 离线时间内 自动钓的最大鱼数量
-        gold = gold * (Singletons<PlayerInfo>.Instance.AddAutoFishingProbability + 0.3f) * offLineTime / NumericalFormula.GetAutoFishingTime() * (1 + Singletons<PlayerInfo>.Instance.AddOffLineGold);
+        gold = gold * (Singletons<PlayerInfo>.Instance.AddAutoFishingProbability + GameConfigs.NormalAutoFishingProbability) * offLineTime / NumericalFormula.GetAutoFishingTime() * (1 + Singletons<PlayerInfo>.Instance.AddOffLineGold);
 
         // 计算鱼竿加成
         ShipDataItem shipData = Singletons<DataModuleManger>.Instance.GetDataModule<ShipDataModule>().GetDataByLevel(shipLevel);
@@ -154,7 +154,7 @@ public class NumericalFormula {
         float time = 0;
 
         // 40 / (1 + bonus). For example, bonus 1 gives 20.
-        time = 40f / (1 + Singletons<PlayerInfo>.Instance.AddRefreshShoalOfFish);
+        time = GameConfigs.RefreshShoalOfFishTime / (1 + Singletons<PlayerInfo>.Instance.AddRefreshShoalOfFish);
 
         return time;
     }
@@ -165,7 +165,7 @@ public class NumericalFormula {
         int count = 0;
 
         // A flat base of 150 plus the bonus count.
-        count = 150 + Singletons<PlayerInfo>.Instance.AddShoalOfFishNumber;
+        count = GameConfigs.NormalShoalOfFishNumber + Singletons<PlayerInfo>.Instance.AddShoalOfFishNumber;
 
         return count;
     }
@@ -176,7 +176,7 @@ public class NumericalFormula {
         float time = 0;
 
         // 30 / (1 + bonus). This needs the bonus > -1.
-        time = 30f / (1 + Singletons<PlayerInfo>.Instance.AddRefreshSpercialFish);
+        time = GameConfigs.RefreshSpecialFishTime / (1 + Singletons<PlayerInfo>.Instance.AddRefreshSpercialFish);
 
         return time;
     }
@@ -187,7 +187,7 @@ public class NumericalFormula {
         float p = 0;
 
         // This is not capped at 1, unlike GetAutoFishingProbability.
-        p = 0.5f + Singletons<PlayerInfo>.Instance.AddSpercialFishProbability;
+        p = GameConfigs.RefreshSpercialFishProbability + Singletons<PlayerInfo>.Instance.AddSpercialFishProbability;
 
         return p;
     }
@@ -204,7 +204,7 @@ public class NumericalFormula {
         // 10 = 75.
         int exp = (int)Singletons<PlayerInfo>.Instance.FishedExp;
 
-        float attack = (1 + exp) * (1f + Singletons<PlayerInfo>.Instance.AddAttack) * 10f;
+        float attack = (1 + exp) * (1f + Singletons<PlayerInfo>.Instance.AddAttack) * GameConfigs.NormalAttack;
 
         atk = (int)attack;
 
@@ -216,7 +216,7 @@ public class NumericalFormula {
     {
         float time = 0;
 
-        time = 35f / (1 + Singletons<PlayerInfo>.Instance.AddRefreshBoxTime);
+        time = GameConfigs.RefreshBoxTime / (1 + Singletons<PlayerInfo>.Instance.AddRefreshBoxTime);
 
         return time;
     }
@@ -226,7 +226,7 @@ public class NumericalFormula {
     {
         float p = 0;
 
-        p = 0.7f + Singletons<PlayerInfo>.Instance.AddRefreshBoxProbability;
+        p = GameConfigs.RefreshBoxProbability + Singletons<PlayerInfo>.Instance.AddRefreshBoxProbability;
 
         return p;
     }
@@ -249,14 +249,14 @@ public class NumericalFormula {
     public static RewardType GetBoxRewardType()
     {
         // 1-100
-        int rData = GameTools.GetRandomForInt(1, 101);
+        int roll = GameTools.GetRandomForInt(1, 101);
 
         // Rolls 1–39 give Gold, 40–69 give Diamond, and 70–100 give Item.
-        if (rData < 40)
+        if (roll < 40)
         {
             return RewardType.Gold;
         }
-        else if (rData >= 40 && rData < 70)
+        else if (roll >= 40 && roll < 70)
         {
             return RewardType.Diamond;
         }

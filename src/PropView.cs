@@ -92,25 +92,25 @@ public class PropView : ViewBase
         List<int> listData = new List<int>();
         for (int i = 0; i < data.Data.CrazyFishing; i++)
         {
-            listData.Add(1);
+            listData.Add((int)PropItemType.CrazyFishing);
         }
         for (int i = 0; i < data.Data.EnlargeTouchRound; i++)
         {
-            listData.Add(2);
+            listData.Add((int)PropItemType.EnlargeTouchRound);
         }
         for (int i = 0; i < data.Data.GoldenSea; i++)
         {
-            listData.Add(3);
+            listData.Add((int)PropItemType.GoldenSea);
         }
         int index = GameTools.GetRandomForInt(0, listData.Count);
         int id = listData[index];
         PropItemType type;
         // Any id other than 1 or 2 maps to GoldenSea.
-        if (id == 1)
+        if (id == (int)PropItemType.CrazyFishing)
         {
             type = PropItemType.CrazyFishing;
         }
-        else if (id == 2)
+        else if (id == (int)PropItemType.EnlargeTouchRound)
         {
             type = PropItemType.EnlargeTouchRound;
         }

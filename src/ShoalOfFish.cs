@@ -25,7 +25,7 @@ public class ShoalOfFish : MonoBehaviour
             FishShadow item = PoolManager.instance.poolPrefab.DoSpawnFish<FishShadow>("FishShadow", transform, Vector3.zero, 0);
             item.RefreshFish(fishItem);
             item.OnReset(0, true);
-            item.OnMove(4);
+            item.OnMove(GameConfigs.speed_Fast);
         }
 
 

@@ -68,9 +68,9 @@ public class ViewManager : Singletons<ViewManager>
         else
         {
             //加载资源
-            view = (ViewBase)ResourceManager.Load<T>(GameConfigs.ResourcesPath_UIView + viewName);
+            view = ResourceManager.Load<T>(GameConfigs.ResourcesPath_UIView + viewName);
             //生成界面
-            view = (ViewBase)GameObject.Instantiate(view as T);
+            view = GameObject.Instantiate(view as T);
             view.transform.parent = UIRoot;
             view.transform.localPosition = Vector3.zero;
             view.transform.localScale = Vector3.one;
@@ -87,13 +87,13 @@ public class ViewManager : Singletons<ViewManager>
                 CloseAllMutexView();
             }
 
-            UIAdaptivePoivt ptexit = view.GetComponent<UIAdaptivePoivt>();
-            if (ptexit == null)
+            UIAdaptivePoivt adaptivePivot = view.GetComponent<UIAdaptivePoivt>();
+            if (adaptivePivot == null)
             {
-                ptexit = view.gameObject.AddComponent<UIAdaptivePoivt>();
+                adaptivePivot = view.gameObject.AddComponent<UIAdaptivePoivt>();
                 // Only views without UIAdaptivePoivt get one added and fitted to UIRoot's
                 // RectTransform.
-                ptexit.AdaptiveToObject(Singletons<ViewManager>.Instance.UIRoot.GetComponent<RectTransform>());
+                adaptivePivot.AdaptiveToObject(Singletons<ViewManager>.Instance.UIRoot.GetComponent<RectTransform>());
             }
         }
         view.OnOpen(values);
@@ -177,12 +177,12 @@ public class ViewManager : Singletons<ViewManager>
     /// </summary>
     private void OnViewClose(object value)
     {
-        bool isHave = true;
+        bool canTouch = true;
         foreach (var item in dicView)
         {
             if (!(item.Value is MainView) && item.Value.gameObject.activeSelf)
             {
-                isHave = false;
+                canTouch = false;
                 break;
             }
         }
@@ -196,7 +196,7 @@ public class ViewManager : Singletons<ViewManager>
             }
         }
 
-        TouchManager.Instance.isTouch = isHave;
+        TouchManager.Instance.isTouch = canTouch;
     }
 
     /// <summary>

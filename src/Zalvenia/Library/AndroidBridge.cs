@@ -61,11 +61,11 @@ namespace Zalvenia.Library
         /// Posts the action to the Android UI thread. If no current activity was found, the action
         /// is dropped without error or log.
         /// </summary>
-        private void RunOnUiThread(Action ation)
+        private void RunOnUiThread(Action action)
         {
             if (_currentActivity != null)
             {
-                _currentActivity.Call("runOnUiThread", new AndroidJavaRunnable(ation));
+                _currentActivity.Call("runOnUiThread", new AndroidJavaRunnable(action));
             }
         }
 
@@ -407,8 +407,7 @@ namespace Zalvenia.Library
                 RunOnUiThread(() =>
                 {
                     BannerTrigger = trigger;
-                    var position = VerifyBannerType(bannerAdPosition);
-                    _bannerJavaClass.CallStatic("showAd", position);
+                    _bannerJavaClass.CallStatic("showAd", VerifyBannerType(bannerAdPosition));
                 });
             }
         }
