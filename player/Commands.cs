@@ -76,7 +76,7 @@ namespace Player
             switch (args[0])
             {
                 case "wait":
-                    Host.Run(F(args[1]));
+                    Host.Run(ParseFloat(args[1]));
                     break;
                 case "click":
                     Click(rest, output);
@@ -89,11 +89,11 @@ namespace Player
                         break;
                     }
                     Vector2 end = Camera.main.WorldToScreenPoint(target.transform.position);
-                    Gesture(end + new Vector2(end.x > Screen.width / 2f ? -150f : 150f, 0f), () => (Vector2)Camera.main.WorldToScreenPoint(target.transform.position), 5);
+                    Gesture(end + new Vector2(end.x > Screen.width / 2f ? -150f : 150f, 0f), () => Camera.main.WorldToScreenPoint(target.transform.position), 5);
                     break;
                 case "drag":
-                    var from = new Vector2(F(args[1]), F(args[2]));
-                    var to = new Vector2(F(args[3]), F(args[4]));
+                    var from = new Vector2(ParseFloat(args[1]), ParseFloat(args[2]));
+                    var to = new Vector2(ParseFloat(args[3]), ParseFloat(args[4]));
                     Gesture(from, () => to, Math.Max(4, (int)((to - from).magnitude / 30f)));
                     break;
                 case "show":
@@ -113,7 +113,7 @@ namespace Player
                     if (sliderGo == null || sliderGo.GetComponent<Slider>() == null)
                         output.AppendLine("no active slider " + sliderPath);
                     else
-                        sliderGo.GetComponent<Slider>().value = F(args[args.Length - 1]);
+                        sliderGo.GetComponent<Slider>().value = ParseFloat(args[args.Length - 1]);
                     break;
                 case "pause":
                     Host.SendApplicationPause(true);
@@ -132,7 +132,7 @@ namespace Player
             return output.ToString();
         }
 
-        static float F(string s)
+        static float ParseFloat(string s)
         {
             return float.Parse(s, CultureInfo.InvariantCulture);
         }
@@ -238,11 +238,11 @@ namespace Player
             var raw = t.GetComponent<RawImage>();
             if (raw != null && raw.texture != null)
                 line.Append(" texture=").Append(raw.texture.name);
-            var sprite = t.GetComponent<SpriteRenderer>();
-            if (sprite != null && sprite.sprite != null)
-                line.Append(" sprite=").Append(sprite.sprite.name);
-            if (sprite != null && !sprite.color.Equals(Color.white))
-                line.Append(string.Format(" color={0:X2}{1:X2}{2:X2}{3:X2}", (int)Math.Round(sprite.color.r * 255), (int)Math.Round(sprite.color.g * 255), (int)Math.Round(sprite.color.b * 255), (int)Math.Round(sprite.color.a * 255)));
+            var spriteRenderer = t.GetComponent<SpriteRenderer>();
+            if (spriteRenderer != null && spriteRenderer.sprite != null)
+                line.Append(" sprite=").Append(spriteRenderer.sprite.name);
+            if (spriteRenderer != null && !spriteRenderer.color.Equals(Color.white))
+                line.Append(string.Format(" color={0:X2}{1:X2}{2:X2}{3:X2}", (int)Math.Round(spriteRenderer.color.r * 255), (int)Math.Round(spriteRenderer.color.g * 255), (int)Math.Round(spriteRenderer.color.b * 255), (int)Math.Round(spriteRenderer.color.a * 255)));
             foreach (var audio in t.GetComponents<AudioSource>())
                 line.Append(string.Format(CultureInfo.InvariantCulture, " [audio {0} vol={1:0.##}{2}]", audio.clip != null ? audio.clip.name : audio.lastOneShot != null ? audio.lastOneShot.name : "-", audio.volume, audio.mute ? " muted" : ""));
             var slider = t.GetComponent<Slider>();

@@ -1,4 +1,4 @@
-// Stand-in for Unity prefab assets: builds a prefab from its JSON file (see DESIGN.md "Prefab files") as an
+// Stand-in for Unity prefab assets: builds a prefab from its JSON file (see README.md "Prefab files") as an
 // inactive asset hierarchy that Instantiate clones.
 using System;
 using System.Collections;
@@ -123,7 +123,7 @@ namespace UnityEngine
             Debug.LogWarning("Prefab: no settable member " + name + " on " + target.GetType().Name);
         }
 
-        static float F(JsonElement a, int i) { return i < a.GetArrayLength() ? a[i].GetSingle() : 0f; }
+        static float FloatAt(JsonElement a, int i) { return i < a.GetArrayLength() ? a[i].GetSingle() : 0f; }
 
         static object Convert(JsonElement v, Type type, Dictionary<string, GameObject> nodes)
         {
@@ -140,8 +140,8 @@ namespace UnityEngine
                     if (!nodes.TryGetValue(s, out go)) { Debug.LogWarning("Prefab: no path " + s); return null; }
                     return type == typeof(GameObject) ? (object)go : go.GetComponent(type);
                 case JsonValueKind.Array:
-                    if (type == typeof(Vector2)) return new Vector2(F(v, 0), F(v, 1));
-                    if (type == typeof(Vector3)) return new Vector3(F(v, 0), F(v, 1), F(v, 2));
+                    if (type == typeof(Vector2)) return new Vector2(FloatAt(v, 0), FloatAt(v, 1));
+                    if (type == typeof(Vector3)) return new Vector3(FloatAt(v, 0), FloatAt(v, 1), FloatAt(v, 2));
                     Type elem = type.IsArray ? type.GetElementType() : type.GetGenericArguments()[0];
                     IList list = (IList)Activator.CreateInstance(typeof(List<>).MakeGenericType(elem));
                     foreach (JsonElement e in v.EnumerateArray()) list.Add(Convert(e, elem, nodes));

@@ -101,7 +101,7 @@ namespace Game.Tests
                 var y = early.Select(f => f.transform.position.y).ToArray();
                 game.Ok("wait 0.1");
                 var speeds = early.Select((f, i) => (f.transform.position.y - y[i]) / 0.1f).ToArray();
-                Assert.All(speeds, s => Assert.Contains(new[] { 1.5f, 3f, 4f }, v => Math.Abs(v - s) < 0.01f));
+                Assert.All(speeds, s => Assert.Contains(new[] { GameConfigs.speed_Slow, GameConfigs.speed_Medium, GameConfigs.speed_Fast }, v => Math.Abs(v - s) < 0.01f));
                 Assert.Contains(speeds, s => s < 3.5f);
 
                 game.Ok("wait 29");

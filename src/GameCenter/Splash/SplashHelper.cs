@@ -60,10 +60,7 @@ namespace GameCenter.Splash
                     DownloadPicture(SplashName , splashImageUrlSplit[0] , task =>
                     {
                         _splashImageIsDownloading = false;
-                        var eventName = "gc_30005";
-                        var clickType = ClickHelper.ClickType.Splash;
-                        var packageName = GetPackageName();
-                        ClickHelper.LogEvent(eventName , clickType , null , packageName , GetLabel());
+                        ClickHelper.LogEvent("gc_30005", ClickHelper.ClickType.Splash, null, GetPackageName(), GetLabel());
                     });
                 }
             }
@@ -126,9 +123,7 @@ namespace GameCenter.Splash
 
             // Logged once the frequency checks pass and before the image check, so eligible opens
             // are counted even with no image ready.
-            var eventName = "gc_30001";
-            var packageName = GetPackageName();
-            ClickHelper.LogEvent(eventName , null , packageName , GetLabel());
+            ClickHelper.LogEvent("gc_30001", null, GetPackageName(), GetLabel());
 
             if (_splashImageIsDownloading || !_splashExists)
             {
@@ -189,9 +184,7 @@ namespace GameCenter.Splash
             // Tapping the countdown's parent button logs and calls onOver at once.
             text.GetComponentInParent<Button>().onClick.AddListener(delegate
             {
-                var eventName = "gc_30004";
-                var packageName = GetPackageName();
-                ClickHelper.LogEvent(eventName , null , packageName , GetLabel());
+                ClickHelper.LogEvent("gc_30004", null, GetPackageName(), GetLabel());
                 onOver();
             });
             // Counts down the static _stayTime set by ShouldShowSplash, one second per step. With
@@ -217,9 +210,7 @@ namespace GameCenter.Splash
                 //记录开屏广告第一次点击事件
                 ClickHelper.RecordClickTime(packageName , 2);
                 var openUrl = GameCenterAndroidUtil.OpenUrl(clickLink);
-                var eventName = "gc_30003";
-                var label = GetLabel();
-                ClickHelper.LogEvent(eventName , null , packageName , label , openUrl.ToString());
+                ClickHelper.LogEvent("gc_30003", null, packageName, GetLabel(), openUrl.ToString());
             }
         }
 

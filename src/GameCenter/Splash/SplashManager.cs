@@ -56,10 +56,7 @@ namespace GameCenter.Splash
                     _splashImageIsDownloading = true;
                     DownloadPicture(_splashName, splashImageUrlSplit[0], task =>
                     {
-                        var eventName = "gc_30005";
-                        var clickType = ClickHelper.ClickType.Splash;
-                        var packageName = SplashHelper.GetPackageName();
-                        ClickHelper.LogEvent(eventName, clickType, null, packageName, Label);
+                        ClickHelper.LogEvent("gc_30005", ClickHelper.ClickType.Splash, null, SplashHelper.GetPackageName(), Label);
                     });
                 }
 
@@ -128,9 +125,7 @@ namespace GameCenter.Splash
 
             // Static so the download callback and the events from this scene log the same value.
             Label = SplashHelper.GetLabel();
-            var eventName1 = "gc_30001";
-            var packageName1 = SplashHelper.GetPackageName();
-            ClickHelper.LogEvent(eventName1, null, packageName1, Label);
+            ClickHelper.LogEvent("gc_30001", null, SplashHelper.GetPackageName(), Label);
 
             // A download started this launch means the file is not ready yet. The splash waits for
             // a later launch.
@@ -176,9 +171,7 @@ namespace GameCenter.Splash
 
             sponsoredText.text = Application.productName + " Family";
 
-            var eventName = "gc_30002";
-            var packageName = SplashHelper.GetPackageName();
-            ClickHelper.LogEvent(eventName, null, packageName, Label);
+            ClickHelper.LogEvent("gc_30002", null, SplashHelper.GetPackageName(), Label);
 
             // Scene 1 starts loading now but stays inactive until the countdown, the skip button
             // or a click sets allowSceneActivation.
@@ -214,9 +207,7 @@ namespace GameCenter.Splash
         {
             countdownText.GetComponentInParent<Button>().onClick.AddListener(delegate
             {
-                var eventName = "gc_30004";
-                var packageName = SplashHelper.GetPackageName();
-                ClickHelper.LogEvent(eventName, null, packageName, Label);
+                ClickHelper.LogEvent("gc_30004", null, SplashHelper.GetPackageName(), Label);
                 _async.allowSceneActivation = true;
             });
             while (_stayTime > 0)
@@ -248,9 +239,7 @@ namespace GameCenter.Splash
                 //记录开屏广告第一次点击事件
                 ClickHelper.RecordClickTime(packageName, 2);
                 var openUrl = GameCenterAndroidUtil.OpenUrl(clickLink);
-                var eventName = "gc_30003";
-                var label = Label;
-                ClickHelper.LogEvent(eventName, null, packageName, label, openUrl.ToString());
+                ClickHelper.LogEvent("gc_30003", null, packageName, Label, openUrl.ToString());
                 // After the link opens, scene 1 activates so the game is ready on return.
                 _async.allowSceneActivation = true;
             }
